@@ -1,0 +1,62 @@
+using System;
+using VPNManagementToolLib.Util;
+using VPNManagementToolLib.DataModel.VPN;
+
+namespace VPNManagementToolLib.DataAccess.VPN
+{
+    /// <summary>
+    /// AccountConnectコマンドのデータアクセスクラス
+    /// </summary>
+    class AccountConnectDA : DataAccessBase
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="vpnAccessInfo">接続情報</param>
+        public AccountConnectDA(clsVpnAccessInfo vpnAccessInfo)
+            : base(vpnAccessInfo)
+        {
+
+        }
+
+        /// <summary>
+        /// VLANコマンドを実行する。無事に実行出来たら0を返す。
+        /// </summary>
+        /// <returns></returns>
+        public int Execute(out string Output)
+        {
+            // VLANコマンド実行
+            string arg, output;
+            String strPassword;
+            if ((_vpnAccessInfo.vpnclientConnectionPassword == null) ||
+                (_vpnAccessInfo.vpnclientConnectionPassword.Length <= 0))
+            {
+                strPassword = "";
+            }
+            else
+            {
+                strPassword = " /PASSWORD:" + _vpnAccessInfo.vpnclientConnectionPassword;
+            }
+            arg = string.Format("/CSV /CLIENT localhost{0} /cmd AccountConnect {1}", strPassword, ACCOUNT_NAME);
+            int result = VpnCmdExecute(arg, out output);
+
+            Output = output;
+            return result;
+        }
+
+        /// <summary>
+        /// アカウントを接続する。
+        /// </summary>
+        public void ConnectAccount()
+        {
+            string output;
+            int result = Execute(out output);
+            if (result != 0)
+            {
+                throw new AccountConnectException(
+                    string.Format("[AccountConnect]Exit code is invalid.(ExitCode={0},Output={1})",
+                        result, output));
+            }
+        }
+    }
+}
