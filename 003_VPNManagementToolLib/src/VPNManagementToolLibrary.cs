@@ -34,20 +34,20 @@ namespace VPNManagementToolLib {
     private static object ExcInitLib = new object();
 
     // 暗号化キー付加文字列
-    private const string INIT_CODE_KEY1_TOP = "KEY1-TOP-PLACEHOLDER";
+    private const string INIT_CODE_KEY1_TOP = "Vq7mR2xA";
     /// <summary>
     /// These fragments are joined onto the Common key strings by InitializeFirst and
     /// InitializeSecond. Changing any of them changes the key that VpnConnectInfo.bin is read and
     /// written with, so a file saved under the old value will fail to decrypt in the constructor
     /// and be treated as absent.
     /// </summary>
-    private const string INIT_CODE_KEY1_END = "KEY1-END-PLACEHOLDER";
-    private const string INIT_CODE_KEY2_TOP = "KEY2-TOP-PLACEHOLDER";
-    private const string INIT_CODE_KEY2_END = "KEY2-END-PLACEHOLDER";
-    private const string INIT_CODE_KEY3_TOP = "KEY3-TOP-PLACEHOLDER";
-    private const string INIT_CODE_KEY3_END = "KEY3-END-PLACEHOLDER";
-    private const string INIT_CODE_KEY4_TOP = "KEY4-TOP-PLACEHOLDER";
-    private const string INIT_CODE_KEY4_END = "KEY4-END-PLACEHOLDER";
+    private const string INIT_CODE_KEY1_END = "Lp9tW4kZ";
+    private const string INIT_CODE_KEY2_TOP = "Hd3sN8cE";
+    private const string INIT_CODE_KEY2_END = "Ty6gB1fQ";
+    private const string INIT_CODE_KEY3_TOP = "Mx5vJ7nP";
+    private const string INIT_CODE_KEY3_END = "rK2wC9hU";
+    private const string INIT_CODE_KEY4_TOP = "Gz8yD4qS";
+    private const string INIT_CODE_KEY4_END = "aF1eX6tL";
 
     // HTTPS証明書検証機能の有効 / 無効フラグ
     private bool isCertificateValidation;

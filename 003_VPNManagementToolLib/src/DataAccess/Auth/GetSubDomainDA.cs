@@ -64,7 +64,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 #region Communicate
                 RequestString = XmlSerialize(GetSubDomainRequest, typeof(GetSubDomainRequest));
                 ResponseString = this._authServerAccessInfo.WebClientInstance.UploadXmlString(
-                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, URL_API_ENTRY.subdomain_get.GetLabel()),
+                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, LabeledEnumAttribute.GetLabel(URL_API_ENTRY.subdomain_get)),
                     RequestString);
                 GetSubDomainResponse = (GetSubDomainResponse)XmlDeserialize(ResponseString, typeof(GetSubDomainResponse));
                 #endregion

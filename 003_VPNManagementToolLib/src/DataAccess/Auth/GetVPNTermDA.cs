@@ -65,7 +65,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 #region Communicate
                 RequestString = XmlSerialize(GetVPNTermRequest, typeof(GetVPNTermRequest));
                 ResponseString = this._authServerAccessInfo.WebClientInstance.UploadXmlString(
-                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, URL_API_ENTRY.vpnterm_get.GetLabel()),
+                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, LabeledEnumAttribute.GetLabel(URL_API_ENTRY.vpnterm_get)),
                     RequestString);
                 GetVPNTermResponse = (GetVPNTermResponse)XmlDeserialize(ResponseString, typeof(GetVPNTermResponse));
                 #endregion

@@ -60,7 +60,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 #region Communicate
                 RequestString = XmlSerialize(GetVPNTermStateRequest, typeof(GetVPNTermStateRequest));
                 ResponseString = this._authServerAccessInfo.WebClientInstance.UploadXmlString(
-                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, URL_API_ENTRY.vpnterm_get_state.GetLabel()),
+                    string.Format(URL_FORMAT, this._authServerAccessInfo.ServerHost, LabeledEnumAttribute.GetLabel(URL_API_ENTRY.vpnterm_get_state)),
                     RequestString);
                 GetVPNTermStateResponse = (GetVPNTermStateResponse)XmlDeserialize(ResponseString, typeof(GetVPNTermStateResponse));
                 #endregion

@@ -30,7 +30,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 				request.SubDomainInfo.SubDomainId = SubDomainID;
 				// Start registration posts to vpnterm_regist with RegistType 1; every other type
 				// posts to vpnterm_regist_complete with the enum's own integer value.
-				if( RegistType == DataModel.Auth.clsVpnTermInfo.enumRegistType.TYPE_START ) {
+				if( RegistType == DataModel.Auth.clsVpnTermInfo.enumRegistType.ProvisionalRegist ) {
 					request.RegistCount = RegistCount;
 					request.RegistType = 1;	//Start Registration
 					RequestString = XmlSerialize( request , typeof(DataModel.Auth.RegistVpntermRequest) );

@@ -1,7 +1,6 @@
 using VPNManagementToolLib.DataModel;
 using VPNManagementToolLib.DataModel.VPN;
 using VPNManagementToolLib.Util;
-using VPNManagementToolLib.Logic;
 
 namespace VPNManagementToolLib.DataAccess.VPN
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using VPNManagementToolLib.DataModel;
 using VPNManagementToolLib.DataModel.VPN;
 using VPNManagementToolLib.Util;
-using VPNManagementToolLib.Logic;
 
 namespace VPNManagementToolLib.DataAccess.VPN
 {

@@ -4,7 +4,6 @@ using System.IO;
 using VPNManagementToolLib.DataModel;
 using VPNManagementToolLib.DataModel.VPN;
 using VPNManagementToolLib.Util;
-using VPNManagementToolLib.Logic;
 
 namespace VPNManagementToolLib.DataAccess.VPN
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VPNManagementToolLib.DataModel;
 using VPNManagementToolLib.DataModel.Auth;
 using VPNManagementToolLib.DataModel.VPN;
-using VPNManagementToolLib.Logic;
 using VPNManagementToolLib.Util;
 
 namespace VPNManagementToolLib.DataAccess.VPN

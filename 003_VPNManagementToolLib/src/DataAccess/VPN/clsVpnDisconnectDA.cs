@@ -2,7 +2,6 @@ using System;
 using VPNManagementToolLib.DataModel;
 using VPNManagementToolLib.DataModel.VPN;
 using VPNManagementToolLib.Util;
-using VPNManagementToolLib.Logic;
 
 namespace VPNManagementToolLib.DataAccess.VPN
 {

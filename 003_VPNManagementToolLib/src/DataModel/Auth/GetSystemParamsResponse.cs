@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace VPNManagementToolLib.DataModel.Auth
 {
     using System.Xml.Serialization;
-    using VPNManagementToolLib.DataAccess.Auth.DataAccessBase;
+    using static VPNManagementToolLib.DataAccess.Auth.DataAccessBase;
 
     /// <summary>
     /// APIに対するリクエストに対するレスポンスのデータモデル

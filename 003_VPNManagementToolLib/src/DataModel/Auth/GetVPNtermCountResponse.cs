@@ -1,7 +1,7 @@
 namespace VPNManagementToolLib.DataModel.Auth
 {
     using System.Xml.Serialization;
-    using VPNManagementToolLib.DataAccess.Auth.DataAccessBase;
+    using static VPNManagementToolLib.DataAccess.Auth.DataAccessBase;
 
     /// <summary>
     /// APIに対するリクエストに対するレスポンスのデータモデル

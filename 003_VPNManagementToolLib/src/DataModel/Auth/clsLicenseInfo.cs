@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using VPNManagementToolLib.Common;
 
 namespace VPNManagementToolLib.DataModel.Auth
 {
