@@ -175,8 +175,8 @@ namespace VPNManagementTool
             List<string> subDomainIdList = new List<string>();
             subDomainIdList.Add(subDomainId);
             GetSubDomainResponse getSubDomInfo = LibraryContext.Library.GetSubDomain(UserContext.DomainName,
-                                                                                     GetSubDomainRequest.enumQueryType.INDIVIDUAL,
-                                                                                     GetSubDomainRequest.enumResponseContentsType.PUBLIC,
+                                                                                     GetSubDomainRequest.enumQueryType.TargetSubDomainId,
+                                                                                     GetSubDomainRequest.enumResponseContentsType.AllContents,
                                                                                      subDomainIdList);
             if (getSubDomInfo.Response.ResponseCode == ResponseCommon.E0000000.ToString())
             {
@@ -245,7 +245,7 @@ namespace VPNManagementTool
             {
                 // サブドメイン未指定 全件対象
                 m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                        GetGroupRequest.enumQueryType.ALL,
+                                                                        GetGroupRequest.enumQueryType.AllSubDomain,
                                                                         null);
             }
             else
@@ -254,7 +254,7 @@ namespace VPNManagementTool
                 clsSubDomainInfo subDomInfo = new clsSubDomainInfo();
                 subDomInfo.SubDomainId = inSubDomainId;
                 m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                        GetGroupRequest.enumQueryType.INDIVIDUAL,
+                                                                        GetGroupRequest.enumQueryType.TargetSubDomainId,
                                                                         subDomInfo);
             }
 
@@ -380,8 +380,8 @@ namespace VPNManagementTool
             List<clsGroupSubDomainInfo> subDomainInfoList = new List<clsGroupSubDomainInfo>();
 
             GetSubDomainResponse getSubDomainResponseAPI = LibraryContext.Library.GetSubDomain(domainName,
-                                                                                               GetSubDomainRequest.enumQueryType.ALL,
-                                                                                               GetSubDomainRequest.enumResponseContentsType.PUBLIC,
+                                                                                               GetSubDomainRequest.enumQueryType.AllSubDomain,
+                                                                                               GetSubDomainRequest.enumResponseContentsType.AllContents,
                                                                                                null);
 
             if (getSubDomainResponseAPI.Response.ResponseCode == ResponseCommon.E0000000.ToString())
@@ -422,7 +422,7 @@ namespace VPNManagementTool
             List<clsGroupVpnTermInfo> vpnTermInfoList = new List<clsGroupVpnTermInfo>();
 
             GetVPNTermResponse getVpnTermResponseAPI = LibraryContext.Library.GetVPNTerm(domainName,
-                                                                                         GetVPNTermRequest.enumQueryType.INDIVIDUAL,
+                                                                                         GetVPNTermRequest.enumQueryType.TargetSubDomainId,
                                                                                          subDomainId,
                                                                                          null);
 
@@ -463,7 +463,7 @@ namespace VPNManagementTool
             Dictionary<string, string> retList = new Dictionary<string, string>();
 
             m_getUserStateResponseAPI = LibraryContext.Library.GetUserState(domainName,
-                                                                             GetUserStateRequest.enumQueryType.ALL,
+                                                                             GetUserStateRequest.enumQueryType.AllUser,
                                                                              null);
 
             if (m_getUserStateResponseAPI.Response.ResponseCode == ResponseCommon.E0000000.ToString())
@@ -527,7 +527,7 @@ namespace VPNManagementTool
                 clsSubDomainInfo subDomInfo = new clsSubDomainInfo();
                 subDomInfo.SubDomainId = inSubDomainId;
                 m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                        GetGroupRequest.enumQueryType.INDIVIDUAL,
+                                                                        GetGroupRequest.enumQueryType.TargetSubDomainId,
                                                                         subDomInfo);
 
                 // サブドメイン単位検索
@@ -607,7 +607,7 @@ namespace VPNManagementTool
 
                     // GroupInfo取得
                     m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                            GetGroupRequest.enumQueryType.INDIVIDUAL,
+                                                                            GetGroupRequest.enumQueryType.TargetSubDomainId,
                                                                             inSubDomain);
 
                     if (m_getGroupResponseAPI.Response.ResponseCode == ResponseCommon.E0000000.ToString())
@@ -1042,7 +1042,7 @@ namespace VPNManagementTool
             {
                 // サブドメイン未指定 全件対象
                 m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                        GetGroupRequest.enumQueryType.ALL,
+                                                                        GetGroupRequest.enumQueryType.AllSubDomain,
                                                                         null);
             }
             else
@@ -1051,7 +1051,7 @@ namespace VPNManagementTool
                 clsSubDomainInfo subDomInfo = new clsSubDomainInfo();
                 subDomInfo.SubDomainId = inSubDomainId;
                 m_getGroupResponseAPI  = LibraryContext.Library.GetGroup(domainName, 
-                                                                        GetGroupRequest.enumQueryType.INDIVIDUAL,
+                                                                        GetGroupRequest.enumQueryType.TargetSubDomainId,
                                                                         subDomInfo);
             }
 
@@ -1274,7 +1274,7 @@ namespace VPNManagementTool
         /// <returns>アクセス制限設定状態（未設定 or 設定済み）</returns>
         public static clsUserStateInfo.enumAccessCfgState getuserAccessSettingState(string domainName, string userId, out bool hasError)
         {
-            clsUserStateInfo.enumAccessCfgState retbl = clsUserStateInfo.enumAccessCfgState.UNSETTING;
+            clsUserStateInfo.enumAccessCfgState retbl = clsUserStateInfo.enumAccessCfgState.Complete;
 
             List<clsUserInfo> userInfoList = new List<clsUserInfo>();
 
@@ -1284,7 +1284,7 @@ namespace VPNManagementTool
             userInfoList.Add(userInfo);
 
             hasError = false;
-            m_getUserStateResponseAPI = LibraryContext.Library.GetUserState(domainName, GetUserStateRequest.enumQueryType.INDIVIDUAL, userInfoList);
+            m_getUserStateResponseAPI = LibraryContext.Library.GetUserState(domainName, GetUserStateRequest.enumQueryType.AccessStateUserId, userInfoList);
 
             if (m_getUserStateResponseAPI.Response.ResponseCode == ResponseCommon.E0000000.ToString())
             {
@@ -1295,16 +1295,16 @@ namespace VPNManagementTool
                         // The access-setting state is compared against VpnState using the enum's
                         // numeric value as a string. Values other than SETTED and NOSETTING leave
                         // the current result unchanged.
-                        if (item.VpnState == ((int)clsUserStateInfo.enumAccessCfgState.SETTED).ToString())
+                        if (item.VpnState == ((int)clsUserStateInfo.enumAccessCfgState.Regist).ToString())
                         {
                             //アクセス制限設定状態 1:設定済み
 
-                            retbl = clsUserStateInfo.enumAccessCfgState.SETTED;
+                            retbl = clsUserStateInfo.enumAccessCfgState.Regist;
                         }
-                        else if (item.VpnState == ((int)clsUserStateInfo.enumAccessCfgState.NOSETTING).ToString())
+                        else if (item.VpnState == ((int)clsUserStateInfo.enumAccessCfgState.Error).ToString())
                         {
                             //アクセス制限設定状態 99:設定対象外
-                            retbl = clsUserStateInfo.enumAccessCfgState.NOSETTING;
+                            retbl = clsUserStateInfo.enumAccessCfgState.Error;
                         }
                     }
                 }

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementToolLib;
-using VPNManagementToolLib.Common;
 using VPNManagementToolLib.Util;
 
 namespace VPNManagementTool
@@ -130,7 +129,7 @@ namespace VPNManagementTool
                 // 暗号化されている接続パスワードを平文に戻す
                 string password = LibraryContext.Library.DecryptVpnClientConnectPassword(Properties.Settings.Default.VpnClientConnectPassword);
                 
-                if (Properties.Settings.Default.ProxyConnectType == (int)VPNManagementToolProxyType.Client)
+                if (Properties.Settings.Default.ProxyConnectType == (int)EnumDatas.Types.InternetConnectType.ConnectDirect)
                 {
                     // プロキシなしの場合はプロキシ情報にnullを指定する
                     LibraryContext.Library.InitLib(Properties.Settings.Default.OptionAuthenticationServer, null,
@@ -161,7 +160,7 @@ namespace VPNManagementTool
 
             // Application.Run blocks until the context ends. The context is then disposed before
             // the END entry is logged.
-            using ( AppContext appCtx = AppContext.Instance )
+            using ( Context.AppContext appCtx = Context.AppContext.Instance )
             {
                 //アプリケーションを実行
                 appCtx.MainForm = new frmLogin();

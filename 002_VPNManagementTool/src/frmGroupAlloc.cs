@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using MimeTra;
 using VPNManagementTool.Context;
-using VPNManagementTool.DefaultConstantType;
 using VPNManagementTool.EnumDatas.Types;
 using VPNManagementTool.Properties;
-using VPNManagementTool.Utility;
 using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
 using VPNManagementToolLib.Util;
@@ -316,7 +314,7 @@ namespace VPNManagementTool
 						this.groupInfoList.Add(clsGroupInfo);
 					}
 				}
-				using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Normal))
+				using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
 				{
 					// The service call runs inside the wait form's delegate; an exception there is
 					// captured into ex rather than thrown, so it can be reported with its own

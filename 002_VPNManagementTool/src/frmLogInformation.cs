@@ -56,10 +56,10 @@ namespace VPNManagementTool
             Resources.LogAdmItemName_RegistUserAccessSetting};
 
         private clsLogInfo.LogOpe[] m_opeTypeAdm = new clsLogInfo.LogOpe[] {
-            clsLogInfo.LogOpe.AdmIns, clsLogInfo.LogOpe.AdmDel,
-            clsLogInfo.LogOpe.AcpIns, clsLogInfo.LogOpe.AcpDel,
-            clsLogInfo.LogOpe.TerIns, clsLogInfo.LogOpe.TerDel,
-            clsLogInfo.LogOpe.GpIns, clsLogInfo.LogOpe.GpDel, clsLogInfo.LogOpe.AdcIns };
+            clsLogInfo.LogOpe.UREG, clsLogInfo.LogOpe.UDEL,
+            clsLogInfo.LogOpe.AREG, clsLogInfo.LogOpe.ADEL,
+            clsLogInfo.LogOpe.TREG, clsLogInfo.LogOpe.TDEL,
+            clsLogInfo.LogOpe.GREG, clsLogInfo.LogOpe.GDEL, clsLogInfo.LogOpe.PREG };
 
         private string[] m_strVpnItems = new string[] {
             Resources.LogVpnItemName_All,
@@ -69,8 +69,8 @@ namespace VPNManagementTool
             Resources.LogVpnItemName_VPNTermEnd};
 
         private clsLogInfo.LogOpe[] m_opeTypeVpn = new clsLogInfo.LogOpe[] {
-            clsLogInfo.LogOpe.UserSta, clsLogInfo.LogOpe.UserEnd,
-            clsLogInfo.LogOpe.TerSta, clsLogInfo.LogOpe.TerEnd };
+            clsLogInfo.LogOpe.UVNS, clsLogInfo.LogOpe.UVNE,
+            clsLogInfo.LogOpe.TVNS, clsLogInfo.LogOpe.TVNE };
 
         private List<string> m_strUserName = new List<string>();
 
@@ -130,7 +130,7 @@ namespace VPNManagementTool
             else
             {
                 m_LogDiv = new clsLogInfo.LogDiv[2];
-                m_LogDiv[0] = clsLogInfo.LogDiv.Adm;
+                m_LogDiv[0] = clsLogInfo.LogDiv.ADM;
                 m_LogDiv[1] = clsLogInfo.LogDiv.VPN;
                 // Index 0 here maps to Adm, matching the designer's item order.
                 cmbLogKind.SelectedIndex = 0;
@@ -165,7 +165,7 @@ namespace VPNManagementTool
             try
             {
                 m_GetVPNTermAPI = LibraryContext.Library.GetVPNTerm(UserContext.DomainName, 
-                    GetVPNTermRequest.enumQueryType.ALL_DENY_INCLUDE_DATA, null, null);
+                    GetVPNTermRequest.enumQueryType.AllVpnTerm, null, null);
                 foreach (clsVpnTermInfo oInfo in m_GetVPNTermAPI.VpnTermInfoList)
                 {
                     // Same rule for terminals: entries stay index-aligned with VpnTermInfoList.
@@ -322,7 +322,7 @@ namespace VPNManagementTool
             string[] strLogAdminItems = this.m_strAdmItems;
             string[] strLogVpnItems = this.m_strVpnItems;
             cmbLogOperation.Items.Clear();
-            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.Adm)
+            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.ADM)
             {
                 // 「すべて」を追加
                 foreach (string strOpeItem in strLogAdminItems)
@@ -371,14 +371,14 @@ namespace VPNManagementTool
                 {
                     // The index minus one maps into m_opeTypeVpn, as item 0 is "all".
                     clsLogInfo.LogOpe nOpe = m_opeTypeVpn[cmbLogOperation.SelectedIndex - 1];
-                    if (nOpe == clsLogInfo.LogOpe.UserEnd || nOpe == clsLogInfo.LogOpe.UserSta)
+                    if (nOpe == clsLogInfo.LogOpe.UVNE || nOpe == clsLogInfo.LogOpe.UVNS)
                     {
                         // User start and end imply the user type, so type 1 is fixed and locked.
                         // The index change refills the name combo through its handler.
                         cmbVPNUserType.SelectedIndex = 1;
                         cmbVPNUserType.Enabled = false;
                     }
-                    else if (nOpe == clsLogInfo.LogOpe.TerEnd || nOpe == clsLogInfo.LogOpe.TerSta)
+                    else if (nOpe == clsLogInfo.LogOpe.TVNE || nOpe == clsLogInfo.LogOpe.TVNS)
                     {
                         // Terminal start and end likewise fix type 2.
                         cmbVPNUserType.SelectedIndex = 2;
@@ -485,7 +485,7 @@ namespace VPNManagementTool
             //-----------------------------------------------------------------------------
             // 対象ユーザを決める
             //-----------------------------------------------------------------------------
-            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.Adm)
+            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.ADM)
             {
                 // Combo index 0 is "all", and index n maps to UserInfoList[n − 1] because the
                 // combo was filled in list order after the "all" entry. If GetUser failed, only
@@ -521,7 +521,7 @@ namespace VPNManagementTool
             //-----------------------------------------------
             // 対象レベルを決める
             //-----------------------------------------------
-            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.Adm)
+            if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.ADM)
             {
                 if (cmbLogOperation.SelectedIndex == 0)
                 {
@@ -545,13 +545,13 @@ namespace VPNManagementTool
                     // that type's start and end operations.
                     if (cmbVPNUserType.SelectedIndex == 1)
                     {
-                        m_LogOpe.Add(clsLogInfo.LogOpe.UserSta);
-                        m_LogOpe.Add(clsLogInfo.LogOpe.UserEnd);
+                        m_LogOpe.Add(clsLogInfo.LogOpe.UVNS);
+                        m_LogOpe.Add(clsLogInfo.LogOpe.UVNE);
                     }
                     else if (cmbVPNUserType.SelectedIndex == 2)
                     {
-                        m_LogOpe.Add(clsLogInfo.LogOpe.TerSta);
-                        m_LogOpe.Add(clsLogInfo.LogOpe.TerEnd);
+                        m_LogOpe.Add(clsLogInfo.LogOpe.TVNS);
+                        m_LogOpe.Add(clsLogInfo.LogOpe.TVNE);
                     }
                     else
                     {
@@ -573,7 +573,7 @@ namespace VPNManagementTool
             // ログ情報の取得
             //-----------------------------------------------------------------------------------------
             Exception exLogInfo = null;
-            WaitForm waitForm = new WaitForm(WaitForm.Fadein.Fade, WaitForm.Frame.Line);
+            WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message);
             using (waitForm)
             {
                 waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, delegate()
@@ -594,9 +594,9 @@ namespace VPNManagementTool
             if (exLogInfo == null)
             {
                 // Success means the response code string equals the name text of E0000000.
-                if (m_GetLogInfoAPI.Response.ResponseCode == Types.ResponseCommon.E0000000.ToString())
+                if (m_GetLogInfoAPI.Response.ResponseCode == EnumDatas.Types.ResponseCommon.E0000000.ToString())
                 {
-                    if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.Adm)
+                    if (m_LogDiv[cmbLogKind.SelectedIndex] == clsLogInfo.LogDiv.ADM)
                     {
                         dgvLogManage.Rows.Clear();
                         int nRows = 0;
@@ -798,12 +798,12 @@ namespace VPNManagementTool
             ret[2] = strApname2 + "/" + strApname1;
 
             //アクセスポイント
-            if ((strOpeCode == clsLogInfo.LogOpe.AcpIns.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.AcpDel.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.TerIns.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.TerDel.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.GpIns.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.GpDel.ToString()))
+            if ((strOpeCode == clsLogInfo.LogOpe.AREG.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.ADEL.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.TREG.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.TDEL.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.GREG.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.GDEL.ToString()))
             {
                 ret[3] = list[5];
             }
@@ -813,9 +813,9 @@ namespace VPNManagementTool
             }
 
             //ユーザ
-            if ((strOpeCode == clsLogInfo.LogOpe.AdmIns.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.AdmDel.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.AdcIns.ToString()))
+            if ((strOpeCode == clsLogInfo.LogOpe.UREG.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.UDEL.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.PREG.ToString()))
             {
                 ret[4] = list[6] + "/" + list[5];
             }
@@ -825,8 +825,8 @@ namespace VPNManagementTool
             }
 
             //VPN端末
-            if ((strOpeCode == clsLogInfo.LogOpe.TerIns.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.TerDel.ToString()))
+            if ((strOpeCode == clsLogInfo.LogOpe.TREG.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.TDEL.ToString()))
             {
                 ret[5] = list[7];
             }
@@ -866,19 +866,19 @@ namespace VPNManagementTool
             ret[2] = strConnUserName;
 
             //アクセスポイント・VPN端末
-            if ((strOpeCode == clsLogInfo.LogOpe.UserSta.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.UserEnd.ToString()))
+            if ((strOpeCode == clsLogInfo.LogOpe.UVNS.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.UVNE.ToString()))
             {
                 ret[3] = strApname2 + "/" + strApname1;
             }
-            else if ((strOpeCode == clsLogInfo.LogOpe.TerSta.ToString()) ||
-                    (strOpeCode == clsLogInfo.LogOpe.TerEnd.ToString()))
+            else if ((strOpeCode == clsLogInfo.LogOpe.TVNS.ToString()) ||
+                    (strOpeCode == clsLogInfo.LogOpe.TVNE.ToString()))
             {
                 ret[3] = list[7] + "/" + list[6];
             }
 
             //間隔
-            if (strOpeCode == clsLogInfo.LogOpe.UserEnd.ToString())
+            if (strOpeCode == clsLogInfo.LogOpe.UVNE.ToString())
             {
                 // When the first interval field is "0", only the second is shown; otherwise both
                 // go into the LogIntervalTime resource format.
@@ -891,7 +891,7 @@ namespace VPNManagementTool
                     ret[4] = string.Format(Resources.LogIntervalTime, list[6], list[7]);
                 }
             }
-            else if (strOpeCode == clsLogInfo.LogOpe.TerEnd.ToString())
+            else if (strOpeCode == clsLogInfo.LogOpe.TVNE.ToString())
             {
                 if (list[8] == "0")
                 {
@@ -908,13 +908,13 @@ namespace VPNManagementTool
             }
 
             //送信データ
-            if (strOpeCode == clsLogInfo.LogOpe.UserEnd.ToString())
+            if (strOpeCode == clsLogInfo.LogOpe.UVNE.ToString())
             {
                 ret[5] = GetLogSizeStr(list[8]);
                 // The raw text is kept unformatted for the CSV column.
                 ret[7] = list[8];
             }
-            else if (strOpeCode == clsLogInfo.LogOpe.TerEnd.ToString())
+            else if (strOpeCode == clsLogInfo.LogOpe.TVNE.ToString())
             {
                 ret[5] = GetLogSizeStr(list[10]);
                 ret[7] = list[10];
@@ -926,12 +926,12 @@ namespace VPNManagementTool
             }
 
             //受信データ
-            if (strOpeCode == clsLogInfo.LogOpe.UserEnd.ToString())
+            if (strOpeCode == clsLogInfo.LogOpe.UVNE.ToString())
             {
                 ret[6] = GetLogSizeStr(list[9]);
                 ret[8] = list[9];
             }
-            else if (strOpeCode == clsLogInfo.LogOpe.TerEnd.ToString())
+            else if (strOpeCode == clsLogInfo.LogOpe.TVNE.ToString())
             {
                 ret[6] = GetLogSizeStr(list[11]);
                 ret[8] = list[11];

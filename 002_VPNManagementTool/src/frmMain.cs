@@ -467,7 +467,7 @@ namespace VPNManagementTool
 
             switch (pFlg)
             {
-                case clsUserStateInfo.enumAccessCfgState.Registed:
+                case clsUserStateInfo.enumAccessCfgState.Regist:
                     lblAccessStatus.Text = VPNManagementTool.Properties.Resources.Status_Access_List_Regist;
                     break;
                 case clsUserStateInfo.enumAccessCfgState.Error:
@@ -671,7 +671,7 @@ namespace VPNManagementTool
                     {
                         // The enum value is turned into its numeric string and parsed back by the
                         // helper; only Enable selects image 8, every other state image 9.
-                        if (VPNStatusHelper.GetEnum(((int)vpnTermStateInfo.VpnState).ToString()) == VPNStatus.Enable)
+                        if (VPNStatusHelper.GetEnum(((int)vpnTermStateInfo.VpnState).ToString()) == VPNStatus.Offline)
                         {
                             currentNode.ImageIndex = 8;
                             currentNode.SelectedImageIndex = 8;
@@ -791,7 +791,7 @@ namespace VPNManagementTool
                 LibraryContext.Library.GetVPNTermState(
                     UserContext.DomainName,
                     activeID,
-                    GetVPNTermStateRequest.enumQueryType.vpnTermInfo);
+                    GetVPNTermStateRequest.enumQueryType.AllItem);
 
             // Success is the response code string E0000000; anything else is mapped to a user
             // message through the API URL and code.
@@ -973,7 +973,7 @@ namespace VPNManagementTool
             GetVPNTermResponse getVPNTermResponse =
                 LibraryContext.Library.GetVPNTerm(
                                 UserContext.DomainName,
-                                GetVPNTermRequest.enumQueryType.Reget,
+                                GetVPNTermRequest.enumQueryType.TargetActiveId,
                                 null, activeIdList);
 
             if (getVPNTermResponse.Response.ResponseCode == ResponseCommon.E0000000.ToString())
@@ -1019,7 +1019,7 @@ namespace VPNManagementTool
             GetVPNTermResponse getVPNTermResponse =
                 LibraryContext.Library.GetVPNTerm(
                                 UserContext.DomainName,
-                                GetVPNTermRequest.enumQueryType.All,
+                                GetVPNTermRequest.enumQueryType.TargetSubDomainId,
                                 subDomainId, null);
 
             if (getVPNTermResponse.Response.ResponseCode == ResponseCommon.E0000000.ToString())
@@ -1062,7 +1062,7 @@ namespace VPNManagementTool
         {
             //端末ステータス確認間隔の使用可否
             if (VpnTermStateUpdateIntervalHelper.GetEnum(Settings.Default.VpnTermStateUpdateIntervalMinute.ToString())
-                == VpnTermStateUpdateInterval.Disabled)
+                == VpnTermStateUpdateInterval.Minute0)
             {
                 //無効時の処理
                 if (vpnTermStateUpdate != null)
@@ -1495,7 +1495,7 @@ namespace VPNManagementTool
                 // ステータスにより自ノードを更新
                 if (vpnTermState.ContainsKey(vpnTermInfo.ActiveId))
                 {
-                    if (VPNStatusHelper.GetEnum(((int)vpnTermState[vpnTermInfo.ActiveId].VpnState).ToString()) == VPNStatus.Enable)
+                    if (VPNStatusHelper.GetEnum(((int)vpnTermState[vpnTermInfo.ActiveId].VpnState).ToString()) == VPNStatus.Offline)
                     {
                         imageIndex = 8;
                     }
@@ -1656,7 +1656,7 @@ namespace VPNManagementTool
             // ドメイン配下下の端末ステータス更新
             Dictionary<String, clsVpnTermStateInfo> result =
                 LibraryContext.Library.GetVPNTermState(UserContext.DomainName,
-                        UserContext.DomainTreeInfo.SubDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.All);
+                        UserContext.DomainTreeInfo.SubDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.AllItem);
 
             // 変更はアイコン表示のみで、存在しない端末ステータス情報は変更できない。
             changeVpnTermNodeIcon(result);
@@ -1675,7 +1675,7 @@ namespace VPNManagementTool
             if (allItems != null)
             {
                 Dictionary<String, clsVpnTermStateInfo> result =
-                    LibraryContext.Library.GetVPNTermState(UserContext.DomainName, allItems, GetVPNTermStateRequest.enumQueryType.All );
+                    LibraryContext.Library.GetVPNTermState(UserContext.DomainName, allItems, GetVPNTermStateRequest.enumQueryType.AllItem );
 
                 // 変更はアイコン表示のみで、存在しない端末ステータス情報は変更できない。
                 changeVpnTermNodeIcon(result, true);
@@ -1841,8 +1841,8 @@ namespace VPNManagementTool
                     GetSubDomainResponse getSubDomainResponse =
                         LibraryContext.Library.GetSubDomain(
                             UserContext.DomainName,
-                            GetSubDomainRequest.enumQueryType.SetSubDomain, //指定サブドメイン
-                            GetSubDomainRequest.enumResponseContentsType.Officer, //役員
+                            GetSubDomainRequest.enumQueryType.TargetSubDomainId, //指定サブドメイン
+                            GetSubDomainRequest.enumResponseContentsType.UserContents, //役員
                             subDomainIdList);
 
                     if (getSubDomainResponse.SubDomainInfoList != null && getSubDomainResponse.SubDomainInfoList.Count > 0)
@@ -1853,19 +1853,19 @@ namespace VPNManagementTool
                         // The hub state is compared with the enum value rendered as a number
                         // string; only Normal allows connecting, and an unrecognised state returns
                         // false with the message unchanged.
-                        if (((int)VirtHubStateHelper.Regist).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
+                        if (((int)clsUserTermInfo.enumVirtHubState.Regist).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
                         {
                             lblMessage.Text = VPNManagementTool.Properties.Resources.Status_VPNState_Regist;
                         }
-                        else if (((int)VirtHubStateHelper.ModifyPassword).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
+                        else if (((int)clsUserTermInfo.enumVirtHubState.ModifyPassword).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
                         {
                             lblMessage.Text = VPNManagementTool.Properties.Resources.Status_VPNState_ModifyPassword;
                         }
-                        else if (((int)VirtHubStateHelper.Error).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
+                        else if (((int)clsUserTermInfo.enumVirtHubState.Error).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
                         {
                             lblMessage.Text = VPNManagementTool.Properties.Resources.Status_VPNState_Error;
                         }
-                        else if (((int)VirtHubStateHelper.Normal).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
+                        else if (((int)clsUserTermInfo.enumVirtHubState.Complete).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
                         {
                             blnReturn = true;
                             lblMessage.Text = String.Empty;
@@ -1911,7 +1911,7 @@ namespace VPNManagementTool
                 {
                     result = LibraryContext.Library.GetVPNTermState(
                                             UserContext.DomainName,
-                                            UserContext.DomainTreeInfo.SubDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.All);
+                                            UserContext.DomainTreeInfo.SubDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.AllItem);
                 }
                 catch (GetVPNTermStateException)
                 {
@@ -2159,7 +2159,7 @@ namespace VPNManagementTool
                 if (Settings.Default.OptionIsLogout == false || this.isSessionTimeout)
                 {
                     //ログイン画面表示
-                    AppContext.ChangeMainForm(new frmLogin());
+                    Context.AppContext.ChangeMainForm(new frmLogin());
                 }
             }
         }
@@ -4042,8 +4042,8 @@ namespace VPNManagementTool
                     // the cached tree.
                     intCount = LibraryContext.Library.GetSubDomain(
                         strDomainName,
-                        GetSubDomainRequest.enumQueryType.All,
-                        GetSubDomainRequest.enumResponseContentsType.Normal,
+                        GetSubDomainRequest.enumQueryType.AllSubDomain,
+                        GetSubDomainRequest.enumResponseContentsType.AllContents,
                         null).SubDomainInfoList.Count;
                 }
                 else
@@ -4121,7 +4121,7 @@ namespace VPNManagementTool
                 {
                     // The file is decrypted with the library's fixed data-store key and IV and
                     // deserialised as XML; any read or decrypt failure is rethrown to the caller.
-                    clsVpnConnectInfo vpnConnectInfo = (clsVpnConnectInfo)(VPNManagementToolLib.Util.Common.XmlDeserializeWithAesDecrypt(filePath, typeof(clsVpnConnectInfo), VPNManagementToolLib.Util.Common.dataStoreAES_IV, VPNManagementToolLib.Util.Common.dataStoreAES_KEY));
+                    clsVpnConnectInfo vpnConnectInfo = (clsVpnConnectInfo)(VPNManagementToolLib.Util.Common.XmlDeserializeWithAesDecrypt(filePath, typeof(clsVpnConnectInfo), VPNManagementToolLib.Util.Common.ai, VPNManagementToolLib.Util.Common.ak));
 
                     foreach (clsSubDomainIncludeVpnTermInfo item in UserContext.DomainTreeInfo.SubDomainIncludeVpnTermInfoList)
                     {
@@ -4262,8 +4262,8 @@ namespace VPNManagementTool
                 GetSubDomainResponse getSubDomainResponse =
                     LibraryContext.Library.GetSubDomain(
                         UserContext.DomainName,
-                        GetSubDomainRequest.enumQueryType.SetSubDomain, //指定サブドメイン
-                        GetSubDomainRequest.enumResponseContentsType.Normal, //通常
+                        GetSubDomainRequest.enumQueryType.TargetSubDomainId, //指定サブドメイン
+                        GetSubDomainRequest.enumResponseContentsType.AllContents, //通常
                         subDomainIdList);
 
                 if (getSubDomainResponse.SubDomainInfoList != null && getSubDomainResponse.SubDomainInfoList.Count > 0)
@@ -4315,8 +4315,8 @@ namespace VPNManagementTool
                 GetSubDomainResponse getSubDomainResponse =
                     LibraryContext.Library.GetSubDomain(
                         UserContext.DomainName,
-                        GetSubDomainRequest.enumQueryType.SetSubDomain, //指定サブドメイン
-                        GetSubDomainRequest.enumResponseContentsType.Normal, //通常
+                        GetSubDomainRequest.enumQueryType.TargetSubDomainId, //指定サブドメイン
+                        GetSubDomainRequest.enumResponseContentsType.AllContents, //通常
                         subDomainIdList);
 
                 if (getSubDomainResponse.SubDomainInfoList != null && getSubDomainResponse.SubDomainInfoList.Count > 0)
@@ -4366,8 +4366,8 @@ namespace VPNManagementTool
                 GetSubDomainResponse getSubDomainResponse =
                     LibraryContext.Library.GetSubDomain(
                         UserContext.DomainName,
-                        GetSubDomainRequest.enumQueryType.All, //全サブドメイン
-                        GetSubDomainRequest.enumResponseContentsType.Normal, //通常
+                        GetSubDomainRequest.enumQueryType.AllSubDomain, //全サブドメイン
+                        GetSubDomainRequest.enumResponseContentsType.AllContents, //通常
                         subDomainIdList);
 
                 if (getSubDomainResponse.SubDomainInfoList != null && getSubDomainResponse.SubDomainInfoList.Count > 0)

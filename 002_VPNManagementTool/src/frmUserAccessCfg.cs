@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using static ClsGroupCommon;
+using static VPNManagementTool.ClsGroupCommon;
 
 namespace VPNManagementTool
 {
@@ -178,7 +178,7 @@ namespace VPNManagementTool
 
                 GridDataItem data = (GridDataItem)this.dGdUserAccessCfg.Rows[i].Tag;
 
-                if (data.Kind != GridDataItem.Kinds.SubDomain)
+                if (data.Kind != SUBDOMAIN_KIND)
                 {
                     if (isClearCheck)
                     {
@@ -417,11 +417,11 @@ namespace VPNManagementTool
             // Sub-domain rows are read-only, so only group and terminal rows reach this switch.
             switch (this.gridDataItemList[rowIndex].Kind)
             {
-                case GridDataItem.Kinds.Group:
+                case GROUP_KIND:
                     this.dataGridGroupItemUpdate(rowIndex, trueFalse);
                     break;
 
-                case GridDataItem.Kinds.VpnTerm:
+                case VPNTERM_KIND:
                     this.gridDataItemList[rowIndex].OnOff = trueFalse;
                     break;
             }
@@ -457,7 +457,7 @@ namespace VPNManagementTool
             {
                 GridDataItem gridDataA = this.gridDataItemList[i];
 
-                if (gridDataA.Kind != GridDataItem.Kinds.Group ||
+                if (gridDataA.Kind != GROUP_KIND ||
                         gridDataA.SubDomainId != gridData.SubDomainId)
                 {
                     continue;
@@ -601,7 +601,7 @@ namespace VPNManagementTool
 
                     // Sub-domain rows are headings only. They are never checkable, and
                     // setAllReadOnlyState never unlocks them.
-                    if(gridData.Kind == GridDataItem.Kinds.SubDomain)
+                    if(gridData.Kind == SUBDOMAIN_KIND)
                     {
                         this.dGdUserAccessCfg.Rows[i].Cells[0].Value = 0;
                         this.dGdUserAccessCfg.Rows[i].Cells[0].ReadOnly = true;
@@ -925,7 +925,7 @@ namespace VPNManagementTool
 
                     // The service call runs inside the wait form delegate, so failures are only
                     // gathered there and reported once it returns.
-                    using (MimeTra.WaitForm waitForm = new MimeTra.WaitForm(MimeTra.WaitForm.Fadein.slow, MimeTra.WaitForm.Frame.Bar))
+                    using (MimeTra.WaitForm waitForm = new MimeTra.WaitForm(MimeTra.WaitForm.Fadein.Slow, MimeTra.WaitForm.Frame.Message))
                     {
                         waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
                         {

@@ -100,7 +100,7 @@ namespace VPNManagementTool.Context
             // them before the null check below.
             foreach (clsSubDomainIncludeVpnTermInfo subDomainIncludeVpnTermInfo in DomainTreeInfo.SubDomainIncludeVpnTermInfoList)
             {
-                if (clsSubDomainInfo.enumSubDomainType.Local == subDomainIncludeVpnTermInfo.SubDomainInfo.SubDomainType)
+                if (clsSubDomainInfo.enumSubDomainType.Default == subDomainIncludeVpnTermInfo.SubDomainInfo.SubDomainType)
                 {
                     defSubDomain = subDomainIncludeVpnTermInfo.SubDomainInfo;
                     break;

@@ -194,7 +194,7 @@ namespace VPNManagementTool.Threads
             try
             {
                 // VPN端末状態（アプリ表示用）を取得する
-                vpnTermStateInfo = LibraryContext.Library.GetVPNTermState(domainName, subDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.APP_VIEW);
+                vpnTermStateInfo = LibraryContext.Library.GetVPNTermState(domainName, subDomainIncludeVpnTermInfoList, GetVPNTermStateRequest.enumQueryType.VpnStateOnly);
 
                 // ユーザー状態情報を取得する
                 var userStateDic = ClsGroupCommon.getUserStateNodeDic(domainName);

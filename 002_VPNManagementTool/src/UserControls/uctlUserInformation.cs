@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VConnect.CommonObject;
 using VPNManagementTool.EnumDatas.TypesExtender;
 using VPNManagementTool.EnumDatas.TypesHelper;
 
