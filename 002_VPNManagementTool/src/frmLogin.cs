@@ -381,6 +381,19 @@ namespace VPNManagementTool
                     UserContext.DomainName = this.txtDomainName.Text;
                     //ログイン後に操作する対象ドメイン情報を消去する
                     UserContext.DomainTreeInfo = null;
+                    // 端末のローカルネットワーク情報を読み込む
+                    UserContext.LocalNetworkRoot = LocalNetwork.clsLocalNetworkRoot.loadLocalNetwork();
+                    // VPNエリアが複数ある場合はエリア変更を有効にする
+                    try
+                    {
+                        GetVPNAreasResponse areas = LibraryContext.Library.GetVpnAreaInfo(UserContext.DomainName);
+                        ClsPublic.blnAreaNmEnable = areas.Response.ResponseCode == ResponseCommon.E0000000.ToString()
+                            && areas.VpnAreaList != null && areas.VpnAreaList.Count > 1;
+                    }
+                    catch (Exception ex)
+                    {
+                        HandleLog4Net.WriteError("[ERROR]Login GetVpnAreaInfo", ex);
+                    }
 
                     // ドメイン名、管理者ユーザID、記憶チェックボックスの保存
                     saveLoginSettings();

@@ -2271,8 +2271,8 @@ namespace VPNManagementTool
                 //情報表示エリア出力
                 if (null != tvMenu.SelectedNode.Tag)
                 {
-                    // Both branches call showInformation with true, so left and right clicks on a
-                    // terminal behave the same.
+                    // Both branches call showInformation with true; a right click on a terminal also
+                    // opens the local network menu.
                     if ((tvMenu.SelectedNode.Tag.GetType().Name == "clsVpnTermInfo" && e.Button == MouseButtons.Left) ||
                         (tvMenu.SelectedNode.Tag.GetType().Name != "clsVpnTermInfo" ))
                     {
@@ -2280,6 +2280,9 @@ namespace VPNManagementTool
                     }
                     else if (tvMenu.SelectedNode.Tag.GetType().Name == "clsVpnTermInfo" && e.Button == MouseButtons.Right ){
                         showInformation(tvMenu.SelectedNode, true);
+                        // 工場構内回線設定メニュー
+                        this.ctmsLocalNetwork.Tag = tvMenu.SelectedNode.Tag;
+                        this.ctmsLocalNetwork.Show(tvMenu, e.Location);
                     }
                 }else
                 {
