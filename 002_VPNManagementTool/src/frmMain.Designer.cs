@@ -466,21 +466,22 @@ namespace VPNManagementTool
             // 
             // imgTreeList
             // 
-            this.imgTreeList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgTreeList.ImageStream")));
+            this.imgTreeList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imgTreeList.ImageSize = new System.Drawing.Size(16, 16);
             this.imgTreeList.TransparentColor = System.Drawing.Color.Transparent;
-            this.imgTreeList.Images.SetKeyName(0, "ClosedFolder32x32.png");
-            this.imgTreeList.Images.SetKeyName(1, "ClosedFolderOn32x32.png");
-            this.imgTreeList.Images.SetKeyName(2, "ClosedFolders32x32.png");
-            this.imgTreeList.Images.SetKeyName(3, "Domain.png");
-            this.imgTreeList.Images.SetKeyName(4, "IconFolder32x32.png");
-            this.imgTreeList.Images.SetKeyName(5, "IconFolderOn32x32.png");
-            this.imgTreeList.Images.SetKeyName(6, "IconUser32x32.png");
-            this.imgTreeList.Images.SetKeyName(7, "IconUserList32x32.png");
-            this.imgTreeList.Images.SetKeyName(8, "Monitouch.png");
-            this.imgTreeList.Images.SetKeyName(9, "MonitouchOn.png");
-            this.imgTreeList.Images.SetKeyName(10, "IconGroupFolderClose32x32.png");
-            this.imgTreeList.Images.SetKeyName(11, "IconUserVPN32x32.png");
-            this.imgTreeList.Images.SetKeyName(12, "IconGroupFolderOpen32x32.png");
+            this.imgTreeList.Images.Add("ClosedFolder32x32.png", global::VPNManagementTool.Properties.Resources.ClosedFolder32x32);
+            this.imgTreeList.Images.Add("ClosedFolderOn32x32.png", global::VPNManagementTool.Properties.Resources.ClosedFolderOn32x32);
+            this.imgTreeList.Images.Add("ClosedFolders32x32.png", global::VPNManagementTool.Properties.Resources.ClosedFolders32x32);
+            this.imgTreeList.Images.Add("Domain.png", global::VPNManagementTool.Properties.Resources.Domain);
+            this.imgTreeList.Images.Add("IconFolder32x32.png", global::VPNManagementTool.Properties.Resources.IconFolder32x32);
+            this.imgTreeList.Images.Add("IconFolderOn32x32.png", global::VPNManagementTool.Properties.Resources.IconFolderOn32x32);
+            this.imgTreeList.Images.Add("IconUser32x32.png", global::VPNManagementTool.Properties.Resources.IconUser32x32);
+            this.imgTreeList.Images.Add("IconUserList32x32.png", global::VPNManagementTool.Properties.Resources.IconUserList32x32);
+            this.imgTreeList.Images.Add("Monitouch.png", global::VPNManagementTool.Properties.Resources.Monitouch);
+            this.imgTreeList.Images.Add("MonitouchOn.png", global::VPNManagementTool.Properties.Resources.MonitouchOn);
+            this.imgTreeList.Images.Add("IconGroupFolderClose32x32.png", global::VPNManagementTool.Properties.Resources.IconGroupFolderClose32x32);
+            this.imgTreeList.Images.Add("IconUserVPN32x32.png", global::VPNManagementTool.Properties.Resources.IconUserVPN32x32);
+            this.imgTreeList.Images.Add("IconGroupFolderOpen32x32.png", global::VPNManagementTool.Properties.Resources.IconGroupFolderOpen32x32);
             // 
             // niAppIcon
             // 
