@@ -1,0 +1,179 @@
+// Test harness: drives the program's windows as a person would. Modal dialogs and message boxes that
+// the program opens are answered by a WinForms timer that runs while the program's own modal loops run.
+//
+// Usage:
+//   using (var ui = new Ui()) {
+//       ui.On<frmUserDelete>(f => Ui.Click(f, "btnOK"));        // answer the next frmUserDelete
+//       ui.Answer = DialogResult.Yes;                            // how message boxes are answered
+//       Ui.Click(main, "miDeleteUser");                          // runs the handler; returns when done
+//       Assert.Contains(ErrorResource.Message_X, ui.Messages);   // texts of the message boxes shown
+//   }
+// Forms nobody handles that stay open longer than UnexpectedAfterMs are closed and listed in Unexpected,
+// so a test fails instead of hanging.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace VPNManagementTool.Tests.Harness
+{
+    public sealed class Ui : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        private readonly List<KeyValuePair<Type, Action<Form>>> handlers = new List<KeyValuePair<Type, Action<Form>>>();
+        private readonly HashSet<Form> seen = new HashSet<Form>();
+        private readonly Dictionary<Form, Stopwatch> waiting = new Dictionary<Form, Stopwatch>();
+
+        /// <summary>Texts of the message boxes shown, in order.</summary>
+        public readonly List<string> Messages = new List<string>();
+        /// <summary>Forms that nobody handled and were closed.</summary>
+        public readonly List<string> Unexpected = new List<string>();
+        /// <summary>Exceptions that reached the UI thread's handler.</summary>
+        public readonly List<Exception> Errors = new List<Exception>();
+        /// <summary>The answer given to each message box (by its text).</summary>
+        public Func<string, DialogResult> Answer = text => DialogResult.OK;
+        public int UnexpectedAfterMs = 15000;
+
+        public Ui()
+        {
+            Application.ThreadException += OnThreadException;
+            foreach (Form form in Application.OpenForms) { seen.Add(form); }
+            timer.Interval = 30;
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        /// <summary>Handles the next form of type T that opens (once).</summary>
+        public void On<T>(Action<T> handle) where T : Form
+        {
+            handlers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => handle((T)f)));
+        }
+
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            Errors.Add(e.Exception);
+        }
+
+        private void Tick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (seen.Contains(form) || !form.Visible || !form.IsHandleCreated) { continue; }
+                if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+                {
+                    seen.Add(form);
+                    string text = (string)form.GetType().GetField("msgbox_text", Any).GetValue(form);
+                    Messages.Add(text);
+                    DialogResult answer = Answer(text);
+                    form.BeginInvoke((MethodInvoker)(() => form.DialogResult = answer));
+                    continue;
+                }
+                int index = handlers.FindIndex(h => h.Key.IsInstanceOfType(form));
+                if (index >= 0)
+                {
+                    Action<Form> handle = handlers[index].Value;
+                    handlers.RemoveAt(index);
+                    seen.Add(form);
+                    form.BeginInvoke((MethodInvoker)(() => handle(form)));
+                    continue;
+                }
+                if (form is MimeTra.MethodAgencyForm || !form.Modal) { continue; }
+                Stopwatch watch;
+                if (!waiting.TryGetValue(form, out watch)) { waiting[form] = watch = Stopwatch.StartNew(); }
+                if (watch.ElapsedMilliseconds > UnexpectedAfterMs)
+                {
+                    seen.Add(form);
+                    Unexpected.Add(form.GetType().Name);
+                    form.BeginInvoke((MethodInvoker)(() => form.DialogResult = DialogResult.Cancel));
+                }
+            }
+        }
+
+        /// <summary>Runs the message loop until cond holds; false on time-out.</summary>
+        public static bool PumpUntil(Func<bool> cond, int timeoutMs = 20000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!cond())
+            {
+                if (watch.ElapsedMilliseconds > timeoutMs) { return false; }
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        /// <summary>Lets queued messages run for a moment.</summary>
+        public static void Pump(int ms = 200)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        /// <summary>A private field of a form or control (a control, a component, a value).</summary>
+        public static T Get<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (field != null) { return (T)field.GetValue(owner); }
+                PropertyInfo property = type.GetProperty(name, Any | BindingFlags.DeclaredOnly);
+                if (property != null) { return (T)property.GetValue(owner, null); }
+            }
+            throw new MissingMemberException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Calls a private method (e.g. an event handler) of a form.</summary>
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo method = type.GetMethods(Any | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+                if (method != null)
+                {
+                    try { return method.Invoke(owner, args); }
+                    catch (TargetInvocationException e) { throw e.InnerException; }
+                }
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Clicks a button or menu item of a form as a person would (nothing when disabled).</summary>
+        public static void Click(object owner, string name)
+        {
+            object item = Get<object>(owner, name);
+            if (item is ToolStripItem)
+            {
+                ToolStripItem menuItem = (ToolStripItem)item;
+                if (menuItem.Enabled) { menuItem.PerformClick(); }
+            }
+            else
+            {
+                Control control = (Control)item;
+                if (control.Enabled && control.Visible)
+                {
+                    MethodInfo onClick = typeof(Control).GetMethod("OnClick", Any);
+                    onClick.Invoke(control, new object[] { EventArgs.Empty });
+                }
+            }
+        }
+
+        /// <summary>Types text into a text box, combo box etc. of a form.</summary>
+        public static void Type(object owner, string name, string text)
+        {
+            Get<Control>(owner, name).Text = text;
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+            Application.ThreadException -= OnThreadException;
+        }
+    }
+}
