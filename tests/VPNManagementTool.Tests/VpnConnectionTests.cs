@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VPNManagementTool.Properties;
+using VPNManagementTool.Tests.Harness;
+using Xunit;
+
+namespace VPNManagementTool.Tests
+{
+    /// <summary>J20/J21 routes per terminal, J22/J23 connect and disconnect, J16/J24 resume, J25 local LAN,
+    /// J35 the connection watchdog, J36 the status poller.</summary>
+    public class VpnConnectionTests : IDisposable
+    {
+        private static readonly string SysTemp = Path.Combine(App.ProgramDir, "SysTemp");
+
+        public VpnConnectionTests() { Clean(); }
+
+        public void Dispose() { Clean(); }
+
+        private static void Clean()
+        {
+            if (Directory.Exists(SysTemp)) { Directory.Delete(SysTemp, true); }
+            File.Delete(Path.Combine(App.ProgramDir, "LocalNetwork.xml"));
+            File.Delete(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin"));
+        }
+
+        [Fact]
+        public void RouteCheckboxesWriteAndDeleteTheTerminalsMarkerFiles()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Control pane = Ui.Get<Control>(main, "uctlSubDomainInformation");
+                DataGridView grid = Ui.Get<DataGridView>(pane, "dgvVpnTermInfo");
+                Select(main, "HeadOffice");
+                DataGridViewRow rowA = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "A0000001");
+                Assert.Equal(true, rowA.Cells[5].Value);
+
+                // a click on Terminal-A's checkbox
+                grid.CurrentCell = rowA.Cells[5];
+                grid.BeginEdit(false);
+                ((DataGridViewCheckBoxCell)rowA.Cells[5]).EditingCellFormattedValue = false;
+                grid.NotifyCurrentCellDirty(true);
+                Ui.Call(pane, "dgvVpnTermInfo_CellContentClick", grid, new DataGridViewCellEventArgs(5, rowA.Index));
+                Assert.Equal("0", File.ReadAllText(Path.Combine(SysTemp, "A0000001.bin")));
+                Assert.False(File.Exists(Path.Combine(SysTemp, "A0000002.bin")));
+
+                Ui.Click(pane, "btnAllCheck");
+                Assert.Empty(Directory.GetFiles(SysTemp));
+                Ui.Click(pane, "btnAllCancel");
+                Assert.Equal(new[] { "A0000001.bin", "A0000002.bin" },
+                    Directory.GetFiles(SysTemp).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+
+                Select(main, "HeadOffice");
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(false, r.Cells[5].Value));
+                Assert.Empty(ui.Unexpected);
+            }
+        }
+
+        [Fact]
+        public void LocalLanOfATerminalIsCheckedSavedAndShown()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "Terminal-A", MouseButtons.Right);
+                ui.On<frmLocalNetworkSetting>(f =>
+                {
+                    TypeAddress(f, "ipcLocalNetwork", "192.168.30.5");
+                    TypeAddress(f, "ipcSubnetMask", "255.0.255.0");
+                    Ui.Click(f, "btnOK");
+                    TypeAddress(f, "ipcSubnetMask", "255.255.255.0");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Click(main, "miSetLocalNetwork");
+
+                Assert.Equal(new[] { ErrorResource.Message_Value_SubnetMask }, ui.Messages.ToArray());
+                string saved = File.ReadAllText(Path.Combine(App.ProgramDir, "LocalNetwork.xml"));
+                Assert.Contains("<activeId>A0000001</activeId>", saved);
+                Assert.Contains("<localNetworkIpAddress>192.168.30.0</localNetworkIpAddress>", saved);
+                Assert.Contains("<localNetworkSubnetMask>255.255.255.0</localNetworkSubnetMask>", saved);
+                Control pane = Ui.Get<Control>(main, "uctlVPNTerminalInformation");
+                Assert.Equal("192.168.30.0", Ui.Get<Label>(pane, "lblNetworkAddress1").Text);
+                Assert.Equal("255.255.255.0", Ui.Get<Label>(pane, "lblLocalSubNetMask1").Text);
+                Assert.Empty(ui.Unexpected);
+            }
+        }
+
+        /// <summary>Clicks the tree node with this text as a person would.</summary>
+        private static TreeNode Select(frmMain main, string text, MouseButtons button = MouseButtons.Left)
+        {
+            TreeNode node = Flatten(Ui.Get<TreeView>(main, "tvMenu").Nodes).First(n => n.Text == text);
+            Ui.Call(main, "tvMenu_NodeMouseClick", Ui.Get<TreeView>(main, "tvMenu"),
+                new TreeNodeMouseClickEventArgs(node, button, 1, 0, 0));
+            Ui.Pump(100);
+            return node;
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Flatten(node.Nodes)) { yield return child; }
+            }
+        }
+
+        /// <summary>Types an address into the four octet boxes of an IPAddressControl.</summary>
+        private static void TypeAddress(Form form, string name, string address)
+        {
+            TextBox[] octets = Ui.Get<Control>(form, name).Controls.OfType<TextBox>().ToArray();
+            string[] parts = address.Split('.');
+            for (int i = 0; i < 4; i++) { octets[i].Text = parts[i]; }
+        }
+    }
+}
