@@ -89,10 +89,46 @@ namespace VPNManagementTool.Tests
             }
         }
 
+        [Fact]
+        public void StatusPollerTickShowsTerminalsAndUsersThatCameOnline()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                Settings.Default.VpnTermStateUpdateIntervalMinute = 1;
+                frmMain main = app.Login("manager", "manager1");
+                TreeNode terminalA = Find(main, "Terminal-A"), terminalB = Find(main, "Terminal-B"), ursula = Find(main, "Ursula User");
+                Assert.Equal(new[] { 8, 8, 6 }, new[] { terminalA.ImageIndex, terminalB.ImageIndex, ursula.ImageIndex });
+
+                // The server now has Terminal-A and Ursula connected (same port, a seed with their sessions).
+                string seed = File.ReadAllText(Path.Combine(app.Dir, "seed.xml")).Replace("</Domain>",
+                    "<VpnSessionList><VpnSession><ActiveId>A0000001</ActiveId><SubDomainId>1</SubDomainId></VpnSession>"
+                    + "<VpnSession><UserId>user</UserId><SubDomainId>1</SubDomainId></VpnSession></VpnSessionList></Domain>");
+                File.WriteAllText(Path.Combine(app.Dir, "online.xml"), seed);
+                app.Server.Dispose();
+                using (var server = new AuthServerStub.AuthServer(Path.Combine(app.Dir, "online.xml"), new Uri(app.Server.BaseUrl).Port, 600, null))
+                {
+                    server.Start();
+                    // one tick of the poller, on a worker thread as its timer runs it
+                    object poller = Ui.Get<object>(main, "vpnTermStateUpdate");
+                    var tick = System.Threading.Tasks.Task.Run(() => Ui.Call(poller, "start", (object)null));
+                    Assert.True(Ui.PumpUntil(() => tick.IsCompleted));
+                    Assert.Equal(new[] { 9, 8, 11 }, new[] { terminalA.ImageIndex, terminalB.ImageIndex, ursula.ImageIndex });
+                    Assert.Equal("", Ui.Get<ToolStripStatusLabel>(main, "lblMessage").Text);
+                    App.CloseAll();
+                }
+            }
+        }
+
+        private static TreeNode Find(frmMain main, string text)
+        {
+            return Flatten(Ui.Get<TreeView>(main, "tvMenu").Nodes).First(n => n.Text == text);
+        }
+
         /// <summary>Clicks the tree node with this text as a person would.</summary>
         private static TreeNode Select(frmMain main, string text, MouseButtons button = MouseButtons.Left)
         {
-            TreeNode node = Flatten(Ui.Get<TreeView>(main, "tvMenu").Nodes).First(n => n.Text == text);
+            TreeNode node = Find(main, text);
             Ui.Call(main, "tvMenu_NodeMouseClick", Ui.Get<TreeView>(main, "tvMenu"),
                 new TreeNodeMouseClickEventArgs(node, button, 1, 0, 0));
             Ui.Pump(100);
