@@ -377,6 +377,11 @@ namespace VPNManagementTool
 
             // VPN端末数
             int terminalCount;
+            if (txtTerminalCount.Text.Trim().Length == 0)
+            {
+                errorMessage = Properties.ErrorResource.Message_NewSubDomain_TerminalCount_Min;
+                return false;
+            }
             if (!int.TryParse(txtTerminalCount.Text.Trim(), out terminalCount))
             {
                 errorMessage = Properties.ErrorResource.Message_NewSubDomain_Invalid_TerminalCount;
