@@ -16,7 +16,7 @@ namespace VPNManagementTool
         /// <summary>
         /// VPN接続中のユーザがいても削除する
         /// </summary>
-        private const string FORCE_DELETE = "true";
+        private const string FORCE_DELETE = "1";
 
         /// <summary>削除対象のアクセスポイント</summary>
         private clsSubDomainInfo subDomainInfo = null;

@@ -30,7 +30,7 @@ namespace VPNManagementTool
         private const int TERMINAL_ROWS_MAX = 1000;
 
         /// <summary>VPN接続中でも端末を削除する</summary>
-        private const string FORCE_DELETE = "true";
+        private const string FORCE_DELETE = "1";
         #endregion
 
         #region "Private fields"
@@ -157,11 +157,11 @@ namespace VPNManagementTool
         }
 
         /// <summary>
-        /// 空文字は null にする（XML に出さない）
+        /// null は空文字にする（比較用）
         /// </summary>
-        private static string nullIfEmpty(string text)
+        private static string emptyIfNull(string text)
         {
-            return string.IsNullOrEmpty(text) ? null : text;
+            return text ?? string.Empty;
         }
 
         /// <summary>
@@ -224,18 +224,19 @@ namespace VPNManagementTool
             else
             {
                 // A DHCP terminal gets its address from the hub; a registered one keeps the
-                // address the server reported unless it was static before.
+                // address the server reported unless it was static before. Empty strings clear a
+                // value on the server, where a missing element keeps it.
                 if (original == null || original.IpAddressType == clsVpnTermInfo.enumIpAddressType.StaticIp)
                 {
-                    vpnTerm.IpAddress = null;
-                    vpnTerm.SubnetMask = null;
+                    vpnTerm.IpAddress = string.Empty;
+                    vpnTerm.SubnetMask = string.Empty;
                 }
                 vpnTerm.IpAddressType = clsVpnTermInfo.enumIpAddressType.Dhcp;
             }
-            vpnTerm.LanAddress = nullIfEmpty(cellText(row, colLanAddress));
-            vpnTerm.LanSubnetMask = nullIfEmpty(cellText(row, colLanSubnetMask));
-            vpnTerm.LanAddress2 = nullIfEmpty(cellText(row, colLanAddress2));
-            vpnTerm.LanSubnetMask2 = nullIfEmpty(cellText(row, colLanSubnetMask2));
+            vpnTerm.LanAddress = cellText(row, colLanAddress);
+            vpnTerm.LanSubnetMask = cellText(row, colLanSubnetMask);
+            vpnTerm.LanAddress2 = cellText(row, colLanAddress2);
+            vpnTerm.LanSubnetMask2 = cellText(row, colLanSubnetMask2);
             if (subDomainId != null)
             {
                 vpnTerm.SubDomainInfo = new clsSubDomainInfo();
@@ -249,14 +250,14 @@ namespace VPNManagementTool
         /// </summary>
         private static bool isVpnTermChanged(clsVpnTermInfo before, clsVpnTermInfo after)
         {
-            return before.TermName != after.TermName
+            return emptyIfNull(before.TermName) != after.TermName
                 || before.IpAddressType != after.IpAddressType
-                || before.IpAddress != after.IpAddress
-                || before.SubnetMask != after.SubnetMask
-                || nullIfEmpty(before.LanAddress) != after.LanAddress
-                || nullIfEmpty(before.LanSubnetMask) != after.LanSubnetMask
-                || nullIfEmpty(before.LanAddress2) != after.LanAddress2
-                || nullIfEmpty(before.LanSubnetMask2) != after.LanSubnetMask2;
+                || emptyIfNull(before.IpAddress) != emptyIfNull(after.IpAddress)
+                || emptyIfNull(before.SubnetMask) != emptyIfNull(after.SubnetMask)
+                || emptyIfNull(before.LanAddress) != after.LanAddress
+                || emptyIfNull(before.LanSubnetMask) != after.LanSubnetMask
+                || emptyIfNull(before.LanAddress2) != after.LanAddress2
+                || emptyIfNull(before.LanSubnetMask2) != after.LanSubnetMask2;
         }
         #endregion
 
