@@ -14,9 +14,9 @@ namespace VPNManagementTool
     {
         #region define
         /// <summary>
-        /// VPN接続中の利用者も切断して削除する
+        /// VPN接続中の利用者も切断して削除する（API のフラグは "0"/"1"）
         /// </summary>
-        private const string FORCE_DELETE = "true";
+        private const string FORCE_DELETE = "1";
         #endregion
 
         #region field
