@@ -1,7 +1,7 @@
 // Stand-in for the VPN client's command-line tool (vpncmd), for local runs and tests.
 // It connects to nothing. It keeps the VPN client's state (the virtual network adapter name, the
 // CA certificates added, the connection settings and whether each one is connected) in a small
-// XML file, vpncmd-state.xml beside this exe, or at the path in the environment variable
+// text file, vpncmd-state.txt beside this exe, or at the path in the environment variable
 // VPNCMD_STUB_STATE, and answers with the exit codes and /CSV output of the real tool.
 // The virtual adapter is named by VPNCMD_STUB_NIC_NAME, else by <NicName> in the state file, else
 // "VPN"; it carries the MAC address of an existing interface of this machine that has an IPv4
@@ -15,7 +15,7 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Xml.Serialization;
+using System.Reflection;
 
 namespace VpnCmdStub
 {
@@ -36,15 +36,76 @@ namespace VpnCmdStub
         public bool Connected;
     }
 
-    /// <summary>The stand-in client's state, kept in the state file.</summary>
-    [XmlRoot("VpnClientState")]
+    /// <summary>
+    /// The stand-in client's state, kept in the state file as lines of "Key Value":
+    /// "NicName name", "Ca text" per CA added, and "Account name" followed by that account's
+    /// "Field value" lines (the fields of <see cref="Account"/>). In values, a line break is
+    /// written as \n and a backslash as \\.
+    /// </summary>
     public class State
     {
         public string NicName;
-        [XmlElement("Ca")]
         public List<string> Cas = new List<string>();
-        [XmlElement("Account")]
         public List<Account> Accounts = new List<Account>();
+
+        public static State Load(string path)
+        {
+            State state = new State();
+            if (!File.Exists(path))
+            {
+                return state;
+            }
+            Account account = null;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                int space = line.IndexOf(' ');
+                string key = space < 0 ? line : line.Substring(0, space);
+                string value = space < 0 ? "" : line.Substring(space + 1).Replace("\\\\", "\0").Replace("\\n", "\n").Replace("\0", "\\");
+                FieldInfo field = typeof(Account).GetField(key);
+                if (key == "NicName" && account == null)
+                {
+                    state.NicName = value;
+                }
+                else if (key == "Ca")
+                {
+                    state.Cas.Add(value);
+                }
+                else if (key == "Account")
+                {
+                    account = new Account { Name = value };
+                    state.Accounts.Add(account);
+                }
+                else if (account != null && field != null)
+                {
+                    field.SetValue(account, field.FieldType == typeof(bool) ? (object)(value == "true") : value);
+                }
+            }
+            return state;
+        }
+
+        public void Save(string path)
+        {
+            List<string> lines = new List<string>();
+            if (NicName != null)
+            {
+                lines.Add("NicName " + NicName);
+            }
+            lines.AddRange(Cas.Select(ca => "Ca " + Escape(ca)));
+            foreach (Account a in Accounts)
+            {
+                lines.Add("Account " + Escape(a.Name));
+                foreach (FieldInfo f in typeof(Account).GetFields().Where(f => f.Name != "Name" && f.GetValue(a) != null))
+                {
+                    lines.Add(f.Name + " " + (f.FieldType == typeof(bool) ? ((bool)f.GetValue(a) ? "true" : "false") : Escape((string)f.GetValue(a))));
+                }
+            }
+            File.WriteAllLines(path, lines);
+        }
+
+        static string Escape(string value)
+        {
+            return value.Replace("\\", "\\\\").Replace("\r", "").Replace("\n", "\\n");
+        }
     }
 
     public static class Program
@@ -95,17 +156,9 @@ namespace VpnCmdStub
             string statePath = Environment.GetEnvironmentVariable("VPNCMD_STUB_STATE");
             if (string.IsNullOrEmpty(statePath))
             {
-                statePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vpncmd-state.xml");
+                statePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vpncmd-state.txt");
             }
-            XmlSerializer xs = new XmlSerializer(typeof(State));
-            State state = new State();
-            if (File.Exists(statePath))
-            {
-                using (StreamReader sr = new StreamReader(statePath))
-                {
-                    state = (State)xs.Deserialize(sr);
-                }
-            }
+            State state = State.Load(statePath);
 
             int ret = ERR_NO_ERROR;
             if (cmd != null)
@@ -130,10 +183,7 @@ namespace VpnCmdStub
                 }
             }
 
-            using (StreamWriter sw = new StreamWriter(statePath, false, new UTF8Encoding(false)))
-            {
-                xs.Serialize(sw, state);
-            }
+            state.Save(statePath);
             return ret;
         }
 
