@@ -879,6 +879,11 @@ namespace VPNManagementTool
                         TreeNode targetNode = findTreeNode("clsSubDomainInfo", subDomainInfo.SubDomainId);
                         if ( null != targetNode )
                         {
+                            // Windows moves the selection off a removed node to its parent; Mono keeps the removed node selected
+                            if (tvMenu.SelectedNode != null && tvMenu.SelectedNode.FullPath.StartsWith(targetNode.FullPath + tvMenu.PathSeparator))
+                            {
+                                tvMenu.SelectedNode = targetNode;
+                            }
                             // 子ノードのクリア
                             targetNode.Nodes.Clear();
 

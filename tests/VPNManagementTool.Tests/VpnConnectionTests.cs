@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
@@ -118,6 +119,165 @@ namespace VPNManagementTool.Tests
                     App.CloseAll();
                 }
             }
+        }
+
+        [Fact]
+        public void ConnectToTheAccessPointConnectsTheAccountAndAddsTheTerminalsLanRoutes()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                TreeNode headOffice = Select(main, "HeadOffice");
+                Ui.Click(main, "miConnectVPN");
+
+                Assert.Empty(ui.Messages);
+                Assert.True(AccountConnected());
+                Assert.Equal(new[] { "192.168.10.0 255.255.255.0 10.1.0.11", "192.168.20.0 255.255.255.0 10.1.0.12", "192.168.21.0 255.255.255.0 10.1.0.12" },
+                    RouteTargets());
+                Assert.Equal("HeadOffice", Ui.Get<ToolStripStatusLabel>(main, "lblConnectSubDomain").Text);
+                Assert.Contains(headOffice.ImageIndex, new[] { 1, 5 });
+                Assert.True(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
+                Assert.False(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
+                Assert.True(File.Exists(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin")));
+            }
+        }
+
+        [Fact]
+        public void DisconnectRemovesTheAccountTheRoutesAndTheSavedConnection()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                TreeNode headOffice = Find(main, "HeadOffice");
+                Select(main, "Terminal-A");
+                Ui.Click(main, "btnConnectVPN");
+                Assert.Equal(3, Stubs.Routes().Length);
+
+                Ui.Click(main, "miDisconnectVPN");
+                Assert.DoesNotContain("Account VPNManagementToolAccount", File.ReadAllLines(Stubs.VpnCmdStatePath));
+                Assert.Empty(Stubs.Routes());
+                Assert.False(File.Exists(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin")));
+                Assert.Equal(Resources.ConnectSubDomain, Ui.Get<ToolStripStatusLabel>(main, "lblConnectSubDomain").Text);
+                Assert.Contains(headOffice.ImageIndex, new[] { 0, 4 });
+                Assert.True(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
+                Assert.False(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
+                Assert.Empty(ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void ResetRouteRecomputesTheRoutesHonouringTheCheckboxes()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "HeadOffice");
+                Ui.Click(main, "miConnectVPN");
+                Select(main, "HeadOffice");
+                Control pane = Ui.Get<Control>(main, "uctlSubDomainInformation");
+                DataGridView grid = Ui.Get<DataGridView>(pane, "dgvVpnTermInfo");
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "A0000002").Cells[5].Value = false;
+
+                ui.Answer = text => text == Resources.Message_ResetRoute ? DialogResult.Yes : DialogResult.OK;
+                Ui.Click(pane, "btnResetRoute");
+
+                Assert.Equal(new[] { Resources.Message_ResetRoute }, ui.Messages.ToArray());
+                Assert.Equal(new[] { "192.168.10.0 255.255.255.0 10.1.0.11" }, RouteTargets());
+                DataGridViewRow rowA = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "A0000001");
+                DataGridViewRow rowB = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "A0000002");
+                Assert.Equal(System.Drawing.Color.White, rowA.Cells[6].Style.BackColor);
+                Assert.Equal(System.Drawing.Color.LightGray, rowB.Cells[6].Style.BackColor);
+            }
+        }
+
+        [Fact]
+        public void RestartWithASavedConnectionResumesItsRoutes()
+        {
+            string savedConnection, savedClient;
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "HeadOffice");
+                Ui.Click(main, "miConnectVPN");
+                // what the machine keeps when the program ends without disconnecting
+                savedConnection = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                savedClient = savedConnection + ".vpncmd";
+                File.Copy(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin"), savedConnection);
+                File.Copy(Stubs.VpnCmdStatePath, savedClient);
+            }
+            try
+            {
+                File.Copy(savedConnection, Path.Combine(App.ProgramDir, "VpnConnectInfo.bin"));
+                NewProcess();
+                using (App app = App.Start())
+                using (Ui ui = new Ui())
+                {
+                    File.Copy(savedClient, Stubs.VpnCmdStatePath);
+                    Assert.Empty(Stubs.Routes());
+                    frmMain main = app.Login("manager", "manager1");
+
+                    Assert.Equal(3, Stubs.Routes().Length);
+                    Assert.True(AccountConnected());
+                    Assert.Contains(Find(main, "HeadOffice").ImageIndex, new[] { 1, 5 });
+                    Assert.True(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
+                    Assert.False(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
+                }
+            }
+            finally
+            {
+                File.Delete(savedConnection);
+                File.Delete(savedClient);
+            }
+        }
+
+        [Fact]
+        public void WatchdogNoticesAConnectionDroppedOutsideAndResetsTheWindow()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                Settings.Default["VpnCheckIntervalMilliSecond"] = 200; // application-scoped: set as its config would
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "HeadOffice");
+                Ui.Click(main, "miConnectVPN");
+                Assert.True(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
+
+                Stubs.DropConnection();
+                ToolStripStatusLabel message = Ui.Get<ToolStripStatusLabel>(main, "lblMessage");
+                Assert.True(Ui.PumpUntil(() => message.Text == ErrorResource.Status_CheckConnectVPNError, 10000));
+                Assert.Equal(Resources.ConnectSubDomain, Ui.Get<ToolStripStatusLabel>(main, "lblConnectSubDomain").Text);
+                Assert.True(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
+                Assert.False(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
+                Assert.Contains(Find(main, "HeadOffice").ImageIndex, new[] { 0, 4 });
+                // the watchdog re-arms itself after a drop; end it with the window
+                Ui.Call(Ui.Get<object>(main, "checkConnectVPN"), "Release");
+            }
+        }
+
+        /// <summary>A new program process: the library (LibraryContext.Library) made afresh, as its static constructor does.</summary>
+        private static void NewProcess()
+        {
+            typeof(Context.LibraryContext).GetField("library", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new VPNManagementToolLib.VPNManagementToolLibrary(Settings.Default.IsCertificateValidation));
+        }
+
+        /// <summary>Whether the vpncmd stand-in has the program's account connected.</summary>
+        private static bool AccountConnected()
+        {
+            if (!File.Exists(Stubs.VpnCmdStatePath)) { return false; }
+            string[] lines = File.ReadAllLines(Stubs.VpnCmdStatePath);
+            int account = Array.IndexOf(lines, "Account VPNManagementToolAccount");
+            return account >= 0 && lines.Skip(account + 1).TakeWhile(l => !l.StartsWith("Account ")).Contains("Connected true");
+        }
+
+        /// <summary>The route stand-in's table as "destination mask gateway", sorted.</summary>
+        private static string[] RouteTargets()
+        {
+            return Stubs.Routes().Select(r => string.Join(" ", r.Split(' ').Take(3))).OrderBy(r => r).ToArray();
         }
 
         private static TreeNode Find(frmMain main, string text)
