@@ -235,6 +235,25 @@ namespace VPNManagementTool.Tests
         }
 
         [Fact]
+        public void ResumeFromStandbyAddsTheDroppedRoutesAgain()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "HeadOffice");
+                Ui.Click(main, "miConnectVPN");
+                File.WriteAllText(Stubs.RouteTablePath, "");
+
+                // what SystemEvents.PowerModeChanged runs on resume (the handler connectVPN gave the watchdog)
+                var watchdog = Ui.Get<Threads.CheckConnectVPN>(main, "checkConnectVPN");
+                watchdog.powerModeChangedEventHandler(null, new Microsoft.Win32.PowerModeChangedEventArgs(Microsoft.Win32.PowerModes.Resume));
+                Assert.Equal(new[] { "192.168.10.0 255.255.255.0 10.1.0.11", "192.168.20.0 255.255.255.0 10.1.0.12", "192.168.21.0 255.255.255.0 10.1.0.12" },
+                    RouteTargets());
+            }
+        }
+
+        [Fact]
         public void WatchdogNoticesAConnectionDroppedOutsideAndResetsTheWindow()
         {
             using (App app = App.Start())
