@@ -37,7 +37,7 @@ namespace IPAddressControlLib
             LayoutFields();
         }
 
-        /// <summary>The address entered, or null while any octet is empty.</summary>
+        /// <summary>The address entered, or 0.0.0.0 while it is not a whole address (Blank tells an empty box).</summary>
         public IPAddress IPAddress
         {
             get
@@ -46,7 +46,7 @@ namespace IPAddressControlLib
                 for (int i = 0; i < 4; i++)
                 {
                     int value;
-                    if (!int.TryParse(fields[i].Text, out value) || value > 255) { return null; }
+                    if (!int.TryParse(fields[i].Text, out value) || value > 255) { return new IPAddress(0); }
                     bytes[i] = (byte)value;
                 }
                 return new IPAddress(bytes);

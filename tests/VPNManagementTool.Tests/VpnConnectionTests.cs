@@ -75,6 +75,7 @@ namespace VPNManagementTool.Tests
                     Ui.Click(f, "btnOK");
                     TypeAddress(f, "ipcSubnetMask", "255.255.255.0");
                     Ui.Click(f, "btnOK");
+                    Ui.Click(f, "btnCancel"); // (only if still open)
                 });
                 Ui.Click(main, "miSetLocalNetwork");
 
@@ -87,6 +88,31 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("192.168.30.0", Ui.Get<Label>(pane, "lblNetworkAddress1").Text);
                 Assert.Equal("255.255.255.0", Ui.Get<Label>(pane, "lblLocalSubNetMask1").Text);
                 Assert.Empty(ui.Unexpected);
+            }
+        }
+
+        [Fact]
+        public void LocalLanHalfEnteredIsRefusedAndBothBlankClearIt()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "Terminal-A", MouseButtons.Right);
+                ui.On<frmLocalNetworkSetting>(f =>
+                {
+                    TypeAddress(f, "ipcSubnetMask", "...");
+                    Ui.Click(f, "btnOK");
+                    TypeAddress(f, "ipcLocalNetwork", "...");
+                    Ui.Click(f, "btnOK");
+                    Ui.Click(f, "btnCancel"); // (only if still open)
+                });
+                Ui.Click(main, "miSetLocalNetwork");
+
+                Assert.Equal(new[] { ErrorResource.Message_Empty_LocalNetworkSubnetMask }, ui.Messages.ToArray());
+                string saved = File.ReadAllText(Path.Combine(App.ProgramDir, "LocalNetwork.xml"));
+                Assert.Contains("<localNetworkIpAddress />", saved);
+                Assert.Equal("", Ui.Get<Label>(Ui.Get<Control>(main, "uctlVPNTerminalInformation"), "lblNetworkAddress1").Text);
             }
         }
 
@@ -140,6 +166,27 @@ namespace VPNManagementTool.Tests
                 Assert.True(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
                 Assert.False(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
                 Assert.True(File.Exists(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin")));
+            }
+        }
+
+        [Fact]
+        public void ConnectFailureShowsItsMessageAndLeavesNoAccountNorSavedConnection()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, "HeadOffice");
+                // route.exe can't be run, so adding the routes fails after the account has connected
+                Environment.SetEnvironmentVariable("ComSpec", Path.Combine(app.Dir, "none", "cmd.exe"));
+                Ui.Click(main, "miConnectVPN");
+
+                Assert.Equal(new[] { ErrorResource.Message_ConnectVPNException }, ui.Messages.ToArray());
+                Assert.False(AccountConnected());
+                Assert.DoesNotContain("Account VPNManagementToolAccount", File.ReadAllLines(Stubs.VpnCmdStatePath));
+                Assert.False(File.Exists(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin")));
+                Assert.True(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
+                Assert.False(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
             }
         }
 
