@@ -9,7 +9,8 @@
 //       Assert.Contains(ErrorResource.Message_X, ui.Messages);   // texts of the message boxes shown
 //   }
 // Forms nobody handles that stay open longer than UnexpectedAfterMs are closed and listed in Unexpected,
-// so a test fails instead of hanging.
+// so a test fails instead of hanging. An exception raised on the UI thread (e.g. a failed assertion inside
+// an On<> handler) is kept in Errors and rethrown by Dispose, so it fails the test.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -174,6 +175,10 @@ namespace VPNManagementTool.Tests.Harness
             timer.Stop();
             timer.Dispose();
             Application.ThreadException -= OnThreadException;
+            if (Errors.Count > 0)
+            {
+                throw new AggregateException("exception on the UI thread", Errors);
+            }
         }
     }
 }
