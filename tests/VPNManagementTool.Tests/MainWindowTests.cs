@@ -65,6 +65,24 @@ namespace VPNManagementTool.Tests
         }
 
         [Fact]
+        public void RefusedReLoginClosesTheWindowWithoutAskingAndReturnsToLogin()
+        {
+            using (App app = App.Start(2))
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                LibraryContext.Library.SetPassword("example", new clsUserInfo { UserId = "manager", UserPasswd = "changed1" });
+                Settings.Default.OptionIsLogout = true;
+                Thread.Sleep(3000);
+                Ui.Click(main, "miRefresh");
+                Ui.Pump(200);
+                Assert.True(main.IsDisposed);
+                Assert.Empty(ui.Messages);
+                Assert.Single(Application.OpenForms.OfType<frmLogin>());
+            }
+        }
+
+        [Fact]
         public void MinimisingHidesToTheTrayWhenSetAndDoubleClickRestores()
         {
             using (App app = App.Start())
@@ -124,6 +142,27 @@ namespace VPNManagementTool.Tests
                 Ui.Click(main, "miRefresh");
                 Assert.True(proxy.Requests > before);
                 Assert.Single(ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void ProxyDialogRefusesBadValuesAndSavesNothing()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmLogin login = App.OpenLogin();
+                ui.On<frmProxySetting>(f =>
+                {
+                    SetProxy(f, true, "", "8080");
+                    SetProxy(f, true, "proxy_host", "8080");
+                    SetProxy(f, true, "proxy", "65536");
+                    Ui.Click(f, "btnCancel");
+                });
+                Ui.Click(login, "miProxySettings");
+                Assert.Equal(new[] { ErrorResource.Message_Empty_HostName, ErrorResource.Message_Value_HostName, ErrorResource.Message_Value_PortNo },
+                    ui.Messages.ToArray());
+                Assert.Equal(new object[] { 0, "" }, new object[] { Settings.Default.ProxyConnectType, Settings.Default.ProxyHostName });
             }
         }
 
