@@ -54,12 +54,14 @@ namespace VPNManagementTool.Tests
             using (Ui ui = new Ui())
             {
                 frmMain main = app.Login("manager", "manager1");
+                LibraryContext.Library.RegistUser("example",
+                    new clsUserInfo { UserId = "nora", UserPasswd = "nora1", PermType = "102", FullName = "Nora New" });
                 string before = Sessions(app).Keys.Cast<string>().Single();
                 Thread.Sleep(3000);
                 Ui.Click(main, "miRefresh");
                 Assert.False(main.IsDisposed);
                 Assert.NotEqual(before, Sessions(app).Keys.Cast<string>().Single());
-                Assert.Equal("example", Tree(main).Nodes[0].Text);
+                Assert.Contains("Nora New", Texts(Tree(main).Nodes[0].Nodes[1]));
                 Assert.Empty(ui.Messages);
             }
         }
