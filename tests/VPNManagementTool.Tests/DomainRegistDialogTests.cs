@@ -58,6 +58,9 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("owner", Ui.Get<TextBox>(login, "txtUserID").Text);
                 Assert.Equal("", Ui.Get<TextBox>(login, "txtPassword").Text);
 
+                // A domain with no access point yet: the main window offers to create one; declined here.
+                ui.On<frmAccessPointRegistConfirm>(f => f.DialogResult = DialogResult.Cancel);
+                ui.On<frmSubDomainInformation>(f => f.DialogResult = DialogResult.Cancel);
                 App.SubmitLogin(login, "newco", "owner", "owner123");
                 frmMain main = null;
                 Assert.True(Ui.PumpUntil(() =>
@@ -66,6 +69,7 @@ namespace VPNManagementTool.Tests
                     return main != null && Ui.Get<TreeView>(main, "tvMenu").Nodes.Count > 0;
                 }));
                 Assert.Equal("newco", Ui.Get<TreeView>(main, "tvMenu").Nodes[0].Text);
+                Assert.Empty(ui.Unexpected);
             }
         }
 
