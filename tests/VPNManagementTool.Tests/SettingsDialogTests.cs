@@ -78,7 +78,8 @@ namespace VPNManagementTool.Tests
 
                 // Logging out ends the program instead of going back to the login screen.
                 main.Close();
-                Ui.Pump(500);
+                Assert.True(Ui.PumpUntil(() => main.IsDisposed));
+                Ui.Pump(300);
                 Assert.Equal(new[] { Resources.Message_Logout }, ui.Messages.ToArray());
                 Assert.False(Application.OpenForms.OfType<frmLogin>().Any());
                 Assert.Empty(ui.Unexpected);
