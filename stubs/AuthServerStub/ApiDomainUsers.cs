@@ -10,8 +10,8 @@ namespace AuthServerStub
 {
     public sealed partial class AuthServer
     {
-        /// <summary>Minutes a domain token stays valid (answered as TokenExpireInterval).</summary>
-        private const int TokenLifetimeMinutes = 60;
+        /// <summary>Hours a domain token stays valid (answered as TokenExpireInterval, in hours as the library reads it).</summary>
+        private const int TokenLifetimeHours = 72;
 
         private void RegisterRoutes()
         {
@@ -111,8 +111,8 @@ namespace AuthServerStub
             const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
             Random random = new Random(Guid.NewGuid().GetHashCode());
             d.Token = new string(Enumerable.Range(0, 10).Select(i => chars[random.Next(chars.Length)]).ToArray());
-            d.TokenExpiresUtc = DateTime.UtcNow.AddMinutes(TokenLifetimeMinutes);
-            console.WriteLine("[AuthServerStub] domain token for '{0}': {1} (valid {2} minutes)", d.Info.DomainName, d.Token, TokenLifetimeMinutes);
+            d.TokenExpiresUtc = DateTime.UtcNow.AddHours(TokenLifetimeHours);
+            console.WriteLine("[AuthServerStub] domain token for '{0}': {1} (valid {2} hours)", d.Info.DomainName, d.Token, TokenLifetimeHours);
         }
 
         // ---- auth ----------------------------------------------------------------------------
@@ -137,8 +137,8 @@ namespace AuthServerStub
                 {
                     IssueToken(d);
                 }
-                int minutes = (int)Math.Ceiling((d.TokenExpiresUtc - DateTime.UtcNow).TotalMinutes);
-                return new UserLoginResponse { Response = Response(Codes.TokenExpired), TokenExpireInterval = minutes.ToString() };
+                int hours = (int)Math.Ceiling((d.TokenExpiresUtc - DateTime.UtcNow).TotalHours);
+                return new UserLoginResponse { Response = Response(Codes.TokenExpired), TokenExpireInterval = hours.ToString() };
             }
             clsUserInfo user = d.FindUser(userId);
             if (user == null || user.UserPasswd != passwd)
@@ -182,7 +182,7 @@ namespace AuthServerStub
             d.Info.VpnArea = area == null ? null : new clsVpnArea { VpnAreaNo = area.VpnAreaNo };
             store.Domains.Add(d);
             IssueToken(d);
-            return new RegistDomainResponse { TokenExpireInterval = TokenLifetimeMinutes.ToString() };
+            return new RegistDomainResponse { TokenExpireInterval = TokenLifetimeHours.ToString() };
         }
 
         private RegistDomainTokenResponse RegistDomainComplete(RegistDomainTokenRequest q, Session none)
