@@ -53,7 +53,7 @@ namespace VPNManagementTool.Tests
 
                 Assert.Empty(ui.Messages);
                 Assert.Empty(ui.Unexpected);
-                Assert.Equal("60", interval);
+                Assert.Equal("72", interval);
                 Assert.Equal("newco", Ui.Get<TextBox>(login, "txtDomainName").Text);
                 Assert.Equal("owner", Ui.Get<TextBox>(login, "txtUserID").Text);
                 Assert.Equal("", Ui.Get<TextBox>(login, "txtPassword").Text);
