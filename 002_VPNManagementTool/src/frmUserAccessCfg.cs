@@ -346,14 +346,22 @@ namespace VPNManagementTool
                 }
                 else
                 {
+                    // Mono raises CellValueChanged even when an equal value is set again (.NET only on
+                    // a change), which would call back here without end; so only a change is written.
                     if (trueFalse)
                     {
-                        this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 1;
+                        if (!Equals(this.dGdUserAccessCfg.Rows[index].Cells[0].Value, 1))
+                        {
+                            this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 1;
+                        }
                         this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = false;
                     }
                     else
                     {
-                        this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 0;
+                        if (!Equals(this.dGdUserAccessCfg.Rows[index].Cells[0].Value, 0))
+                        {
+                            this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 0;
+                        }
                         this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = false;
                     }
 

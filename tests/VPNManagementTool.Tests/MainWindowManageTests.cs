@@ -101,5 +101,40 @@ namespace VPNManagementTool.Tests
                 Assert.Equal(Resources.UserPermTypeAdministrator, Ui.Get<Label>(pane, "lblPermType").Text);
             }
         }
+
+        [Fact]
+        public void RestrictUserToSalesThenUserSeesOnlySalesTerminals()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, Node(main, "Ursula User"));
+                ui.Answer = text => DialogResult.Yes;
+                ui.On<frmUserAccessCfg>(f =>
+                {
+                    Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
+                    DataGridViewRow sales = Ui.Get<DataGridView>(f, "dGdUserAccessCfg").Rows.Cast<DataGridViewRow>()
+                        .Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == "2024010100001");
+                    sales.Cells[0].Value = "1";            // the column's TrueValue, as a click commits it
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Click(main, "miUserAccessSetting");
+
+                Assert.Equal(new[] { Resources.Message_UserAccessCfg }, ui.Messages.ToArray());
+                GetAccessCfgResponse cfg = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" });
+                Assert.Equal("1", cfg.VpnTermAccessCfg);
+                clsAccessSubDomainInfo access = cfg.SubDomainInfoList.Single(s => s.SubDomainId == "1");
+                Assert.Equal(new[] { "2024010100001" }, access.GroupInfoList.Where(g => g.IsChildGroup != "1").Select(g => g.GroupNo).ToArray());
+                Assert.Empty(access.VpnTermInfoList);
+
+                App.CloseAll();
+                main = app.Login("user", "user1");
+                string[] shown = All(Tree(main).Nodes).Select(n => n.Text).ToArray();
+                Assert.Contains("Terminal-A", shown);
+                Assert.DoesNotContain("Terminal-B", shown);
+                Assert.Empty(ui.Unexpected);
+            }
+        }
     }
 }
