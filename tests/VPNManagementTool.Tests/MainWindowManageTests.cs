@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
@@ -37,6 +41,172 @@ namespace VPNManagementTool.Tests
         private static void Select(frmMain main, TreeNode node)
         {
             Ui.Call(main, "tvMenu_NodeMouseClick", Tree(main), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+        }
+
+        /// <summary>Opens the log window from the menu, runs act in it, then closes it.</summary>
+        private static void Logs(frmMain main, Ui ui, Action<frmLogInformation> act)
+        {
+            ui.On<frmLogInformation>(f =>
+            {
+                try { act(f); }
+                finally { Ui.Click(f, "btnClose"); }
+            });
+            Ui.Click(main, "miLogInfo");
+        }
+
+        private static DataGridView Search(frmLogInformation f, string grid)
+        {
+            Ui.Click(f, "btnSearch");
+            return Ui.Get<DataGridView>(f, grid);
+        }
+
+        private static string[] Row(DataGridViewRow row)
+        {
+            return row.Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray();
+        }
+
+        private static void Choose(object owner, string combo, string item)
+        {
+            ComboBox box = Ui.Get<ComboBox>(owner, combo);
+            box.SelectedIndex = box.Items.IndexOf(item);
+        }
+
+        /// <summary>The range from yesterday to today, as a person picks it.</summary>
+        private static void LastTwoDays(frmLogInformation f)
+        {
+            Ui.Get<DateTimePicker>(f, "dtpLogDate").Value = DateTime.Today.AddDays(-1);
+            Ui.Get<DateTimePicker>(f, "dtpLogDateTo").Value = DateTime.Today;
+        }
+
+        /// <summary>The seed with one finished VPN connection of `user` and one of Terminal-B, an hour ago.</summary>
+        private static string WithConnections(string seed)
+        {
+            Func<double, string> at = h => DateTime.UtcNow.AddHours(h).ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+            string sessions = "<VpnSessionList>"
+                + "<VpnSession><UserId>user</UserId><SubDomainId>1</SubDomainId><StartTime>" + at(-2) + "</StartTime><EndTime>" + at(-1)
+                + "</EndTime><SendBytes>2048</SendBytes><RecvBytes>100</RecvBytes></VpnSession>"
+                + "<VpnSession><ActiveId>A0000002</ActiveId><SubDomainId>1</SubDomainId><StartTime>" + at(-2) + "</StartTime><EndTime>" + at(-1)
+                + "</EndTime><SendBytes>3000000</SendBytes><RecvBytes>5</RecvBytes></VpnSession>"
+                + "</VpnSessionList></Domain>";
+            return seed.Replace("</Domain>", sessions);
+        }
+
+        [Fact]
+        public void ManagementLogShowsTheServersOperationsFilteredByOperationAndOperator()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                LibraryContext.Library.SetAccessCfg("example", new clsUserInfo { UserId = "user" }, "0", new List<clsAccessSubDomainInfo>());
+                LibraryContext.Library.RegistGroup("example", new clsGroupInfo { GroupName = "Ops", SubDomainId = "1" });
+                string[][] all = null, groups = null, byAdmin = null;
+                Logs(main, ui, f =>
+                {
+                    LastTwoDays(f);
+                    all = Search(f, "dgvLogManage").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                    Choose(f, "cmbLogOperation", Resources.LogAdmItemName_RegistGroup);
+                    groups = Search(f, "dgvLogManage").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                    Choose(f, "cmbLogOperation", Resources.LogAdmItemName_All);
+                    Choose(f, "cmbOpeUserName", "Adam Admin/admin");
+                    byAdmin = Search(f, "dgvLogManage").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                });
+
+                Assert.Equal(new[]
+                {
+                    new[] { Resources.LogAdmItemName_RegistUserAccessSetting, "Mary Manager/manager", "", "Ursula User/user", "" },
+                    new[] { Resources.LogAdmItemName_RegistGroup, "Mary Manager/manager", "HeadOffice", "", "" },
+                }, all.Select(r => r.Skip(1).ToArray()).ToArray());
+                Assert.All(all, r => Assert.StartsWith(DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), r[0]));
+                Assert.Equal(new[] { all[1] }, groups);
+                Assert.Empty(byAdmin);
+                Assert.Empty(ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void ConnectionLogFiltersByUserOrTerminalOperationAndDates()
+        {
+            using (App app = App.Start(editSeed: WithConnections))
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                int all = -1, older = -1;
+                string[][] user = null, terminalEnd = null;
+                bool typeLocked = false;
+                Logs(main, ui, f =>
+                {
+                    LastTwoDays(f);
+                    Choose(f, "cmbLogKind", Ui.Get<ComboBox>(f, "cmbLogKind").Items[1].ToString());
+                    all = Search(f, "dgvLogVpnConn").Rows.Count;
+                    Ui.Get<ComboBox>(f, "cmbVPNUserType").SelectedIndex = 1;
+                    Choose(f, "cmbVPNUserName", "Ursula User/user");
+                    user = Search(f, "dgvLogVpnConn").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                    Choose(f, "cmbLogOperation", Resources.LogVpnItemName_VPNTermEnd);
+                    typeLocked = !Ui.Get<ComboBox>(f, "cmbVPNUserType").Enabled && Ui.Get<ComboBox>(f, "cmbVPNUserType").SelectedIndex == 2;
+                    Choose(f, "cmbVPNUserName", "Terminal-B/A0000002");
+                    terminalEnd = Search(f, "dgvLogVpnConn").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                    Ui.Get<DateTimePicker>(f, "dtpLogDate").Value = DateTime.Today.AddDays(-5);
+                    Ui.Get<DateTimePicker>(f, "dtpLogDateTo").Value = DateTime.Today.AddDays(-3);
+                    older = Search(f, "dgvLogVpnConn").Rows.Count;
+                });
+
+                Assert.Equal(4, all);
+                // Cells after the time: operation, L[5] (connecting user), "L4/L3", interval, sent, received, raw sent, raw received.
+                Assert.Equal(new[]
+                {
+                    new[] { Resources.LogVpnItemName_UserStart, "Ursula User", "HeadOffice/1", "", "", "", "", "" },
+                    new[] { Resources.LogVpnItemName_UserEnd, "Ursula User", "HeadOffice/1", "01:00:00", "2.00KB", "100", "2048", "100" },
+                }, user.Select(r => r.Skip(1).ToArray()).ToArray());
+                Assert.True(typeLocked);
+                Assert.Equal(new[] { Resources.LogVpnItemName_VPNTermEnd, "", "Terminal-B/A0000002", "01:00:00", "2.86MB", "5", "3000000", "5" },
+                    terminalEnd.Single().Skip(1).ToArray());
+                Assert.Equal(0, older);
+                Assert.Empty(ui.Messages);
+            }
+        }
+
+        [Fact]
+        public void SaveWritesTheShownLogAsCsvAndAsksBeforeOverwriting()
+        {
+            using (App app = App.Start(editSeed: WithConnections))
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                string path = Path.Combine(app.Dir, "log.csv");
+                File.WriteAllText(path, "old");
+                int asked = 0;
+                ui.Answer = text => text == Resources.Message_CSVOutputRewrite ? (asked++ == 0 ? DialogResult.No : DialogResult.Yes) : DialogResult.OK;
+                string afterNo = null;
+                Type fileDialogForm = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+                // Each window has its own file dialog; the first save is refused at the overwrite question.
+                for (int i = 0; i < 2; i++)
+                {
+                    Logs(main, ui, f =>
+                    {
+                        LastTwoDays(f);
+                        Choose(f, "cmbLogKind", Ui.Get<ComboBox>(f, "cmbLogKind").Items[1].ToString());
+                        Choose(f, "cmbLogOperation", Resources.LogVpnItemName_UserEnd);
+                        Search(f, "dgvLogVpnConn");
+                        ui.On(fileDialogForm, d =>
+                        {
+                            SaveFileDialog dialog = Ui.Get<SaveFileDialog>(f, "fdlgCSVSave");
+                            Ui.Type(dialog, "fileNameComboBox", path);
+                            Ui.Click(dialog, "openSaveButton");
+                        });
+                        Ui.Click(f, "btnSave");
+                    });
+                    afterNo = afterNo ?? File.ReadAllText(path);
+                }
+
+                Assert.Equal(new[] { Resources.Message_CSVOutputRewrite, Resources.Message_CSVOutputRewrite, Resources.Message_CSVOutputComplete },
+                    ui.Messages.ToArray());
+                Assert.Equal("old", afterNo);
+                string[] lines = File.ReadAllLines(path);
+                Assert.Equal(2, lines.Length);
+                Assert.Equal("Date/time,Operation,Access point,User / VPN terminal,Duration,Sent,Received", lines[0]);
+                Assert.EndsWith("," + Resources.LogVpnItemName_UserEnd + ",Ursula User,HeadOffice/1,01:00:00,2048,100", lines[1]);
+            }
         }
 
         [Fact]

@@ -36,13 +36,15 @@ namespace VPNManagementTool.Tests.Harness
             get { return Path.GetDirectoryName(typeof(frmLogin).Assembly.Location); }
         }
 
-        public static App Start(int sessionIdleSeconds = 600)
+        /// <param name="editSeed">Optional change to the seed's text before the server loads it.</param>
+        public static App Start(int sessionIdleSeconds = 600, Func<string, string> editSeed = null)
         {
             App app = new App();
             app.Dir = Path.Combine(Path.GetTempPath(), "vpnmt-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(app.Dir);
             string seed = Path.Combine(app.Dir, "seed.xml");
             File.Copy(Path.Combine(ProgramDir, "seed.xml"), seed);
+            if (editSeed != null) { File.WriteAllText(seed, editSeed(File.ReadAllText(seed))); }
             app.Server = new AuthServerStub.AuthServer(seed, 0, sessionIdleSeconds, TextWriter.Synchronized(app.console));
             app.Server.Start();
 

@@ -54,6 +54,12 @@ namespace VPNManagementTool.Tests.Harness
             handlers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => handle((T)f)));
         }
 
+        /// <summary>Handles the next form of a type that can't be named (e.g. a file dialog's form) (once).</summary>
+        public void On(Type type, Action<Form> handle)
+        {
+            handlers.Add(new KeyValuePair<Type, Action<Form>>(type, handle));
+        }
+
         private void OnThreadException(object sender, ThreadExceptionEventArgs e)
         {
             Errors.Add(e.Exception);
