@@ -43,6 +43,36 @@ namespace VPNManagementTool.Tests
             Ui.Call(main, "tvMenu_NodeMouseClick", Tree(main), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
+        [Fact]
+        public void TurningTheAccessSwitchOffClearsTheLoadedRestriction()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                LibraryContext.Library.SetAccessCfg("example", new clsUserInfo { UserId = "user" }, "1", new List<clsAccessSubDomainInfo>
+                {
+                    new clsAccessSubDomainInfo { SubDomainId = "1", GroupInfoList = new List<clsGroupInfo> { new clsGroupInfo { GroupNo = "2024010100001" } } },
+                });
+                Select(main, Node(main, "Ursula User"));
+                ui.Answer = text => DialogResult.Yes;
+                object loaded = null;
+                ui.On<frmUserAccessCfg>(f =>
+                {
+                    loaded = Ui.Get<DataGridView>(f, "dGdUserAccessCfg").Rows.Cast<DataGridViewRow>()
+                        .Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == "2024010100001").Cells[0].Value;
+                    Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = false;
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Click(main, "miUserAccessSetting");
+
+                Assert.Equal(1, loaded);
+                GetAccessCfgResponse cfg = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" });
+                Assert.Equal("0", cfg.VpnTermAccessCfg);
+                Assert.Empty(cfg.SubDomainInfoList.Single(s => s.SubDomainId == "1").GroupInfoList);
+            }
+        }
+
         /// <summary>Opens the log window from the menu, runs act in it, then closes it.</summary>
         private static void Logs(frmMain main, Ui ui, Action<frmLogInformation> act)
         {
@@ -209,16 +239,20 @@ namespace VPNManagementTool.Tests
             }
         }
 
-        [Fact]
-        public void AreaChangeIsOfferedForAnAccessPointWhenTheServerHasSeveralAreas()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AreaChangeIsOfferedForAnAccessPointOnlyWhenTheServerHasSeveralAreas(bool twoAreas)
         {
-            using (App app = App.Start())
+            Func<string, string> oneArea = seed => seed.Remove(seed.IndexOf("<VpnArea>", seed.IndexOf("</VpnArea>")),
+                seed.IndexOf("</VpnAreaList>") - seed.IndexOf("<VpnArea>", seed.IndexOf("</VpnArea>")));
+            using (App app = App.Start(editSeed: twoAreas ? null : oneArea))
             using (Ui ui = new Ui())
             {
                 frmMain main = app.Login("manager", "manager1");
                 Select(main, Node(main, "HeadOffice"));
                 ToolStripItem area = Ui.Get<ToolStripItem>(main, "miModifyArea");
-                Assert.True(area.Available);
+                Assert.Equal(twoAreas, area.Available);
                 Assert.True(area.Enabled);
             }
         }
