@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
@@ -127,35 +126,16 @@ namespace VPNManagementTool
             subDomainInfo.VpnArea = new clsVpnArea(newArea);
 
             SetSubDomainResponse response = null;
-            Exception error = null;
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Window))
+            Exception error = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, delegate
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.SetSubDomain(UserContext.DomainName, subDomainInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.SetSubDomain(UserContext.DomainName, subDomainInfo);
+            });
 
             if (error != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                if (error == null)
-                {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]AreaChange message:{0}", message.Replace("\r\n", " ")));
-                }
-                else
-                {
-                    MessageBox.Show(Properties.ErrorResource.Message_SetSubDomain_RegistError, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]AreaChange", error);
-                }
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  error, Properties.ErrorResource.Message_SetSubDomain_RegistError, "AreaChange");
                 // The dialog stays open so another area can be chosen.
                 return;
             }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
 using VPNManagementToolLib.Util;
 
@@ -27,24 +25,6 @@ namespace VPNManagementTool
         }
 
         /// <summary>
-        /// サーバ応答エラー表示
-        /// </summary>
-        private void showResponseError(string apiUrl, string responseCode, Exception error)
-        {
-            if (error == null)
-            {
-                string message = ResponseMessageDA.GetMessage(apiUrl, responseCode);
-                MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                HandleLog4Net.WriteError(string.Format("[ERROR]DomainConfigSetting message:{0}", message.Replace("\r\n", " ")));
-            }
-            else
-            {
-                MessageBox.Show(Properties.ErrorResource.Message_SetDomain_SetError, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                HandleLog4Net.WriteError("[ERROR]DomainConfigSetting", error);
-            }
-        }
-
-        /// <summary>
         /// Load
         /// </summary>
         /// <param name="sender"></param>
@@ -59,7 +39,8 @@ namespace VPNManagementTool
                 GetDomainConfigResponse response = LibraryContext.Library.GetDomainConfig(UserContext.DomainName);
                 if (response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
                 {
-                    showResponseError(response.ApiURL, response.Response.ResponseCode, null);
+                    showResponseError(response.ApiURL, response.Response.ResponseCode, null,
+                                      Properties.ErrorResource.Message_SetDomain_SetError, "DomainConfigSetting");
                     return;
                 }
 
@@ -98,25 +79,16 @@ namespace VPNManagementTool
             }
 
             SetDomainConfigResponse response = null;
-            Exception error = null;
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Window))
+            Exception error = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, delegate
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.SetDomainOption(UserContext.DomainName, configList);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.SetDomainOption(UserContext.DomainName, configList);
+            });
 
             if (error != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                showResponseError(response == null ? null : response.ApiURL, response == null ? null : response.Response.ResponseCode, error);
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  error, Properties.ErrorResource.Message_SetDomain_SetError, "DomainConfigSetting");
                 // The dialog stays open with the edits.
                 return;
             }

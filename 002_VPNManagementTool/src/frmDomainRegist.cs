@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.EnumDatas.Types;
 using VPNManagementTool.Properties;
@@ -306,36 +305,17 @@ namespace VPNManagementTool
             HandleLog4Net.WriteInfo(string.Format("[START]NewDomain Regist(DomainName={0},UserId={1})", domainInfo.DomainName, domainInfo.AdminUserId));
 
             RegistDomainResponse response = null;
-            Exception registException = null;
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            // The request is built above on the UI thread; only the server call runs here.
+            Exception registException = runWithWaitForm(delegate
             {
-                // The request is built above on the UI thread; only the server call runs here.
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, () =>
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.RegistDomain(domainInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        registException = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.RegistDomain(domainInfo);
+            });
 
             if (registException != null || response.Response.ResponseCode != ResponseCommon.E0000000.ToString())
             {
-                if (registException == null)
-                {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]NewDomain Regist message:{0}", message.Replace("\r\n", " ")));
-                }
-                else
-                {
-                    MessageBox.Show(ErrorResource.Message_NewDomain_RegistError, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]NewDomain Regist", registException);
-                }
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  registException, ErrorResource.Message_NewDomain_RegistError, "NewDomain Regist");
                 // The dialog stays open so the entries can be corrected.
                 return;
             }

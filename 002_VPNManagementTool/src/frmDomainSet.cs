@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
-using VPNManagementToolLib.Util;
 
 namespace VPNManagementTool
 {
@@ -137,35 +134,16 @@ namespace VPNManagementTool
             domainInfo.AdminEmail = txtAdministratorEmail.Text.Trim();
 
             SetDomainResponse response = null;
-            Exception error = null;
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Window))
+            Exception error = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, delegate
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.SetDomain(domainInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.SetDomain(domainInfo);
+            });
 
             if (error != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                if (error == null)
-                {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]DomainSet message:{0}", message.Replace("\r\n", " ")));
-                }
-                else
-                {
-                    MessageBox.Show(Properties.ErrorResource.Message_SetDomain_SetError, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]DomainSet", error);
-                }
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  error, Properties.ErrorResource.Message_SetDomain_SetError, "DomainSet");
                 // The dialog stays open with the edits.
                 return;
             }

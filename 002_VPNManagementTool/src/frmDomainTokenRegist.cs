@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.EnumDatas.Types;
 using VPNManagementTool.Properties;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
 using VPNManagementToolLib.Util;
 
@@ -84,35 +82,16 @@ namespace VPNManagementTool
             this.m_DomainToken.Token = this.txtToken.Text.Trim();
 
             RegistDomainTokenResponse response = null;
-            Exception registException = null;
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception registException = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, () =>
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.RegistDomainToken(this.m_DomainToken);
-                    }
-                    catch (Exception ex)
-                    {
-                        registException = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.RegistDomainToken(this.m_DomainToken);
+            });
 
             if (registException != null || response.Response.ResponseCode != ResponseCommon.E0000000.ToString())
             {
-                if (registException == null)
-                {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]RegistDomainToken message:{0}", message.Replace("\r\n", " ")));
-                }
-                else
-                {
-                    MessageBox.Show(ErrorResource.Message_NewDomain_RegistError, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]RegistDomainToken", registException);
-                }
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  registException, ErrorResource.Message_NewDomain_RegistError, "RegistDomainToken");
                 // The dialog stays open so the token can be entered again.
                 return;
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementToolLib.DataModel.Auth;
@@ -50,28 +49,16 @@ namespace VPNManagementTool
             }
 
             DeleteGroupResponse response = null;
-            Exception exception = null;
-
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception exception = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.DeleteGroup(UserContext.DomainName, m_groupInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        exception = ex;
-                    }
-                }));
-            }
+                response = LibraryContext.Library.DeleteGroup(UserContext.DomainName, m_groupInfo);
+            });
 
             if (exception != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                frmUserRegist.showResponseError(this, response == null ? null : response.ApiURL,
-                                                response == null ? null : response.Response.ResponseCode,
-                                                exception, ErrorResource.Message_NewGroup_DeleteError, "DeleteGroup");
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  exception, ErrorResource.Message_NewGroup_DeleteError, "DeleteGroup");
                 return;
             }
 

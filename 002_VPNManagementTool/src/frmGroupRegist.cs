@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementToolLib.DataModel.Auth;
@@ -149,28 +148,16 @@ namespace VPNManagementTool
             newGroupInfo.ParentGroupNo = target.IsGroup ? target.TargetGroupNo : String.Empty;
 
             RegistGroupResponse response = null;
-            Exception exception = null;
-
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception exception = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.RegistGroup(UserContext.DomainName, newGroupInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        exception = ex;
-                    }
-                }));
-            }
+                response = LibraryContext.Library.RegistGroup(UserContext.DomainName, newGroupInfo);
+            });
 
             if (exception != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                frmUserRegist.showResponseError(this, response == null ? null : response.ApiURL,
-                                                response == null ? null : response.Response.ResponseCode,
-                                                exception, ErrorResource.Message_NewGroup_RegistError, "RegistGroup");
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  exception, ErrorResource.Message_NewGroup_RegistError, "RegistGroup");
                 return;
             }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementToolLib.DataModel.Auth;
@@ -167,28 +166,16 @@ namespace VPNManagementTool
             modifyGroupInfo.ParentGroupNo = parentGroupNo ?? String.Empty;
 
             SetGroupResponse response = null;
-            Exception exception = null;
-
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception exception = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.SetGroup(UserContext.DomainName, modifyGroupInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        exception = ex;
-                    }
-                }));
-            }
+                response = LibraryContext.Library.SetGroup(UserContext.DomainName, modifyGroupInfo);
+            });
 
             if (exception != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                frmUserRegist.showResponseError(this, response == null ? null : response.ApiURL,
-                                                response == null ? null : response.Response.ResponseCode,
-                                                exception, ErrorResource.Message_NewGroup_UpdateError, "UpdateGroup");
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  exception, ErrorResource.Message_NewGroup_UpdateError, "UpdateGroup");
                 return;
             }
 

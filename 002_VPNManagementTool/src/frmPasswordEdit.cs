@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementToolLib.DataModel.Auth;
@@ -72,28 +71,16 @@ namespace VPNManagementTool
             passwordUser.UserPasswd = this.txtPassword.Text;
 
             SetPasswordResponse response = null;
-            Exception exception = null;
-
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception exception = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.SetPassword(UserContext.DomainName, passwordUser);
-                    }
-                    catch (Exception ex)
-                    {
-                        exception = ex;
-                    }
-                }));
-            }
+                response = LibraryContext.Library.SetPassword(UserContext.DomainName, passwordUser);
+            });
 
             if (exception != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                frmUserRegist.showResponseError(this, response == null ? null : response.ApiURL,
-                                                response == null ? null : response.Response.ResponseCode,
-                                                exception, ErrorResource.Message_SetPassword_SetError, "ChangeUserPassword SetPassword");
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  exception, ErrorResource.Message_SetPassword_SetError, "ChangeUserPassword SetPassword");
                 return;
             }
 

@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
-using VPNManagementToolLib.Util;
 
 namespace VPNManagementTool
 {
@@ -51,40 +48,21 @@ namespace VPNManagementTool
         private void btnOK_Click(object sender, EventArgs e)
         {
             DeleteSubDomainResponse response = null;
-            Exception error = null;
 
             // Only the ID identifies the access point to delete.
             clsSubDomainInfo target = new clsSubDomainInfo();
             target.SubDomainId = subDomainInfo.SubDomainId;
 
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Window))
+            Exception error = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, delegate
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.DeleteSubDomain(UserContext.DomainName, target, FORCE_DELETE);
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                });
-            }
+                response = LibraryContext.Library.DeleteSubDomain(UserContext.DomainName, target, FORCE_DELETE);
+            });
 
             if (error != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                if (error == null)
-                {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]SubDomainDelete message:{0}", message.Replace("\r\n", " ")));
-                }
-                else
-                {
-                    MessageBox.Show(Properties.ErrorResource.Message_SubDomain_DeleteError, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]SubDomainDelete", error);
-                }
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  error, Properties.ErrorResource.Message_SubDomain_DeleteError, "SubDomainDelete");
 
                 // Nothing was deleted, so frmMain skips its refresh.
                 this.DialogResult = DialogResult.Cancel;

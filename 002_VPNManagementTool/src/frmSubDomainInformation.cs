@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.EnumDatas.Types;
 using VPNManagementTool.EnumDatas.TypesExtender;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
 using VPNManagementToolLib.Util;
 
@@ -583,9 +581,8 @@ namespace VPNManagementTool
                 GetVPNtermCountResponse response = LibraryContext.Library.GetVpnTermCount(UserContext.DomainName);
                 if (response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
                 {
-                    string message = ResponseMessageDA.GetMessage(response.ApiURL, response.Response.ResponseCode);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]SubDomainInformation GetVpnTermCount message:{0}", message.Replace("\r\n", " ")));
+                    showResponseError(response.ApiURL, response.Response.ResponseCode, null,
+                                      Properties.ErrorResource.Message_SubDomain_TerminalCount_GetError, "SubDomainInformation GetVpnTermCount");
                 }
                 else if (response.VpnTermCountInfo == null || !int.TryParse(response.VpnTermCountInfo.AvailableCount, out availableCount))
                 {
@@ -594,8 +591,7 @@ namespace VPNManagementTool
             }
             catch (Exception ex)
             {
-                HandleLog4Net.WriteError("[ERROR]SubDomainInformation GetVpnTermCount", ex);
-                MessageBox.Show(Properties.ErrorResource.Message_SubDomain_TerminalCount_GetError, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                showResponseError(null, null, ex, Properties.ErrorResource.Message_SubDomain_TerminalCount_GetError, "SubDomainInformation GetVpnTermCount");
             }
             lblAvailableCount.Text = availableCount.ToString();
         }
@@ -712,95 +708,84 @@ namespace VPNManagementTool
             // so that frmMain's refresh shows what was saved.
             bool saved = false;
 
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Window))
+            errorException = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Properties.Resources.ProcMsg_Begin, delegate
+                if (newRegistMode)
                 {
-                    try
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_NewSubDomain_RegistError);
+                    RegistSubDomanResponse regist = LibraryContext.Library.RegistSubDomain(UserContext.DomainName, subDomainInfo);
+                    if (!checkResponse(regist.Response, regist.ApiURL))
                     {
-                        if (newRegistMode)
-                        {
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_NewSubDomain_RegistError);
-                            RegistSubDomanResponse regist = LibraryContext.Library.RegistSubDomain(UserContext.DomainName, subDomainInfo);
-                            if (!checkResponse(regist.Response, regist.ApiURL))
-                            {
-                                return;
-                            }
-                            saved = true;
-
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_NewSubDomain_RegistAllocTerminalError);
-                            if (regist.SubDomainInfo == null || string.IsNullOrEmpty(regist.SubDomainInfo.SubDomainId))
-                            {
-                                checkResponse(null, null);
-                                return;
-                            }
-                            foreach (clsVpnTermInfo vpnTerm in addedList)
-                            {
-                                vpnTerm.SubDomainInfo = new clsSubDomainInfo();
-                                vpnTerm.SubDomainInfo.SubDomainId = regist.SubDomainInfo.SubDomainId;
-                            }
-                            registVpnTerms(addedList, regist.SubDomainInfo.SubDomainId);
-                            return;
-                        }
-
-                        if (subDomainChanged)
-                        {
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_SetSubDomain_RegistError);
-                            SetSubDomainResponse set = LibraryContext.Library.SetSubDomain(UserContext.DomainName, subDomainInfo);
-                            if (!checkResponse(set.Response, set.ApiURL))
-                            {
-                                return;
-                            }
-                            saved = true;
-                        }
-                        if (removedList.Count > 0)
-                        {
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_DeleteError);
-                            DeleteVPNtermResponse delete = LibraryContext.Library.DeleteVpnTerm(UserContext.DomainName, removedList, FORCE_DELETE);
-                            if (!checkResponse(delete.Response, delete.ApiURL))
-                            {
-                                return;
-                            }
-                            saved = true;
-                        }
-                        if (changedList.Count > 0)
-                        {
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_SetError);
-                            SetVPNtermResponse setTerm = LibraryContext.Library.SetVpnTerm(UserContext.DomainName, changedList);
-                            if (!checkResponse(setTerm.Response, setTerm.ApiURL))
-                            {
-                                return;
-                            }
-                            saved = true;
-                        }
-                        if (addedList.Count > 0)
-                        {
-                            errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_RegistError);
-                            registVpnTerms(addedList, subDomainId);
-                        }
+                        return;
                     }
-                    catch (Exception ex)
+                    saved = true;
+
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_NewSubDomain_RegistAllocTerminalError);
+                    if (regist.SubDomainInfo == null || string.IsNullOrEmpty(regist.SubDomainInfo.SubDomainId))
                     {
-                        failed = true;
-                        errorException = ex;
+                        checkResponse(null, null);
+                        return;
                     }
-                });
-            }
+                    foreach (clsVpnTermInfo vpnTerm in addedList)
+                    {
+                        vpnTerm.SubDomainInfo = new clsSubDomainInfo();
+                        vpnTerm.SubDomainInfo.SubDomainId = regist.SubDomainInfo.SubDomainId;
+                    }
+                    registVpnTerms(addedList, regist.SubDomainInfo.SubDomainId);
+                    return;
+                }
+
+                if (subDomainChanged)
+                {
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_SetSubDomain_RegistError);
+                    SetSubDomainResponse set = LibraryContext.Library.SetSubDomain(UserContext.DomainName, subDomainInfo);
+                    if (!checkResponse(set.Response, set.ApiURL))
+                    {
+                        return;
+                    }
+                    saved = true;
+                }
+                if (removedList.Count > 0)
+                {
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_DeleteError);
+                    DeleteVPNtermResponse delete = LibraryContext.Library.DeleteVpnTerm(UserContext.DomainName, removedList, FORCE_DELETE);
+                    if (!checkResponse(delete.Response, delete.ApiURL))
+                    {
+                        return;
+                    }
+                    saved = true;
+                }
+                if (changedList.Count > 0)
+                {
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_SetError);
+                    SetVPNtermResponse setTerm = LibraryContext.Library.SetVpnTerm(UserContext.DomainName, changedList);
+                    if (!checkResponse(setTerm.Response, setTerm.ApiURL))
+                    {
+                        return;
+                    }
+                    saved = true;
+                }
+                if (addedList.Count > 0)
+                {
+                    errorFallbackMessage = nameof(Properties.ErrorResource.Message_VPNTerminal_RegistError);
+                    registVpnTerms(addedList, subDomainId);
+                }
+            });
+            failed = failed || errorException != null;
 
             if (failed)
             {
-                if (errorException == null && errorResponseCode != null)
+                // The name is resolved here because the UI culture is set on this thread only.
+                string fallbackMessage = Properties.ErrorResource.ResourceManager.GetString(errorFallbackMessage, Properties.ErrorResource.Culture);
+                if (errorException == null && errorResponseCode == null)
                 {
-                    string message = ResponseMessageDA.GetMessage(errorApiUrl, errorResponseCode);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    HandleLog4Net.WriteError(string.Format("[ERROR]SubDomainInformation message:{0}", message.Replace("\r\n", " ")));
+                    // No code came back to look up, so the step's own message is shown.
+                    MessageBox.Show(this, fallbackMessage, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    HandleLog4Net.WriteError("[ERROR]SubDomainInformation", errorException);
                 }
                 else
                 {
-                    // The name is resolved here because the UI culture is set on this thread only.
-                    string message = Properties.ErrorResource.ResourceManager.GetString(errorFallbackMessage, Properties.ErrorResource.Culture);
-                    MessageBox.Show(message, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    HandleLog4Net.WriteError("[ERROR]SubDomainInformation", errorException);
+                    showResponseError(errorApiUrl, errorResponseCode, errorException, fallbackMessage, "SubDomainInformation");
                 }
                 if (!saved)
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementToolLib.DataModel.Auth;
@@ -60,28 +59,16 @@ namespace VPNManagementTool
             deleteUser.UserId = m_userInfo.UserId;
 
             DeleteUserResponse response = null;
-            Exception exception = null;
-
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception exception = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
-                {
-                    try
-                    {
-                        response = LibraryContext.Library.DeleteUser(UserContext.DomainName, deleteUser, FORCE_DELETE);
-                    }
-                    catch (Exception ex)
-                    {
-                        exception = ex;
-                    }
-                }));
-            }
+                response = LibraryContext.Library.DeleteUser(UserContext.DomainName, deleteUser, FORCE_DELETE);
+            });
 
             if (exception != null || response.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                frmUserRegist.showResponseError(this, response == null ? null : response.ApiURL,
-                                                response == null ? null : response.Response.ResponseCode,
-                                                exception, ErrorResource.Message_DeleteUser_DeleteError, "DeleteUser");
+                showResponseError(response == null ? null : response.ApiURL,
+                                  response == null ? null : response.Response.ResponseCode,
+                                  exception, ErrorResource.Message_DeleteUser_DeleteError, "DeleteUser");
                 return;
             }
 

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MimeTra;
 using VPNManagementTool.Context;
 using VPNManagementTool.EnumDatas.Types;
 using VPNManagementTool.EnumDatas.TypesExtender;
 using VPNManagementTool.Properties;
-using VPNManagementToolLib.DataAccess;
 using VPNManagementToolLib.DataModel.Auth;
-using VPNManagementToolLib.Util;
 
 namespace VPNManagementTool
 {
@@ -215,24 +212,6 @@ namespace VPNManagementTool
             return firstName + " " + lastName;
         }
 
-        /// <summary>
-        /// 応答エラー表示（サーバのメッセージ、例外時は既定のメッセージ）
-        /// </summary>
-        internal static void showResponseError(IWin32Window owner, string apiUrl, string responseCode, Exception ex, string defaultMessage, string logTitle)
-        {
-            if (ex == null)
-            {
-                string message = ResponseMessageDA.GetMessage(apiUrl, responseCode);
-                MessageBox.Show(owner, message, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                HandleLog4Net.WriteError(string.Format("[ERROR]{0} message:{1}", logTitle, message.Replace("\r\n", " ")));
-            }
-            else
-            {
-                MessageBox.Show(owner, defaultMessage, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                HandleLog4Net.WriteError(string.Format("[ERROR]{0}", logTitle), ex);
-            }
-        }
-
         #endregion
 
         #region メソッド
@@ -343,8 +322,7 @@ namespace VPNManagementTool
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ErrorResource.Message_NewUserAccessCfg_SettingError, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                HandleLog4Net.WriteError("[ERROR]NewUser AccessCfg", ex);
+                showResponseError(null, null, ex, ErrorResource.Message_NewUserAccessCfg_SettingError, "NewUser AccessCfg");
             }
         }
 
@@ -371,55 +349,42 @@ namespace VPNManagementTool
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ErrorResource.Message_NewUser_RegistError, Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                HandleLog4Net.WriteError("[ERROR]NewUser AccessSubDomainInfo", ex);
+                showResponseError(null, null, ex, ErrorResource.Message_NewUser_RegistError, "NewUser AccessSubDomainInfo");
                 return;
             }
 
             clsUserInfo userInfo = createUserInfo();
             RegistUserResponse registResponse = null;
             SetAccessCfgResponse accessCfgResponse = null;
-            Exception registException = null;
             Exception accessCfgException = null;
 
-            using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
+            Exception registException = runWithWaitForm(delegate
             {
-                waitForm.ShowWaitForm(this, Resources.ProcMsg_Begin, new MethodInvoker(delegate ()
+                // 利用者登録
+                registResponse = LibraryContext.Library.RegistUser(UserContext.DomainName, userInfo);
+
+                if (registResponse.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
                 {
-                    // 利用者登録
-                    try
-                    {
-                        registResponse = LibraryContext.Library.RegistUser(UserContext.DomainName, userInfo);
-                    }
-                    catch (Exception ex)
-                    {
-                        registException = ex;
-                        return;
-                    }
+                    return;
+                }
 
-                    if (registResponse.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
-                    {
-                        return;
-                    }
-
-                    // 利用者のアクセス媒体設定
-                    try
-                    {
-                        clsUserInfo accessUser = new clsUserInfo();
-                        accessUser.UserId = userInfo.UserId;
-                        accessCfgResponse = LibraryContext.Library.SetAccessCfg(UserContext.DomainName, accessUser, m_vpnAccessCfg, m_accessSubDomainInfoList);
-                    }
-                    catch (Exception ex)
-                    {
-                        accessCfgException = ex;
-                    }
-                }));
-            }
+                // 利用者のアクセス媒体設定
+                try
+                {
+                    clsUserInfo accessUser = new clsUserInfo();
+                    accessUser.UserId = userInfo.UserId;
+                    accessCfgResponse = LibraryContext.Library.SetAccessCfg(UserContext.DomainName, accessUser, m_vpnAccessCfg, m_accessSubDomainInfoList);
+                }
+                catch (Exception ex)
+                {
+                    accessCfgException = ex;
+                }
+            });
 
             // 登録失敗時は画面を閉じない
             if (registException != null || registResponse.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                showResponseError(this, registResponse == null ? null : registResponse.ApiURL,
+                showResponseError(registResponse == null ? null : registResponse.ApiURL,
                                   registResponse == null ? null : registResponse.Response.ResponseCode,
                                   registException, ErrorResource.Message_NewUser_RegistError, "NewUser Regist");
                 return;
@@ -429,7 +394,7 @@ namespace VPNManagementTool
             // dialog still closes with OK.
             if (accessCfgException != null || accessCfgResponse.Response.ResponseCode != EnumDatas.Types.ResponseCommon.E0000000.ToString())
             {
-                showResponseError(this, accessCfgResponse == null ? null : accessCfgResponse.ApiURL,
+                showResponseError(accessCfgResponse == null ? null : accessCfgResponse.ApiURL,
                                   accessCfgResponse == null ? null : accessCfgResponse.Response.ResponseCode,
                                   accessCfgException, ErrorResource.Message_NewUserAccessCfg_SettingError, "NewUser AccessCfg");
             }
