@@ -670,7 +670,7 @@ namespace VPNManagementTool
                     if (null != vpnTermStateInfo)
                     {
                         // The enum value is turned into its numeric string and parsed back by the
-                        // helper; only Enable selects image 8, every other state image 9.
+                        // helper; only Offline selects image 8, every other state image 9.
                         if (VPNStatusHelper.GetEnum(((int)vpnTermStateInfo.VpnState).ToString()) == VPNStatus.Offline)
                         {
                             currentNode.ImageIndex = 8;
@@ -1856,7 +1856,7 @@ namespace VPNManagementTool
                         clsSubDomainInfo subDomainInfoData = getSubDomainResponse.SubDomainInfoList[0];
 
                         // The hub state is compared with the enum value rendered as a number
-                        // string; only Normal allows connecting, and an unrecognised state returns
+                        // string; only Complete allows connecting, and an unrecognised state returns
                         // false with the message unchanged.
                         if (((int)clsUserTermInfo.enumVirtHubState.Regist).ToString() == subDomainInfoData.UserTermInfo.VirtHubState)
                         {
