@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using VPNManagementToolLib.DataModel.Auth;
 using Xunit;
 
@@ -250,17 +251,6 @@ namespace VPNManagementTool.Tests
                 Assert.Empty(ui.Unexpected);
                 Assert.Empty(ui.Errors);
             }
-        }
-
-        private static TreeView Tree(frmMain main)
-        {
-            return Ui.Get<TreeView>(main, "tvMenu");
-        }
-
-        /// <summary>Clicks a tree node as a person does (menus follow the selection).</summary>
-        private static void Select(frmMain main, TreeNode node)
-        {
-            Ui.Call(main, "tvMenu_NodeMouseClick", Tree(main), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
         private static TreeNode AccessPoint(frmMain main, string name)

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using VPNManagementToolLib.DataAccess;
 using Xunit;
 
@@ -21,7 +22,7 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("example", domain.Text);
                 TreeNode accessPoint = domain.Nodes[0].Nodes.Cast<TreeNode>().Single();
                 Assert.Equal("HeadOffice", accessPoint.Text);
-                string[] below = Flatten(accessPoint).Select(n => n.Text).ToArray();
+                string[] below = All(accessPoint.Nodes).Select(n => n.Text).ToArray();
                 Assert.Contains("Sales", below);
                 Assert.Contains("Support", below);
                 Assert.Contains("Terminal-A", below);
@@ -44,15 +45,6 @@ namespace VPNManagementTool.Tests
                 Assert.Equal(new[] { ErrorResource.Message_Empty_DomainName, ResponseMessageDA.GetMessage("auth/login", "E0010001") },
                     ui.Messages.ToArray());
                 Assert.False(Application.OpenForms.OfType<frmMain>().Any());
-            }
-        }
-
-        private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNode node)
-        {
-            foreach (TreeNode child in node.Nodes)
-            {
-                yield return child;
-                foreach (TreeNode grandChild in Flatten(child)) { yield return grandChild; }
             }
         }
     }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using VPNManagementToolLib.DataModel.Auth;
 using Xunit;
 
@@ -19,28 +20,9 @@ namespace VPNManagementTool.Tests
     /// </summary>
     public class MainWindowManageTests
     {
-        private static TreeView Tree(frmMain main)
-        {
-            return Ui.Get<TreeView>(main, "tvMenu");
-        }
-
-        private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return node;
-                foreach (TreeNode child in All(node.Nodes)) { yield return child; }
-            }
-        }
-
         private static TreeNode Node(frmMain main, string text)
         {
             return All(Tree(main).Nodes).First(n => n.Text == text);
-        }
-
-        private static void Select(frmMain main, TreeNode node)
-        {
-            Ui.Call(main, "tvMenu_NodeMouseClick", Tree(main), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
         [Fact]
@@ -224,6 +206,8 @@ namespace VPNManagementTool.Tests
                             Ui.Type(dialog, "fileNameComboBox", path);
                             Ui.Click(dialog, "openSaveButton");
                         });
+                        // The dialog opens in the test's folder (else Mono starts in the last folder it used, which may be gone).
+                        Ui.Get<SaveFileDialog>(f, "fdlgCSVSave").InitialDirectory = app.Dir;
                         Ui.Click(f, "btnSave");
                     });
                     afterNo = afterNo ?? File.ReadAllText(path);

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using VPNManagementTool.UserControls;
 using VPNManagementToolLib.DataModel.Auth;
 using Xunit;
@@ -314,16 +315,6 @@ namespace VPNManagementTool.Tests
         private static IDictionary Sessions(App app)
         {
             return Ui.Get<IDictionary>(app.Server, "sessions");
-        }
-
-        private static TreeView Tree(frmMain main)
-        {
-            return Ui.Get<TreeView>(main, "tvMenu");
-        }
-
-        private static void Select(frmMain main, TreeNode node)
-        {
-            Ui.Call(main, "tvMenu_NodeMouseClick", Tree(main), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
         private static TreeNode Find(TreeNode parent, string text)

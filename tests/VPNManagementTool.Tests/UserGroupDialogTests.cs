@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using VPNManagementTool.Context;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using VPNManagementToolLib.DataModel.Auth;
 using Xunit;
 
@@ -201,30 +202,10 @@ namespace VPNManagementTool.Tests
             list.SelectedItem = list.Items.Cast<ClsGroupCommon.GroupItem>().Single(i => i.IsGroup && i.Name.EndsWith(groupName));
         }
 
-        /// <summary>Clicks a tree node as a person does (selects it and sets the menus).</summary>
-        private static void Select(frmMain main, TreeNode node)
-        {
-            Ui.Call(main, "tvMenu_NodeMouseClick", Ui.Get<TreeView>(main, "tvMenu"),
-                new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
-        }
-
         private static IEnumerable<TreeNode> UserNodes(frmMain main)
         {
             return Ui.Get<TreeView>(main, "tvMenu").Nodes[0].Nodes[1].Nodes.Cast<TreeNode>();
         }
 
-        private static TreeNode Find(frmMain main, string text)
-        {
-            return All(Ui.Get<TreeView>(main, "tvMenu").Nodes).FirstOrDefault(n => n.Text == text);
-        }
-
-        private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return node;
-                foreach (TreeNode child in All(node.Nodes)) { yield return child; }
-            }
-        }
     }
 }

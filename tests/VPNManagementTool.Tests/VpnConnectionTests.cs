@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using VPNManagementTool.Properties;
 using VPNManagementTool.Tests.Harness;
+using static VPNManagementTool.Tests.Harness.MainTree;
 using Xunit;
 
 namespace VPNManagementTool.Tests
@@ -346,28 +347,13 @@ namespace VPNManagementTool.Tests
             return Stubs.Routes().Select(r => string.Join(" ", r.Split(' ').Take(3))).OrderBy(r => r).ToArray();
         }
 
-        private static TreeNode Find(frmMain main, string text)
-        {
-            return Flatten(Ui.Get<TreeView>(main, "tvMenu").Nodes).First(n => n.Text == text);
-        }
-
         /// <summary>Clicks the tree node with this text as a person would.</summary>
         private static TreeNode Select(frmMain main, string text, MouseButtons button = MouseButtons.Left)
         {
             TreeNode node = Find(main, text);
-            Ui.Call(main, "tvMenu_NodeMouseClick", Ui.Get<TreeView>(main, "tvMenu"),
-                new TreeNodeMouseClickEventArgs(node, button, 1, 0, 0));
+            MainTree.Select(main, node, button);
             Ui.Pump(100);
             return node;
-        }
-
-        private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return node;
-                foreach (TreeNode child in Flatten(node.Nodes)) { yield return child; }
-            }
         }
 
         /// <summary>Types an address into the four octet boxes of an IPAddressControl.</summary>

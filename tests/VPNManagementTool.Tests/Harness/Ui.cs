@@ -9,7 +9,7 @@
 //       Assert.Contains(ErrorResource.Message_X, ui.Messages);   // texts of the message boxes shown
 //   }
 // Forms nobody handles that stay open longer than UnexpectedAfterMs are closed and listed in Unexpected,
-// so a test fails instead of hanging. An exception raised on the UI thread (e.g. a failed assertion inside
+// so a test fails instead of hanging; so is a handled modal form still open after StuckAfterMs. An exception raised on the UI thread (e.g. a failed assertion inside
 // an On<> handler) is kept in Errors and rethrown by Dispose, so it fails the test.
 using System;
 using System.Collections.Generic;
@@ -29,6 +29,7 @@ namespace VPNManagementTool.Tests.Harness
         private readonly List<KeyValuePair<Type, Action<Form>>> handlers = new List<KeyValuePair<Type, Action<Form>>>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
         private readonly Dictionary<Form, Stopwatch> waiting = new Dictionary<Form, Stopwatch>();
+        private readonly Dictionary<Form, Stopwatch> handled = new Dictionary<Form, Stopwatch>();
 
         /// <summary>Texts of the message boxes shown, in order.</summary>
         public readonly List<string> Messages = new List<string>();
@@ -39,6 +40,8 @@ namespace VPNManagementTool.Tests.Harness
         /// <summary>The answer given to each message box (by its text).</summary>
         public Func<string, DialogResult> Answer = text => DialogResult.OK;
         public int UnexpectedAfterMs = 15000;
+        /// <summary>A handled modal form still open this long is closed and listed in Unexpected as stuck.</summary>
+        public int StuckAfterMs = 60000;
 
         public Ui()
         {
@@ -68,6 +71,17 @@ namespace VPNManagementTool.Tests.Harness
 
         private void Tick(object sender, EventArgs e)
         {
+            foreach (KeyValuePair<Form, Stopwatch> entry in handled.ToList())
+            {
+                Form form = entry.Key;
+                if (form.IsDisposed || !form.Visible) { handled.Remove(form); continue; }
+                if (form.Modal && entry.Value.ElapsedMilliseconds > StuckAfterMs)
+                {
+                    handled.Remove(form);
+                    Unexpected.Add("stuck: " + form.GetType().Name);
+                    form.BeginInvoke((MethodInvoker)(() => form.DialogResult = DialogResult.Cancel));
+                }
+            }
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (seen.Contains(form) || !form.Visible || !form.IsHandleCreated) { continue; }
@@ -86,6 +100,7 @@ namespace VPNManagementTool.Tests.Harness
                     Action<Form> handle = handlers[index].Value;
                     handlers.RemoveAt(index);
                     seen.Add(form);
+                    handled[form] = Stopwatch.StartNew();
                     form.BeginInvoke((MethodInvoker)(() => handle(form)));
                     continue;
                 }
