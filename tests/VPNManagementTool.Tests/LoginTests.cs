@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J01 log in through frmLogin; J16/J17 the main window's tree.</summary>
+    /// <summary>J01 log in through frmLogin, the remembered domain and user ID; J16/J17 the main window's tree.</summary>
     public class LoginTests
     {
         [Fact]
@@ -31,6 +31,24 @@ namespace VPNManagementTool.Tests
                     domain.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Empty(ui.Unexpected);
             }
+        }
+
+        [Fact]
+        public void RememberedLoginIsReadBackFromDiskAndAnUnchangedServerAddressKeepsItsDefault()
+        {
+            App.ResetSettings();
+            string server = Settings.Default.OptionAuthenticationServer;
+            Settings.Default.LoginIsStorageInformation = true;
+            Settings.Default.LoginDomainName = "example";
+            Settings.Default.LoginUserID = "manager";
+            Settings.Default.Save();
+
+            Settings.Default.Reload();
+            Assert.True(Settings.Default.LoginIsStorageInformation);
+            Assert.Equal("example", Settings.Default.LoginDomainName);
+            Assert.Equal("manager", Settings.Default.LoginUserID);
+            Assert.Equal("http://127.0.0.1:8080", server);
+            Assert.Equal(server, Settings.Default.OptionAuthenticationServer);
         }
 
         [Fact]

@@ -9,6 +9,7 @@
 //   }                                           // closes every window, stops the server
 // app.ServerConsole holds what the server printed (e.g. the token of a new domain).
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -48,11 +49,27 @@ namespace VPNManagementTool.Tests.Harness
             app.Server = new AuthServerStub.AuthServer(seed, 0, sessionIdleSeconds, TextWriter.Synchronized(app.console));
             app.Server.Start();
 
-            Settings.Default.Reset();
+            ResetSettings();
             Settings.Default.OptionAuthenticationServer = app.Server.BaseUrl;
             Stubs.Prepare(app.Dir);
             Boot();
             return app;
+        }
+
+        /// <summary>Every setting back to its default, as at a first start: Mono's settings provider's user.config
+        /// is deleted and the settings read again. (Mono's Settings.Reset saves the values it had read.)</summary>
+        public static void ResetSettings()
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Settings.Default.CallUpgrade.ToString(); // (the provider finds its files at the first read)
+            foreach (SettingsProvider provider in Settings.Default.Providers)
+            {
+                object files = provider.GetType().GetField("impl", any).GetValue(provider);
+                var map = (ExeConfigurationFileMap)files.GetType().GetField("exeMapCurrent", any).GetValue(files);
+                File.Delete(map.RoamingUserConfigFilename);
+                File.Delete(map.LocalUserConfigFilename);
+            }
+            Settings.Default.Reload();
         }
 
         /// <summary>What Program.Main does before the login window opens.</summary>
