@@ -2048,7 +2048,9 @@ namespace VPNManagementTool
             if (this.WindowState == FormWindowState.Minimized)
             {
                 //最小化最小化設定が有効の場合
-                if (Settings.Default.OptionIsMinimized)
+                // A window already in the tray stays hidden: Mono raises Resize, still minimized, while
+                // niAppIcon_DoubleClick shows the window again.
+                if (Settings.Default.OptionIsMinimized && !niAppIcon.Visible)
                 {
                     //非表示
                     this.Visible = false;

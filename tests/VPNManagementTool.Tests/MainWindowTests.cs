@@ -105,7 +105,7 @@ namespace VPNManagementTool.Tests
                 Assert.True(icon.Visible);
 
                 Ui.Call(main, "niAppIcon_DoubleClick", icon, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
-                Ui.Pump(200);
+                Desktop.Iconify(main, false);
                 Assert.True(main.Visible);
                 Assert.Equal(FormWindowState.Normal, main.WindowState);
                 Assert.False(icon.Visible);

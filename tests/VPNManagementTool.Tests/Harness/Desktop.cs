@@ -1,8 +1,8 @@
 // Test harness: Xvfb runs no window manager, so asking Mono to minimise a window changes nothing by
 // itself. Iconify does the window manager's part: it sets or clears _NET_WM_STATE_HIDDEN on the window,
 // which Mono reads back as FormWindowState.Minimized / Normal and answers with the form's Resize event.
-// A window the program hides while iconified is withdrawn, and a window manager then drops its state
-// (EWMH), so it shows normal again when the program shows it.
+// A window the program hides while iconified keeps that state, as a window manager keeps it; Iconify(form, false)
+// restores only a window the program shows, as a window manager does when the program maps it again.
 //
 // Usage: Desktop.Iconify(main, true);   // as if the minimise button was pressed
 using System;
@@ -28,8 +28,7 @@ namespace VPNManagementTool.Tests.Harness
         public static void Iconify(Form form, bool iconic)
         {
             if (iconic) { form.WindowState = FormWindowState.Minimized; }
-            SetState(form, iconic);
-            if (iconic && !form.Visible) { SetState(form, false); }
+            if (iconic || form.Visible) { SetState(form, iconic); }
         }
 
         private static void SetState(Form form, bool iconic)
