@@ -863,18 +863,18 @@ namespace VPNManagementTool
             ret[1] = GetOperationStr(strOpeCode, m_opeTypeVpn, m_strVpnItems);
 
             //接続ユーザ
-            ret[2] = strConnUserName;
+            ret[3] = strConnUserName;
 
             //アクセスポイント・VPN端末
             if ((strOpeCode == clsLogInfo.LogOpe.UVNS.ToString()) ||
                     (strOpeCode == clsLogInfo.LogOpe.UVNE.ToString()))
             {
-                ret[3] = strApname2 + "/" + strApname1;
+                ret[2] = strApname2 + "/" + strApname1;
             }
             else if ((strOpeCode == clsLogInfo.LogOpe.TVNS.ToString()) ||
                     (strOpeCode == clsLogInfo.LogOpe.TVNE.ToString()))
             {
-                ret[3] = list[7] + "/" + list[6];
+                ret[2] = list[7] + "/" + list[6];
             }
 
             //間隔

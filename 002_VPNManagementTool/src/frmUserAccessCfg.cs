@@ -281,7 +281,7 @@ namespace VPNManagementTool
                             {
                                 int index = subDomItem.VpnTermGindexDic[vpnInfo.ActiveId];
 
-                                this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 1;
+                                this.dGdUserAccessCfg.Rows[index].Cells[0].Value = true;
                                 this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = false;
                                 gridDataItemList[index].OnOff = true;
                             }
@@ -350,9 +350,9 @@ namespace VPNManagementTool
                     // a change), which would call back here without end; so only a change is written.
                     if (trueFalse)
                     {
-                        if (!Equals(this.dGdUserAccessCfg.Rows[index].Cells[0].Value, 1))
+                        if (!Equals(this.dGdUserAccessCfg.Rows[index].Cells[0].Value, true))
                         {
-                            this.dGdUserAccessCfg.Rows[index].Cells[0].Value = 1;
+                            this.dGdUserAccessCfg.Rows[index].Cells[0].Value = true;
                         }
                         this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = false;
                     }
@@ -403,8 +403,9 @@ namespace VPNManagementTool
         private void dataGridItemUpdate(int rowIndex, object onOffObject)
         {
             bool trueFalse;
-            // onOffObject must not be null, because ToString is called before any check. Only the
-            // text "1" counts as checked, matching the column's TrueValue, so an int 1 also works.
+            // onOffObject must not be null, because ToString is called before any check. The text "1"
+            // counts as checked, matching the column's TrueValue, so an int 1 also works; so does a
+            // bool true, which Mono's check box cell commits (it has no TrueValue).
             string onOff = onOffObject.ToString();
 
             // Row indexes outside gridDataItemList are ignored.
@@ -413,7 +414,7 @@ namespace VPNManagementTool
                 return;
             }
 
-            if (onOff == "1")
+            if (onOff == "1" || onOff == bool.TrueString)
             {
                 trueFalse = true;
             }
@@ -742,7 +743,7 @@ namespace VPNManagementTool
         {
             // Commits the pending edit straight away, so CellValueChanged fires without the user
             // first leaving the cell.
-            if (this.dGdUserAccessCfg.CurrentCellAddress.X == 1 && this.dGdUserAccessCfg.IsCurrentCellDirty)
+            if (this.dGdUserAccessCfg.CurrentCellAddress.X == 0 && this.dGdUserAccessCfg.IsCurrentCellDirty)
             {
                 this.dGdUserAccessCfg.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }

@@ -34,21 +34,23 @@ namespace VPNManagementTool.Tests
                 frmMain main = app.Login("manager", "manager1");
                 LibraryContext.Library.SetAccessCfg("example", new clsUserInfo { UserId = "user" }, "1", new List<clsAccessSubDomainInfo>
                 {
-                    new clsAccessSubDomainInfo { SubDomainId = "1", GroupInfoList = new List<clsGroupInfo> { new clsGroupInfo { GroupNo = "2024010100001" } } },
+                    new clsAccessSubDomainInfo { SubDomainId = "1", GroupInfoList = new List<clsGroupInfo> { new clsGroupInfo { GroupNo = "2024010100001" } },
+                        VpnTermInfoList = new List<clsVpnTermInfo> { new clsVpnTermInfo { ActiveId = "A0000002" } } },
                 });
                 Select(main, Node(main, "Ursula User"));
                 ui.Answer = text => DialogResult.Yes;
-                object loaded = null;
+                object[] loaded = null;
                 ui.On<frmUserAccessCfg>(f =>
                 {
                     loaded = Ui.Get<DataGridView>(f, "dGdUserAccessCfg").Rows.Cast<DataGridViewRow>()
-                        .Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == "2024010100001").Cells[0].Value;
+                        .Where(r => new[] { "2024010100001", "A0000002" }.Contains(((ClsGroupCommon.GridDataItem)r.Tag).IdNoData))
+                        .Select(r => r.Cells[0].Value).ToArray();
                     Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = false;
                     Ui.Click(f, "btnOK");
                 });
                 Ui.Click(main, "miUserAccessSetting");
 
-                Assert.Equal(1, loaded);
+                Assert.Equal(new object[] { true, true }, loaded); // (a check box cell shows only a bool as ticked under Mono)
                 GetAccessCfgResponse cfg = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" });
                 Assert.Equal("0", cfg.VpnTermAccessCfg);
                 Assert.Empty(cfg.SubDomainInfoList.Single(s => s.SubDomainId == "1").GroupInfoList);
@@ -145,6 +147,7 @@ namespace VPNManagementTool.Tests
                 frmMain main = app.Login("manager", "manager1");
                 int all = -1, older = -1;
                 string[][] user = null, terminalEnd = null;
+                string[] headers = null;
                 bool typeLocked = false;
                 Logs(main, ui, f =>
                 {
@@ -154,6 +157,7 @@ namespace VPNManagementTool.Tests
                     Ui.Get<ComboBox>(f, "cmbVPNUserType").SelectedIndex = 1;
                     Choose(f, "cmbVPNUserName", "Ursula User/user");
                     user = Search(f, "dgvLogVpnConn").Rows.Cast<DataGridViewRow>().Select(Row).ToArray();
+                    headers = Ui.Get<DataGridView>(f, "dgvLogVpnConn").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
                     Choose(f, "cmbLogOperation", Resources.LogVpnItemName_VPNTermEnd);
                     typeLocked = !Ui.Get<ComboBox>(f, "cmbVPNUserType").Enabled && Ui.Get<ComboBox>(f, "cmbVPNUserType").SelectedIndex == 2;
                     Choose(f, "cmbVPNUserName", "Terminal-B/A0000002");
@@ -164,14 +168,16 @@ namespace VPNManagementTool.Tests
                 });
 
                 Assert.Equal(4, all);
-                // Cells after the time: operation, L[5] (connecting user), "L4/L3", interval, sent, received, raw sent, raw received.
+                // Cells after the time: operation, "L4/L3" (access point), L[5] (connecting user), interval, sent, received, raw sent, raw received.
                 Assert.Equal(new[]
                 {
-                    new[] { Resources.LogVpnItemName_UserStart, "Ursula User", "HeadOffice/1", "", "", "", "", "" },
-                    new[] { Resources.LogVpnItemName_UserEnd, "Ursula User", "HeadOffice/1", "01:00:00", "2.00KB", "100", "2048", "100" },
+                    new[] { Resources.LogVpnItemName_UserStart, "HeadOffice/1", "Ursula User", "", "", "", "", "" },
+                    new[] { Resources.LogVpnItemName_UserEnd, "HeadOffice/1", "Ursula User", "01:00:00", "2.00KB", "100", "2048", "100" },
                 }, user.Select(r => r.Skip(1).ToArray()).ToArray());
+                Assert.Equal("Access point / VPN terminal", headers[Array.IndexOf(user[0], "HeadOffice/1")]);
+                Assert.Equal("User", headers[Array.IndexOf(user[0], "Ursula User")]);
                 Assert.True(typeLocked);
-                Assert.Equal(new[] { Resources.LogVpnItemName_VPNTermEnd, "", "Terminal-B/A0000002", "01:00:00", "2.86MB", "5", "3000000", "5" },
+                Assert.Equal(new[] { Resources.LogVpnItemName_VPNTermEnd, "Terminal-B/A0000002", "", "01:00:00", "2.86MB", "5", "3000000", "5" },
                     terminalEnd.Single().Skip(1).ToArray());
                 Assert.Equal(0, older);
                 Assert.Empty(ui.Messages);
@@ -218,8 +224,8 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("old", afterNo);
                 string[] lines = File.ReadAllLines(path);
                 Assert.Equal(2, lines.Length);
-                Assert.Equal("Date/time,Operation,Access point,User / VPN terminal,Duration,Sent,Received", lines[0]);
-                Assert.EndsWith("," + Resources.LogVpnItemName_UserEnd + ",Ursula User,HeadOffice/1,01:00:00,2048,100", lines[1]);
+                Assert.Equal("Date/time,Operation,Access point / VPN terminal,User,Duration,Sent,Received", lines[0]);
+                Assert.EndsWith("," + Resources.LogVpnItemName_UserEnd + ",HeadOffice/1,Ursula User,01:00:00,2048,100", lines[1]);
             }
         }
 
@@ -302,9 +308,11 @@ namespace VPNManagementTool.Tests
                 ui.On<frmUserAccessCfg>(f =>
                 {
                     Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
-                    DataGridViewRow sales = Ui.Get<DataGridView>(f, "dGdUserAccessCfg").Rows.Cast<DataGridViewRow>()
+                    DataGridView grid = Ui.Get<DataGridView>(f, "dGdUserAccessCfg");
+                    DataGridViewRow sales = grid.Rows.Cast<DataGridViewRow>()
                         .Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == "2024010100001");
-                    sales.Cells[0].Value = "1";            // the column's TrueValue, as a click commits it
+                    Ui.ClickCell(grid, 0, sales.Index);
+                    Ui.Get<Button>(f, "btnOK").Focus();
                     Ui.Click(f, "btnOK");
                 });
                 Ui.Click(main, "miUserAccessSetting");

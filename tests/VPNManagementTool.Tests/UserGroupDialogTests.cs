@@ -22,6 +22,7 @@ namespace VPNManagementTool.Tests
                 frmMain main = app.Login("manager", "manager1");
                 ui.On<frmUserRegist>(f =>
                 {
+                    Assert.Empty(Ui.Clipped(f));
                     FillUser(f, "newbie", "secret1", "secret1", "nora@example.com", "nora@example.com");
                     ui.On<frmUserAccessCfg>(cfg =>
                     {
@@ -55,6 +56,7 @@ namespace VPNManagementTool.Tests
                 Select(main, UserNodes(main).Single(n => n.Text == "Mary Manager"));
                 ui.On<frmUserInformation>(f =>
                 {
+                    Assert.Empty(Ui.Clipped(f));
                     Ui.Type(f, "txtUserID", "mary");
                     Ui.Type(f, "txtFirstName", "Maria");
                     Ui.Click(f, "btnOK");
@@ -79,6 +81,7 @@ namespace VPNManagementTool.Tests
                 Select(main, UserNodes(main).Single(n => n.Text == "Mary Manager"));
                 ui.On<frmPasswordEdit>(f =>
                 {
+                    Assert.Empty(Ui.Clipped(f));
                     Ui.Type(f, "txtPassword", "changed9");
                     Ui.Type(f, "txtPassword2", "changed9");
                     Ui.Click(f, "btnOK");
@@ -100,7 +103,7 @@ namespace VPNManagementTool.Tests
             {
                 frmMain main = app.Login("manager", "manager1");
                 Select(main, UserNodes(main).Single(n => n.Text == "Ursula User"));
-                ui.On<frmUserDelete>(f => Ui.Click(f, "btnOK"));
+                ui.On<frmUserDelete>(f => { Assert.Empty(Ui.Clipped(f)); Ui.Click(f, "btnOK"); });
                 Ui.Click(main, "miDeleteUser");
 
                 Assert.Equal(new[] { "Mary Manager", "Adam Admin" }, UserNodes(main).Select(n => n.Text).ToArray());
@@ -120,6 +123,7 @@ namespace VPNManagementTool.Tests
                 Select(main, Find(main, "HeadOffice"));
                 ui.On<frmGroupRegist>(f =>
                 {
+                    Assert.Empty(Ui.Clipped(f));
                     Ui.Type(f, "txtGroupName", "Dev");
                     Ui.Click(f, "btnOK");
                 });
@@ -130,6 +134,7 @@ namespace VPNManagementTool.Tests
                 Select(main, Find(main, "Dev"));
                 ui.On<frmGroupUpdate>(f =>
                 {
+                    Assert.Empty(Ui.Clipped(f));
                     Ui.Type(f, "txtGroupName", "Development");
                     SelectGroupRow(f, "Sales");
                     Ui.Click(f, "btnOK");
@@ -139,7 +144,7 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("Sales", Find(main, "Development").Parent.Text);
 
                 Select(main, Find(main, "Development"));
-                ui.On<frmGroupDelete>(f => Ui.Click(f, "btnOK"));
+                ui.On<frmGroupDelete>(f => { Assert.Empty(Ui.Clipped(f)); Ui.Click(f, "btnOK"); });
                 Ui.Click(main, "miDeleteGroup");
                 Assert.Null(Find(main, "Development"));
                 Assert.Empty(ui.Messages);

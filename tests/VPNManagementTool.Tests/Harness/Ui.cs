@@ -185,6 +185,28 @@ namespace VPNManagementTool.Tests.Harness
             }
         }
 
+        /// <summary>Clicks the middle of a grid cell with the mouse (a check box cell toggles); the edit is committed
+        /// when the grid is left, e.g. for the button a person clicks next.</summary>
+        public static void ClickCell(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs mouse = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            grid.Focus();
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(DataGridView).GetMethod(handler, Any).Invoke(grid, new object[] { mouse });
+            }
+            Pump(100);
+        }
+
+        /// <summary>Names of a form's labels lower than their text and list boxes whose rows are lower than their font.</summary>
+        public static string[] Clipped(Control parent)
+        {
+            return parent.Controls.Cast<Control>()
+                .Where(c => (c is Label && c.Height < ((Label)c).PreferredHeight) || (c is ListBox && ((ListBox)c).ItemHeight < c.Font.Height))
+                .Select(c => c.Name).Concat(parent.Controls.Cast<Control>().SelectMany(Clipped)).ToArray();
+        }
+
         /// <summary>Types text into a text box, combo box etc. of a form.</summary>
         public static void Type(object owner, string name, string text)
         {
