@@ -39,9 +39,9 @@ namespace VPNManagementTool
         private const int COMPANY_AND_OR_DEPARTMENT_MAX = 100;
 
         /// <summary>
-        /// ユーザIDに使用できる文字。ログイン画面で受け付ける文字と同じにする
+        /// ドメイン名・ユーザID・パスワードに使用できる文字。ログイン画面で受け付ける文字と同じにする
         /// </summary>
-        private const string USER_ID_PATTERN = "^[0-9a-zA-Z!#$%&\\-^@._]+$";
+        private const string LOGIN_VALUE_PATTERN = "^[0-9a-zA-Z!#$%&\\-^@._]+$";
 
         #endregion
 
@@ -138,6 +138,11 @@ namespace VPNManagementTool
             {
                 return false;
             }
+            if (!Regex.IsMatch(this.txtDomainName.Text, LOGIN_VALUE_PATTERN))
+            {
+                errorMessage = ErrorResource.Message_Value_DomainName;
+                return false;
+            }
 
             // 管理者ユーザID
             if (!checkLength(this.txtUserID.Text, USER_ID_MIN, USER_ID_MAX,
@@ -145,7 +150,7 @@ namespace VPNManagementTool
             {
                 return false;
             }
-            if (!Regex.IsMatch(this.txtUserID.Text, USER_ID_PATTERN))
+            if (!Regex.IsMatch(this.txtUserID.Text, LOGIN_VALUE_PATTERN))
             {
                 errorMessage = ErrorResource.Message_NewDomain_UserID_NotUseChara;
                 return false;
@@ -155,6 +160,11 @@ namespace VPNManagementTool
             if (!checkLength(this.txtPassword.Text, PASSWORD_MIN, PASSWORD_MAX,
                 ErrorResource.Message_NewDomain_Password_Min, ErrorResource.Message_NewDomain_Password_Max, ref errorMessage))
             {
+                return false;
+            }
+            if (!Regex.IsMatch(this.txtPassword.Text, LOGIN_VALUE_PATTERN))
+            {
+                errorMessage = ErrorResource.Message_Value_Password;
                 return false;
             }
             if (!checkLength(this.txtPassword2.Text, PASSWORD_MIN, PASSWORD_MAX,

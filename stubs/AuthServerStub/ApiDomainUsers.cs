@@ -263,10 +263,8 @@ namespace AuthServerStub
 
         private SetDomainConfigResponse SetDomainConfig(SetDomainConfigRequest q, Session s)
         {
-            if (Me(s).PermType != "100")
-            {
-                throw new Refusal(Codes.NoPermission);
-            }
+            // The program offers domain configuration to managers and administrators alike.
+            NeedAdmin(s);
             List<clsDomainConfigInfo> items = q.DomainConfigInfoList ?? new List<clsDomainConfigInfo>();
             foreach (clsDomainConfigInfo c in items)
             {

@@ -24,6 +24,8 @@ namespace VPNManagementTool.Tests
             {
                 frmMain main = app.Login("manager", "manager1");
                 Select(main, Tree(main).Nodes[0]);
+                Label licensedOn = Ui.Get<Label>(Ui.Get<object>(main, "uctlDomainInformation"), "lblLicensedDate");
+                string licensed = licensedOn.Text;
                 ui.On<frmDomainSet>(f =>
                 {
                     Ui.Type(f, "txtCompanyName", "Renamed Corp");
@@ -33,6 +35,8 @@ namespace VPNManagementTool.Tests
                 Ui.Click(main, "miModifyDomain");
 
                 Assert.Equal("Renamed Corp", Ui.Get<Label>(Ui.Get<object>(main, "uctlDomainInformation"), "lblCompanyName").Text);
+                Assert.NotEqual("", licensed);
+                Assert.Equal(licensed, licensedOn.Text);
                 clsDomainInfo stored = LibraryContext.Library.GetDomain("example").DomainInfoList[0];
                 Assert.Equal("Renamed Corp", stored.CompanyName);
                 Assert.Equal("mary@example.com", stored.AdminEmail);
@@ -49,7 +53,7 @@ namespace VPNManagementTool.Tests
             using (App app = App.Start())
             using (Ui ui = new Ui())
             {
-                frmMain main = app.Login("manager", "manager1");
+                frmMain main = app.Login("admin", "admin1"); // (offered to managers and administrators)
                 LibraryContext.Library.SetDomainOption("example", new List<clsDomainConfigInfo> { new clsDomainConfigInfo { Key = "SessionLimit", Value = "5" } });
                 ui.On<frmDomainConfigSetting>(f =>
                 {

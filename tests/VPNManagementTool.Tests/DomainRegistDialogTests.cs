@@ -86,6 +86,11 @@ namespace VPNManagementTool.Tests
                     Ui.Click(f, "btnOK");
                     Fill(f, "newco", "other123");
                     Ui.Click(f, "btnOK");
+                    Fill(f, "new co", "owner123");
+                    Ui.Click(f, "btnOK");
+                    Fill(f, "newco", "pass word");
+                    Ui.Type(f, "txtPassword", "pass word");
+                    Ui.Click(f, "btnOK");
                     Fill(f, "example", "owner123");
                     Ui.Click(f, "btnOK");
                     stayedOpen = f.Visible;
@@ -96,7 +101,9 @@ namespace VPNManagementTool.Tests
 
                 Assert.True(stayedOpen);
                 Assert.Equal(new[] { ErrorResource.Message_NewDomain_DomainName_Min, ErrorResource.Message_NewDomain_Password_Mismatch,
+                    ErrorResource.Message_Value_DomainName, ErrorResource.Message_Value_Password,
                     ResponseMessageDA.GetMessage("domain/regist", "E0010004") }, ui.Messages.ToArray());
+                Assert.StartsWith("A domain with this name already exists.", ui.Messages[4]);
                 Assert.DoesNotContain("domain token", app.ServerConsole);
                 Assert.Empty(ui.Unexpected);
             }
@@ -122,6 +129,7 @@ namespace VPNManagementTool.Tests
 
                 Assert.Equal(new[] { ErrorResource.Message_Domain_Token_Min, ResponseMessageDA.GetMessage("domain/regist_complete", "E0010008") },
                     ui.Messages.ToArray());
+                Assert.StartsWith("The domain token is incorrect.", ui.Messages[1]);
                 Assert.Empty(ui.Unexpected);
                 // Not confirmed: the login fields are left as they were.
                 Assert.NotEqual("newco", Ui.Get<TextBox>(login, "txtDomainName").Text);

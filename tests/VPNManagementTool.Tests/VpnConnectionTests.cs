@@ -22,7 +22,7 @@ namespace VPNManagementTool.Tests
 
         private static void Clean()
         {
-            if (Directory.Exists(SysTemp)) { Directory.Delete(SysTemp, true); }
+            if (Directory.Exists(SysTemp)) { Array.ForEach(Directory.GetFiles(SysTemp), File.Delete); } // (the folder ships with the program)
             File.Delete(Path.Combine(App.ProgramDir, "LocalNetwork.xml"));
             File.Delete(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin"));
         }
@@ -167,6 +167,10 @@ namespace VPNManagementTool.Tests
                 Assert.True(Ui.Get<ToolStripItem>(main, "miDisconnectVPN").Enabled);
                 Assert.False(Ui.Get<ToolStripItem>(main, "miConnectVPN").Enabled);
                 Assert.True(File.Exists(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin")));
+                // The access point's pane shows each terminal's LAN as routed (white).
+                Select(main, "HeadOffice");
+                DataGridView grid = Ui.Get<DataGridView>(Ui.Get<Control>(main, "uctlSubDomainInformation"), "dgvVpnTermInfo");
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(System.Drawing.Color.White, r.Cells[6].Style.BackColor));
             }
         }
 

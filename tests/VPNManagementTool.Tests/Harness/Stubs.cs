@@ -56,7 +56,7 @@ namespace VPNManagementTool.Tests.Harness
             File.Delete(Path.Combine(App.ProgramDir, clsVpnConnectInfo.FILE_NAME));
             if (Directory.Exists(Path.Combine(App.ProgramDir, "SysTemp")))
             {
-                Directory.Delete(Path.Combine(App.ProgramDir, "SysTemp"), true);
+                Array.ForEach(Directory.GetFiles(Path.Combine(App.ProgramDir, "SysTemp")), File.Delete);
             }
         }
     }

@@ -136,6 +136,7 @@ namespace VPNManagementToolLib.DataModel.Auth
                 this.SubDomainLimit = licenseInfo.SubDomainLimit;
                 this.VpnTermLimit = licenseInfo.VpnTermLimit;
                 this.UserLimit = licenseInfo.UserLimit;
+                this.RegistDate = licenseInfo.RegistDate;
             }
         }
 
