@@ -66,8 +66,10 @@ namespace VPNManagementTool.Tests.Harness
             {
                 object files = provider.GetType().GetField("impl", any).GetValue(provider);
                 var map = (ExeConfigurationFileMap)files.GetType().GetField("exeMapCurrent", any).GetValue(files);
-                File.Delete(map.RoamingUserConfigFilename);
-                File.Delete(map.LocalUserConfigFilename);
+                foreach (string file in new[] { map.RoamingUserConfigFilename, map.LocalUserConfigFilename })
+                {
+                    if (File.Exists(file)) { File.Delete(file); }
+                }
             }
             Settings.Default.Reload();
         }
