@@ -22,9 +22,8 @@ namespace VPNManagementTool.Tests
 
         private static void Clean()
         {
-            if (Directory.Exists(SysTemp)) { Array.ForEach(Directory.GetFiles(SysTemp), File.Delete); } // (the folder ships with the program)
+            Stubs.Cleanup(); // (the route markers and the saved connection)
             File.Delete(Path.Combine(App.ProgramDir, "LocalNetwork.xml"));
-            File.Delete(Path.Combine(App.ProgramDir, "VpnConnectInfo.bin"));
         }
 
         [Fact]
