@@ -679,6 +679,7 @@ namespace VPNManagementTool
                             MessageBox.Show(message, VPNManagementTool.Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             HandleLog4Net.WriteError(string.Format("[ERROR]ClsGroupCommon GetGroup message:{0}", message.Replace("\r\n", " ")));
                         }
+                        return retTreeNodeDic;
                     }
 
                     //GroupNo配下の処理
@@ -924,6 +925,21 @@ namespace VPNManagementTool
                     }
                 }
 
+            }
+            else
+            {
+                string message = ResponseMessageDA.GetMessage(m_getAccessCfgResponseAPI.ApiURL, m_getAccessCfgResponseAPI.Response.ResponseCode);
+                if (clsResponse.WARN_RESPONSE_CODE_LIST.Contains(m_getAccessCfgResponseAPI.Response.ResponseCode))
+                {
+                    HandleLog4Net.WriteWarn(string.Format("[WARNING]ClsGroupCommon GetAccessCfg message:{0}", message.Replace("\r\n", " ")));
+                }
+                else
+                {
+                    MessageBox.Show(message, VPNManagementTool.Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    HandleLog4Net.WriteError(string.Format("[ERROR]ClsGroupCommon GetAccessCfg message:{0}", message.Replace("\r\n", " ")));
+                    // 取得できない場合はアクセス制限ありとして扱う
+                    accessCfgFlg = true;
+                }
             }
 
             m_UserAccessCfg = accessCfgFlg;
