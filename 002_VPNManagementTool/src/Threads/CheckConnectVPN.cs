@@ -16,6 +16,12 @@ namespace VPNManagementTool.Threads
         // 接続チェック間隔判定用タイマー
         private System.Threading.Timer timer;
 
+        // タイマー操作の排他用オブジェクト
+        private readonly object sync = new object();
+
+        // 停止中フラグ
+        private bool stopped;
+
         // VPN 接続時イベントハンドラ
         private ConnectHandler _connectHandler;
 
@@ -104,7 +110,17 @@ namespace VPNManagementTool.Threads
         public void Start()
         {
             // Handlers are wired to the events only here, so they must be assigned before Start;
-            // assigning one afterwards has no effect until the next Start.
+            // assigning one afterwards has no effect until Start runs again after Release.
+            lock (sync)
+            {
+                stopped = false;
+                if (timer != null)
+                {
+                    // 停止後の再開
+                    timer.Change(time, Timeout.Infinite);
+                    return;
+                }
+            }
             if (_powerModeChangeEventHandler != null)
             {
                 // PowerModeChanged is a static event and keeps this handler referenced until
@@ -125,7 +141,10 @@ namespace VPNManagementTool.Threads
             }
 
             // 接続チェック用タイマー初期処理
-            timer = new System.Threading.Timer(start, null, time, Timeout.Infinite);
+            lock (sync)
+            {
+                timer = new System.Threading.Timer(start, null, time, Timeout.Infinite);
+            }
         }
 
         /// <summary>
@@ -135,7 +154,11 @@ namespace VPNManagementTool.Threads
         {
             // Throws if Start has not run or Release has already run, because timer is null then.
             // This only pauses the schedule; Start or another Change call is needed to resume.
-            timer.Change(Timeout.Infinite, Timeout.Infinite);
+            lock (sync)
+            {
+                stopped = true;
+                timer.Change(Timeout.Infinite, Timeout.Infinite);
+            }
         }
 
         /// <summary>
@@ -168,10 +191,13 @@ namespace VPNManagementTool.Threads
 
             // The null check lets Release be called before Start or more than once without
             // failing.
-            if (timer != null)
+            lock (sync)
             {
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
@@ -250,11 +276,14 @@ namespace VPNManagementTool.Threads
             }
             finally
             {
-                // タイマーが設定済みか
-                if (timer != null)
+                lock (sync)
                 {
-                    // 接続チェック実行間隔再設定
-                    timer.Change(time, Timeout.Infinite);
+                    // タイマーが設定済みか
+                    if (timer != null && !stopped)
+                    {
+                        // 接続チェック実行間隔再設定
+                        timer.Change(time, Timeout.Infinite);
+                    }
                 }
             }
         }
