@@ -24,6 +24,12 @@ namespace VPNManagementTool.Threads
         // 状態取得間隔判定用タイマー
         private System.Threading.Timer timer;
 
+        // タイマー操作用ロック（timer と running を保護）
+        private readonly object timerLock = new object();
+
+        // ポーリング継続中か
+        private bool running;
+
         // ドメイン名
         string domainName;
 
@@ -124,7 +130,11 @@ namespace VPNManagementTool.Threads
             }
 
             // 接続チェック用タイマー初期処理
-            timer = new System.Threading.Timer(start, null, time, Timeout.Infinite);
+            lock (timerLock)
+            {
+                running = true;
+                timer = new System.Threading.Timer(start, null, time, Timeout.Infinite);
+            }
         }
 
         /// <summary>
@@ -133,7 +143,11 @@ namespace VPNManagementTool.Threads
         public void Stop()
         {
             // Throws if called before Start or after Release, since timer is null then.
-            timer.Change(Timeout.Infinite, Timeout.Infinite);
+            lock (timerLock)
+            {
+                running = false;
+                timer.Change(Timeout.Infinite, Timeout.Infinite);
+            }
         }
 
         /// <summary>
@@ -154,10 +168,14 @@ namespace VPNManagementTool.Threads
             Failed = null;
 
             // Allows Release before Start or repeated calls.
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Dispose();
-                timer = null;
+                running = false;
+                if (timer != null)
+                {
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
@@ -200,11 +218,12 @@ namespace VPNManagementTool.Threads
                 var userStateDic = ClsGroupCommon.getUserStateNodeDic(domainName);
 
                 // 成功時イベント有
-                if (Complited != null)
+                var complited = Complited;
+                if (complited != null)
                 {
                     // Both dictionaries come from the same domain but from two separate fetches,
                     // so they are not taken at the same instant.
-                    Complited(vpnTermStateInfo, userStateDic);
+                    complited(vpnTermStateInfo, userStateDic);
                 }
             }
             catch (Exception ex)
@@ -213,18 +232,22 @@ namespace VPNManagementTool.Threads
                 HandleLog4Net.WriteError(ErrorResource.Message_GetVPNTermStateException, ex);
 
                 // 失敗時イベント有
-                if (Failed != null)
+                var failed = Failed;
+                if (failed != null)
                 {
-                    Failed();
+                    failed();
                 }
             }
             finally
             {
-                // タイマーが設定済みか
-                if (timer != null)
+                lock (timerLock)
                 {
-                    // ポーリング間隔を再設定
-                    timer.Change(time, Timeout.Infinite);
+                    // タイマーが設定済みか
+                    if (running && timer != null)
+                    {
+                        // ポーリング間隔を再設定
+                        timer.Change(time, Timeout.Infinite);
+                    }
                 }
             }
 
