@@ -354,6 +354,8 @@ namespace VPNManagementTool
 			catch (Exception ex3)
 			{
 				HandleLog4Net.WriteError("[ERROR]]GroupAlloc_btnOK[", ex3);
+				this.m_FormClose = false;
+				return;
 			}
 			this.m_FormClose = true;
 			base.DialogResult = System.Windows.Forms.DialogResult.OK;
