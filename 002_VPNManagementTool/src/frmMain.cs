@@ -619,7 +619,8 @@ namespace VPNManagementTool
                     {
                         // TAR No.774-2 対応
                         // エリア変更メニュー制御
-                        miModifyArea.Enabled = true;
+                        miModifyArea.Enabled = (loginUserPermType == UserPermType.Domain ||
+                            loginUserPermType == UserPermType.Administrator);
                         // TAR No.774-2 対応
                     }
                     break;
