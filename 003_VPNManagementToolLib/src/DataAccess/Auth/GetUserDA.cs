@@ -70,10 +70,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 objResponseFromAPI = (GetUserResponse)XmlDeserialize(strResponseXMLText, typeof(GetUserResponse));
                 
                 //Delete the line where the item PermType equals "1"
-                if (objResponseFromAPI != null && objResponseFromAPI.UserInfoList != null)
+                if (!IsIncludeOperationalUser && objResponseFromAPI != null && objResponseFromAPI.UserInfoList != null)
                 {
-                    // Entries with PermType "1" are removed from the returned list, so callers
-                    // never see them whatever IsIncludeOperationalUser says.
+                    // Entries with PermType "1" are removed from the returned list unless
+                    // IsIncludeOperationalUser is set.
                     for (int i = 0; i < objResponseFromAPI.UserInfoList.Count; i++)
                     {
                         if(objResponseFromAPI.UserInfoList[i].PermType == "1")
