@@ -76,18 +76,23 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				{
 					// 自動再ログイン
 					LoginDA loginDA = new LoginDA(_authServerAccessInfo);
-					// The stored credentials are both inputs and out targets; a failed login sets
-					// all four to null.
+					// The stored credentials are the inputs; the out values are stored only after
+					// a successful login.
+					string newSessionId, newUserId, newUserPassword, newDomainName;
 					UserLoginResponse loginResult = loginDA.Request(_authServerAccessInfo.LoginUserId,
 						_authServerAccessInfo.LoginUserPassword, _authServerAccessInfo.LoginDomainName,
-						out _authServerAccessInfo.SessionId, out _authServerAccessInfo.LoginUserId,
-						out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
+						out newSessionId, out newUserId,
+						out newUserPassword, out newDomainName);
 					if (loginResult.Response == null || loginResult.Response.ResponseCode != "E0000000")
 					{
 						// ログイン失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
 							loginResult.Response == null ? "null" : loginResult.Response.ResponseCode));
 					}
+					_authServerAccessInfo.SessionId = newSessionId;
+					_authServerAccessInfo.LoginUserId = newUserId;
+					_authServerAccessInfo.LoginUserPassword = newUserPassword;
+					_authServerAccessInfo.LoginDomainName = newDomainName;
 				}
 				catch (Exception ex)
 				{
