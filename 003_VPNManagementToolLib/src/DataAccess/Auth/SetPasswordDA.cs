@@ -9,8 +9,8 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 		}
 
 		/// <summary>
-		/// Copies only UserId and UserPasswd from the given user. Because the password is in the
-		/// request XML, the wrapping exception message also contains it.
+		/// Copies only UserId and UserPasswd from the given user. The password is in the request
+		/// XML, so the wrapping exception message carries only the response.
 		/// </summary>
 		private DataModel.Auth.SetPasswordResponse InternalRequest( string DomainName , DataModel.Auth.clsUserInfo passwordUser ) {
 			DataModel.Auth.SetPasswordResponse result = null;
@@ -28,9 +28,8 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 				result = (DataModel.Auth.SetPasswordResponse)XmlDeserialize( ResponseString , typeof(DataModel.Auth.SetPasswordResponse) );
 				}
 			catch( Exception ex ) {
-				// The message holds the full request XML, password included, so logging this
-				// exception records the password.
-				throw new DataModel.Auth.SetPasswordException( string.Format( "Request:\r\n{0}\r\nResponse:\r\n{1}" , RequestString , ResponseString ) , ex );
+				// The request XML holds the password, so the message carries only the response.
+				throw new DataModel.Auth.SetPasswordException( string.Format( "Response:\r\n{0}" , ResponseString ) , ex );
 				}
 
 			return result;
