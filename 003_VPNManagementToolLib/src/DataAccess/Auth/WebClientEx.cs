@@ -26,9 +26,9 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 				}
 
 			public string UploadXmlString( string address , string data ) {
-				// Headers.Add adds to the same header collection on every call. The UTF-8 encoding
+				// Headers.Set replaces the value in the shared header collection on every call. The UTF-8 encoding
 				// without a BOM keeps a BOM out of the XML body.
-				this.Headers.Add("Content-Type", "application/xml");
+				this.Headers.Set("Content-Type", "application/xml");
 				this.Encoding = new UTF8Encoding( false );
 
 				return this.UploadString(address, data);
