@@ -79,7 +79,14 @@ namespace VPNManagementToolLib.DataAccess
         /// <param name="e">引数から取得したデータ</param>
         private static void watcher_Changed(object source, FileSystemEventArgs e)
         {
-            LoadMessage();
+            try
+            {
+                LoadMessage();
+            }
+            catch (Exception)
+            {
+                // 書き込み中などで読み込めない場合は次回の更新通知で再読み込みする
+            }
         }
 
         /// <summary>
