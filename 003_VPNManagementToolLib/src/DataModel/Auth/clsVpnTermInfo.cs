@@ -222,7 +222,7 @@ namespace VPNManagementToolLib.DataModel.Auth
         /// <returns></returns>
         public bool Equals(clsVpnTermInfo other)
         {
-            return other != null && this.ActiveId.Equals(other.ActiveId);
+            return other != null && String.Equals(this.ActiveId, other.ActiveId);
         }
     }
 }
