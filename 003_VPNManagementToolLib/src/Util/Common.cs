@@ -38,7 +38,7 @@ namespace VPNManagementToolLib.Util
                 // The end search starts one character past that point, so an endString right after
                 // startString is not used. For "a[xy]b" with "[" and "]", index is 2, the search
                 // starts at 3, finds "]" at 4 and returns "xy". For "a[]]" it returns "]".
-                int endIndex = targetString.IndexOf(endString, index + 1);
+                int endIndex = targetString.IndexOf(endString, Math.Min(index + 1, targetString.Length));
                 if (endIndex >= 0)
                 {
                     // The length is endIndex - index, so neither marker is part of the result.
@@ -95,7 +95,7 @@ namespace VPNManagementToolLib.Util
             {
                 index += startString.Length;
 
-                int endIndex = targetString.IndexOf(endString, index + 1);
+                int endIndex = targetString.IndexOf(endString, Math.Min(index + 1, targetString.Length));
                 if (endIndex >= 0)
                 {
                     // Both markers are kept and only the text between them is replaced. "a[xy]b"
