@@ -982,8 +982,12 @@ namespace VPNManagementTool
             }
             catch (Exception ex)
             {
-                // An unexpected exception is only logged, and the dialog still closes with OK.
+                // An unexpected exception is logged and the dialog stays open, as after a failed save.
                 VPNManagementToolLib.Util.HandleLog4Net.WriteError("[ERROR]UserAccessCfg_btnOK", ex);
+                m_FormClose = false;
+                m_mode = FIRST_MODE;
+
+                return;
             }
 
             // 後処理
