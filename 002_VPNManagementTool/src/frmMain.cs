@@ -438,16 +438,14 @@ namespace VPNManagementTool
 
                     vpnTermNode.Tag = vpnTermInfoItem;
 
-                    if (vpnTermInfoItem.GroupNo != null && vpnTermInfoItem.GroupNo != "")
+                    if (vpnTermInfoItem.GroupNo != null && groupNodeDic.ContainsKey(vpnTermInfoItem.GroupNo))
                     {
-                        // A terminal whose group number is not a key in the dictionary throws
-                        // KeyNotFoundException, which aborts building the whole tree.
                         groupNodeDic[vpnTermInfoItem.GroupNo].Nodes.Add(vpnTermNode);
                     }
                     else
                     {
-                        // Terminals with a null or empty group number sit directly under the
-                        // access point, next to the group nodes.
+                        // Terminals with a null or empty group number, or a group that could not
+                        // be read, sit directly under the access point, next to the group nodes.
                         groupNodeInfo.Add(vpnTermNode);
                     }
                 }
