@@ -55,9 +55,9 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			}
 			catch (Exception ex)
 			{
-				// Request and response XML go into the message; either may be null if the failure
-				// came early.
-				throw new RegistDomainException(string.Format("Request:\r\n{0}\r\nResponse:\r\n{1}", xmlReqString, xmlRspString), ex);
+				// The request XML holds the administrator's password, so the message carries only the
+				// response, which may be null if the failure came early.
+				throw new RegistDomainException(string.Format("Response:\r\n{0}", xmlRspString), ex);
 			}
 
 			return result;

@@ -56,8 +56,9 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			catch (Exception ex)
 			{
 				// Throws the same exception type as the first registration step, so callers cannot
-				// tell the two steps apart by type.
-				throw new RegistDomainException(string.Format("Request:\r\n{0}\r\nResponse:\r\n{1}", xmlReqString, xmlRspString), ex);
+				// tell the two steps apart by type. The request XML holds the administrator's password, so
+				// the message carries only the response.
+				throw new RegistDomainException(string.Format("Response:\r\n{0}", xmlRspString), ex);
 			}
 
 			return result;

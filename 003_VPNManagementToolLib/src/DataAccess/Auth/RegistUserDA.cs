@@ -58,9 +58,8 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			}
 			catch (Exception ex)
 			{
-				// Request and response XML go into the message; the request XML may contain the
-				// user's details.
-				throw new RegistUserException(string.Format("Request:\r\n{0}\r\nResponse:\r\n{1}", xmlReqString, xmlRspString), ex);
+				// The request XML holds the user's password, so the message carries only the response.
+				throw new RegistUserException(string.Format("Response:\r\n{0}", xmlRspString), ex);
 			}
 
 			return result;
