@@ -67,6 +67,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try
 				{
 					// The login writes the new session ID and credentials straight back into the
@@ -83,6 +87,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				}
 				catch (Exception e)
 				{
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// Any login error, including the failure thrown just above, is wrapped once
 					// more in the same exception type.
 					throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", e);

@@ -70,6 +70,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try
 				{
 					// Login updates the session ID and stored credentials in place, which the
@@ -88,6 +92,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				}
 				catch (Exception e)
 				{
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// Any re-login failure stops the request here without resending the delete.
 					throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", e);
 				}

@@ -73,6 +73,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try
 				{
 					// Login writes the new session ID back into the shared access info used by the
@@ -91,6 +95,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				}
 				catch (Exception e)
 				{
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// On re-login failure the terminal delete is abandoned and the wrapped error
 					// propagates.
 					throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", e);

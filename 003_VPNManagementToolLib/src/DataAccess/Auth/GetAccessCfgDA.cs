@@ -96,6 +96,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             if (objResponseFromAPI.Response.ResponseCode == "E0003000")
             {
                 //AutoReLogin
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     LoginDA loginDA = new LoginDA(_authServerAccessInfo);
@@ -123,6 +127,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     // Wraps both the check failure above and any login exception, so the caller
                     // sees one exception type for re-login failure.
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);

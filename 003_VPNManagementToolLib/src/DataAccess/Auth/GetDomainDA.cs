@@ -82,6 +82,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             if (objResponseFromAPI.Response.ResponseCode == "E0003000")
             {
                 //AutoReLogin
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     // The login writes the new session id and credentials straight into the shared
@@ -110,6 +114,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     // This catch also wraps the exception thrown just above, so callers always get
                     // clsSessionTimeoutReLoginException with the inner cause attached.
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);

@@ -89,6 +89,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             if (objResponseFromAPI.Response.ResponseCode == "E0003000")
             {
                 //AutoReLogin
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     LoginDA loginDA = new LoginDA(_authServerAccessInfo);
@@ -115,6 +119,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     // Wraps the failure check above and any login exception in one type.
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);
                 }

@@ -100,6 +100,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             // retry, so a second timeout response is returned to the caller as it is.
             if (GetSubDomainResponse.Response.ResponseCode == "E0003000")
             {//Session time out
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     // The login writes the new session id and credentials back into the shared
@@ -124,6 +128,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);
                 }
                 //re-execute

@@ -116,6 +116,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             if (objResponseFromAPI.Response.ResponseCode == "E0003000")
             {
                 //AutoReLogin
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     LoginDA loginDA = new LoginDA(_authServerAccessInfo);
@@ -142,6 +146,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     // Also wraps the throw above, so the caller gets a single exception type.
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);
                 }

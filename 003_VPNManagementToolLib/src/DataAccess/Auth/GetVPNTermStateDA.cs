@@ -94,6 +94,10 @@ namespace VPNManagementToolLib.DataAccess.Auth
             // retry, and a second timeout response is returned as it is.
             if(GetVPNTermStateResponse.Response.ResponseCode == "E0003000")
             {//Session time out
+                var savedSessionId = _authServerAccessInfo.SessionId;
+                var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+                var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+                var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
                 try
                 {
                     // The login updates the shared session id and credentials through the out
@@ -116,6 +120,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
                 }
                 catch (Exception ex)
                 {
+                    // The stored session and credential values are kept as they were before the attempt.
+                    _authServerAccessInfo.SessionId = savedSessionId;
+                    _authServerAccessInfo.LoginUserId = savedLoginUserId;
+                    _authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+                    _authServerAccessInfo.LoginDomainName = savedLoginDomainName;
                     throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);
                 }
                 //re-execute

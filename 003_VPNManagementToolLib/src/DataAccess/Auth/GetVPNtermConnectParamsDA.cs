@@ -77,7 +77,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			if (result.Response.ResponseCode == "E0003000")
 			{
 				// The stored credentials are passed in and the same fields are the out targets, so
-				// a failed login clears them to null and a later retry has nothing to log in with.
+				// they are saved here and put back if the login fails.
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try
 				{
 					// 自動再ログイン
@@ -95,6 +99,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				}
 				catch (Exception ex)
 				{
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// Also wraps the exception thrown just above, so the failure code ends up in
 					// the inner exception's message.
 					throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);

@@ -84,12 +84,16 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			// セッションタイムアウトの場合は自動でログインをやり直す
 			if (result.Response.ResponseCode == "E0003000")
 			{
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try
 				{
 					// 自動再ログイン
 					LoginDA loginDA = new LoginDA(_authServerAccessInfo);
 					// The stored credentials are both inputs and out targets; a failed login
-					// clears them.
+					// puts them back below.
 					UserLoginResponse loginResult = loginDA.Request(_authServerAccessInfo.LoginUserId,
 						_authServerAccessInfo.LoginUserPassword, _authServerAccessInfo.LoginDomainName,
 						out _authServerAccessInfo.SessionId, out _authServerAccessInfo.LoginUserId,
@@ -103,6 +107,11 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				}
 				catch (Exception ex)
 				{
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// Wraps all failures, including the code-mismatch exception thrown above.
 					throw new clsSessionTimeoutReLoginException("Failed to automatic re-login.", ex);
 				}

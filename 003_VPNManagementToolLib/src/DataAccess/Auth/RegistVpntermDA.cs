@@ -64,6 +64,10 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			// retry handling.
 			if( result.Response.ResponseCode == "E0003000" ) {
 				// セッション切れのため自動ログインを試行
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try {
 					LoginDA loginDA = new LoginDA( _authServerAccessInfo );
 					// The out arguments write the new session ID and credentials back into the
@@ -74,6 +78,11 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 						}
 					}
 				catch( Exception ex ) {
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					// Also wraps the exception thrown just above, so a rejected login comes out as
 					// a re-login exception whose inner exception holds the code.
 					throw new DataModel.Auth.clsSessionTimeoutReLoginException( "Failed to automatic re-login." , ex );

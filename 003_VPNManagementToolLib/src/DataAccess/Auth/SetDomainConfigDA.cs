@@ -44,6 +44,10 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			result = InternalRequest( domainName , domainOptionInfoList );
 			if( result.Response.ResponseCode == "E0003000" ) {
 				// セッション切れのため自動ログインを試行
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try {
 					LoginDA loginDA = new LoginDA( _authServerAccessInfo );
 					// Writes the new session ID and credentials back into the shared access info
@@ -54,6 +58,11 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 						}
 					}
 				catch( Exception ex ) {
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					throw new DataModel.Auth.clsSessionTimeoutReLoginException( "Failed to automatic re-login." , ex );
 					}
 				// The result of this second attempt is returned even if it is another error code.

@@ -42,6 +42,10 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			result = InternalRequest( DomainName , modifySubDomain );
 			if( result.Response.ResponseCode == "E0003000" ) {
 				// セッション切れのため自動ログインを試行
+				var savedSessionId = _authServerAccessInfo.SessionId;
+				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
+				var savedLoginUserPassword = _authServerAccessInfo.LoginUserPassword;
+				var savedLoginDomainName = _authServerAccessInfo.LoginDomainName;
 				try {
 					LoginDA loginDA = new LoginDA( _authServerAccessInfo );
 					// The session ID is refreshed through the out arguments so the resend is not
@@ -52,6 +56,11 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 						}
 					}
 				catch( Exception ex ) {
+					// The stored session and credential values are kept as they were before the attempt.
+					_authServerAccessInfo.SessionId = savedSessionId;
+					_authServerAccessInfo.LoginUserId = savedLoginUserId;
+					_authServerAccessInfo.LoginUserPassword = savedLoginUserPassword;
+					_authServerAccessInfo.LoginDomainName = savedLoginDomainName;
 					throw new DataModel.Auth.clsSessionTimeoutReLoginException( "Failed to automatic re-login." , ex );
 					}
 				result = InternalRequest( DomainName , modifySubDomain );
