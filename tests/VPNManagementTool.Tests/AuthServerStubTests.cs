@@ -88,6 +88,17 @@ namespace VPNManagementTool.Tests
 
             Assert.Equal("E0000000", users.Response.ResponseCode);
             Assert.Equal("Adam Admin", Assert.Single(users.UserInfoList).FullName);
+
+            // A re-login refused once, while the password was changed elsewhere, keeps the stored
+            // login, so the next call logs in again once the password is back.
+            VPNManagementToolLibrary other = new VPNManagementToolLibrary(false);
+            other.InitLib(server.BaseUrl, null);
+            other.UserLogin("manager", "manager1", "example");
+            other.SetPassword("example", new clsUserInfo { UserId = "admin", UserPasswd = "changed1" });
+            Thread.Sleep(1500);
+            Assert.Throws<clsSessionTimeoutReLoginException>(() => library.GetUser("example", "admin"));
+            other.SetPassword("example", new clsUserInfo { UserId = "admin", UserPasswd = "admin1" });
+            Assert.Equal("E0000000", library.GetUser("example", "admin").Response.ResponseCode);
         }
     }
 }

@@ -84,6 +84,7 @@ namespace VPNManagementTool.Tests
             Assert.Equal("  1...........Loopback", Common.GetLineSearchStringByRegex(print, @"^\s+1\.+"));
             Assert.Equal("xy", Common.GetStringBetweenTwoStrings("a[xy]b", "[", "]"));
             Assert.Null(Common.GetStringBetweenTwoStrings("a[xy", "[", "]"));
+            Assert.Null(Common.GetStringBetweenTwoStrings("a[", "[", "]"));
 
             // route add takes the network address: destination AND mask.
             Assert.Equal("192.168.20.0", new clsVpnConnectInfo.clsRouteInfo { Destination = "192.168.20.77", Netmask = "255.255.255.0" }.GetNetworkDestination());

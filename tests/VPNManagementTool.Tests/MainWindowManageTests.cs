@@ -244,6 +244,11 @@ namespace VPNManagementTool.Tests
                 ToolStripItem area = Ui.Get<ToolStripItem>(main, "miModifyArea");
                 Assert.Equal(twoAreas, area.Available);
                 Assert.True(area.Enabled);
+
+                App.CloseAll();
+                main = app.Login("user", "user1");
+                Select(main, Node(main, "HeadOffice"));
+                Assert.False(Ui.Get<ToolStripItem>(main, "miModifyArea").Enabled);
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -92,6 +93,12 @@ namespace VPNManagementTool.Tests
                 Assert.Equal("E0000000", LibraryContext.Library.UserLogin("manager", "changed9", "example").Response.ResponseCode);
                 Assert.NotEqual("E0000000", LibraryContext.Library.UserLogin("manager", "manager1", "example").Response.ResponseCode);
                 Assert.Empty(ui.Messages);
+
+                // With the server gone the change fails, and its logged error leaves the password out.
+                app.Server.Stop();
+                Exception failed = Assert.ThrowsAny<Exception>(() => LibraryContext.Library.SetPassword("example",
+                    new clsUserInfo { UserId = "manager", UserPasswd = "secret77" }));
+                Assert.DoesNotContain("secret77", failed.ToString());
             }
         }
 
