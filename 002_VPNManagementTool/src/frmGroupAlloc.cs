@@ -84,24 +84,24 @@ namespace VPNManagementTool
 				vtermInfoList = ClsGroupCommon.getVtermInfoList(UserContext.DomainName, subDomainId);
 				// Terminals with a null or empty GroupNo go to the unassigned list; the rest are
 				// bucketed by GroupNo, creating the bucket on first use.
-				foreach (ClsGroupCommon.clsGroupVpnTermInfo current in vtermInfoList)
+				foreach (ClsGroupCommon.clsGroupVpnTermInfo termInfo in vtermInfoList)
 				{
-					ClsGroupCommon.VpnTermData item = new ClsGroupCommon.VpnTermData(current.ActiveId, current.GroupNo, current.TermName, 0);
-					if (current.GroupNo == null || current.GroupNo == "")
+					ClsGroupCommon.VpnTermData item = new ClsGroupCommon.VpnTermData(termInfo.ActiveId, termInfo.GroupNo, termInfo.TermName, 0);
+					if (termInfo.GroupNo == null || termInfo.GroupNo == "")
 					{
 						listVpnBoxItem.Add(item);
 					}
 					else
 					{
-						if (vpnTermDic.ContainsKey(current.GroupNo))
+						if (vpnTermDic.ContainsKey(termInfo.GroupNo))
 						{
-							vpnTermDic[current.GroupNo].Add(item);
+							vpnTermDic[termInfo.GroupNo].Add(item);
 						}
 						else
 						{
-							List<ClsGroupCommon.VpnTermData> list = new List<ClsGroupCommon.VpnTermData>();
-							list.Add(item);
-							vpnTermDic[current.GroupNo] = list;
+							List<ClsGroupCommon.VpnTermData> groupTerms = new List<ClsGroupCommon.VpnTermData>();
+							groupTerms.Add(item);
+							vpnTermDic[termInfo.GroupNo] = groupTerms;
 						}
 					}
 				}
@@ -155,7 +155,7 @@ namespace VPNManagementTool
 						{
 							// The copy is edited and then rebound, so the list behind the
 							// DataSource is never modified while the ListBox is bound to it.
-							List<ClsGroupCommon.VpnTermData> list = new List<ClsGroupCommon.VpnTermData>(listVpnBoxItem);
+							List<ClsGroupCommon.VpnTermData> vpnBoxItems = new List<ClsGroupCommon.VpnTermData>(listVpnBoxItem);
 							for (int i = 0; i < lstVpnTerm.SelectedItems.Count; i++)
 							{
 								ClsGroupCommon.VpnTermData vpnTermData = (ClsGroupCommon.VpnTermData)lstVpnTerm.SelectedItems[i];
@@ -166,29 +166,29 @@ namespace VPNManagementTool
 								}
 								else
 								{
-									List<ClsGroupCommon.VpnTermData> list2 = new List<ClsGroupCommon.VpnTermData>();
-									list2.Add(vpnTermData);
-									vpnTermDic[targetGroupNo] = list2;
+									List<ClsGroupCommon.VpnTermData> groupTerms = new List<ClsGroupCommon.VpnTermData>();
+									groupTerms.Add(vpnTermData);
+									vpnTermDic[targetGroupNo] = groupTerms;
 								}
 								string activeId = vpnTermData.ActiveId;
 								// FindIndex returns -1 if the selected terminal is not in the
 								// copy, and RemoveAt(-1) throws; the catch below then logs it,
 								// leaving vpnTermDic already partly updated.
-								int index = list.FindIndex((ClsGroupCommon.VpnTermData x) => x.ActiveId == activeId);
-								list.RemoveAt(index);
+								int index = vpnBoxItems.FindIndex((ClsGroupCommon.VpnTermData x) => x.ActiveId == activeId);
+								vpnBoxItems.RemoveAt(index);
 							}
 							// The group tree is rebuilt from vpnTermDic after every move, so
 							// vpnTermDic is the source of truth for the right-hand list and for
 							// what OK sends.
-							List<ClsGroupCommon.GroupItem> list3 = ClsGroupCommon.treeListView(UserContext.DomainName, subDomainId, vpnTermDic);
-							lstGroupAlloc.DataSource = list3;
+							List<ClsGroupCommon.GroupItem> groupBoxItems = ClsGroupCommon.treeListView(UserContext.DomainName, subDomainId, vpnTermDic);
+							lstGroupAlloc.DataSource = groupBoxItems;
 							lstGroupAlloc.DisplayMember = "Name";
 							lstGroupAlloc.ValueMember = "ActiveId";
-							lstVpnTerm.DataSource = list;
+							lstVpnTerm.DataSource = vpnBoxItems;
 							lstVpnTerm.DisplayMember = "TermName";
 							lstVpnTerm.ValueMember = "ActiveId";
-							listGroupBoxItem = list3;
-							listVpnBoxItem = list;
+							listGroupBoxItem = groupBoxItems;
+							listVpnBoxItem = vpnBoxItems;
 						}
 					}
 				}
@@ -228,21 +228,21 @@ namespace VPNManagementTool
 						item.TermName = groupItem.Name.Trim();
 						string targetGroupNo = groupItem.TargetGroupNo;
 						item.ParentGroupNo = null;
-						List<ClsGroupCommon.VpnTermData> list = new List<ClsGroupCommon.VpnTermData>(listVpnBoxItem);
-						list.Add(item);
+						List<ClsGroupCommon.VpnTermData> vpnBoxItems = new List<ClsGroupCommon.VpnTermData>(listVpnBoxItem);
+						vpnBoxItems.Add(item);
 						// The returned terminal is appended and the list re-sorted by TermName
 						// with string.Compare, so the left list stays ordered by name whatever the
 						// move order.
-						list.Sort((ClsGroupCommon.VpnTermData a, ClsGroupCommon.VpnTermData b) => string.Compare(a.TermName, b.TermName));
+						vpnBoxItems.Sort((ClsGroupCommon.VpnTermData a, ClsGroupCommon.VpnTermData b) => string.Compare(a.TermName, b.TermName));
 						if (vpnTermDic.ContainsKey(targetGroupNo))
 						{
-							List<ClsGroupCommon.VpnTermData> list2 = vpnTermDic[targetGroupNo];
-							int num = list2.FindIndex((ClsGroupCommon.VpnTermData x) => x.ActiveId == activeId);
+							List<ClsGroupCommon.VpnTermData> groupTerms = vpnTermDic[targetGroupNo];
+							int index = groupTerms.FindIndex((ClsGroupCommon.VpnTermData x) => x.ActiveId == activeId);
 							// The terminal is removed only when found; a missing ActiveId leaves
 							// the group list unchanged.
-							if (num >= 0)
+							if (index >= 0)
 							{
-								list2.RemoveAt(num);
+								groupTerms.RemoveAt(index);
 							}
 							// This tests vtermInfoList, the list loaded at startup, not the
 							// group's own list, so a group emptied here normally keeps its key in
@@ -252,15 +252,15 @@ namespace VPNManagementTool
 								vpnTermDic.Remove(targetGroupNo);
 							}
 						}
-						List<ClsGroupCommon.GroupItem> list3 = ClsGroupCommon.treeListView(UserContext.DomainName, subDomainId, vpnTermDic);
-						lstGroupAlloc.DataSource = list3;
+						List<ClsGroupCommon.GroupItem> groupBoxItems = ClsGroupCommon.treeListView(UserContext.DomainName, subDomainId, vpnTermDic);
+						lstGroupAlloc.DataSource = groupBoxItems;
 						lstGroupAlloc.DisplayMember = "Name";
 						lstGroupAlloc.ValueMember = "ActiveId";
-						lstVpnTerm.DataSource = list;
+						lstVpnTerm.DataSource = vpnBoxItems;
 						lstVpnTerm.DisplayMember = "TermName";
 						lstVpnTerm.ValueMember = "ActiveId";
-						listGroupBoxItem = list3;
-						listVpnBoxItem = list;
+						listGroupBoxItem = groupBoxItems;
+						listVpnBoxItem = vpnBoxItems;
 					}
 				}
 			}
@@ -301,17 +301,17 @@ namespace VPNManagementTool
 						KeyValuePair<string, List<ClsGroupCommon.VpnTermData>> current = enumerator.Current;
 						string key = current.Key;
 						List<ClsGroupCommon.VpnTermData> value = current.Value;
-						clsGroupInfo clsGroupInfo = new clsGroupInfo();
-						clsGroupInfo.GroupNo = key;
-						List<clsVpnTermInfo> list = new List<clsVpnTermInfo>();
-						foreach (ClsGroupCommon.VpnTermData current2 in value)
+						clsGroupInfo groupInfo = new clsGroupInfo();
+						groupInfo.GroupNo = key;
+						List<clsVpnTermInfo> vpnTermInfoList = new List<clsVpnTermInfo>();
+						foreach (ClsGroupCommon.VpnTermData vpnTermData in value)
 						{
-							clsVpnTermInfo clsVpnTermInfo = new clsVpnTermInfo();
-							clsVpnTermInfo.ActiveId = current2.ActiveId;
-							list.Add(clsVpnTermInfo);
+							clsVpnTermInfo vpnTermInfo = new clsVpnTermInfo();
+							vpnTermInfo.ActiveId = vpnTermData.ActiveId;
+							vpnTermInfoList.Add(vpnTermInfo);
 						}
-						clsGroupInfo.VpnTermInfoList = list;
-						this.groupInfoList.Add(clsGroupInfo);
+						groupInfo.VpnTermInfoList = vpnTermInfoList;
+						this.groupInfoList.Add(groupInfo);
 					}
 				}
 				using (WaitForm waitForm = new WaitForm(WaitForm.Fadein.Slow, WaitForm.Frame.Message))
@@ -325,9 +325,9 @@ namespace VPNManagementTool
 						{
 							this.m_allocGroupResponseAPI = LibraryContext.Library.AllocGroup(UserContext.DomainName, this.subDomainInfo, this.groupInfoList);
 						}
-						catch (Exception ex2)
+						catch (Exception allocException)
 						{
-							ex = ex2;
+							ex = allocException;
 						}
 					});
 				}
@@ -351,9 +351,9 @@ namespace VPNManagementTool
 					return;
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				HandleLog4Net.WriteError("[ERROR]]GroupAlloc_btnOK[", ex3);
+				HandleLog4Net.WriteError("[ERROR]]GroupAlloc_btnOK[", ex);
 				this.m_FormClose = false;
 				return;
 			}

@@ -3894,9 +3894,9 @@ namespace VPNManagementTool
                     lblMessage.Text = Properties.ErrorResource.Status_CheckConnectVPNException;
                 });
             }
-            catch (Exception ex2)
+            catch (Exception invokeException)
             {
-                HandleLog4Net.WriteError("[ERROR]Main Invoke failed.", ex2);
+                HandleLog4Net.WriteError("[ERROR]Main Invoke failed.", invokeException);
                 return;
             }
         }
