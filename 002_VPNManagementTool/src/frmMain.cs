@@ -608,18 +608,14 @@ namespace VPNManagementTool
                     // shared field.
                     if (ClsPublic.strConnectSubDomainId == subDomainInfo.SubDomainName)
                     {
-                        // TAR No.774-2 対応
                         // エリア変更メニュー制御（接続中は無効化）
                         miModifyArea.Enabled = false;
-                        // TAR No.774-2 対応
                     }
                     else
                     {
-                        // TAR No.774-2 対応
                         // エリア変更メニュー制御
                         miModifyArea.Enabled = (loginUserPermType == UserPermType.Domain ||
                             loginUserPermType == UserPermType.Administrator);
-                        // TAR No.774-2 対応
                     }
                     break;
 
