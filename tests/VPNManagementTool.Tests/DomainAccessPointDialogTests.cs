@@ -11,7 +11,7 @@ using Xunit;
 namespace VPNManagementTool.Tests
 {
     /// <summary>
-    /// J12 modify domain, J13 domain configuration, J16 first access point prompt, J26-J29 access
+    /// Modify domain, domain configuration, first access point prompt, access
     /// points: the dialogs opened from frmMain's menus, against the server stand-in.
     /// </summary>
     public class DomainAccessPointDialogTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J08 new domain from the login screen (frmDomainRegist → provisional → token → complete); J09 token entry.</summary>
+    /// <summary>A new domain from the login screen (frmDomainRegist → provisional → token → complete); token entry.</summary>
     public class DomainRegistDialogTests
     {
         private static void Fill(frmDomainRegist f, string domain, string password2)

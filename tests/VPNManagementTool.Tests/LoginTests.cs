@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J01 log in through frmLogin, the remembered domain and user ID; J16/J17 the main window's tree.</summary>
+    /// <summary>Logging in through frmLogin, the remembered domain and user ID; the main window's tree.</summary>
     public class LoginTests
     {
         [Fact]

@@ -15,8 +15,8 @@ using Xunit;
 namespace VPNManagementTool.Tests
 {
     /// <summary>
-    /// The main window's management jobs: J29 area change availability, J31 group allocation,
-    /// J32e the user pane, J32f a user's access settings, J33/J34 logs and their CSV.
+    /// The main window's management jobs: area change availability, group allocation,
+    /// the user pane, a user's access settings, logs and their CSV.
     /// </summary>
     public class MainWindowManageTests
     {

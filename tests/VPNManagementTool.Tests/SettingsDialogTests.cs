@@ -7,7 +7,7 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J07 option settings (from frmLogin and frmMain); J14 version and user agreement.</summary>
+    /// <summary>Option settings (from frmLogin and frmMain); version and user agreement.</summary>
     public class SettingsDialogTests
     {
         private static void SetOptions(frmOptionSetting f, string server, int minutes, bool minimized, bool logout)

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J32a-d users (new, modify, password, delete) and J30 groups, through frmMain's menus.</summary>
+    /// <summary>Users (new, modify, password, delete) and groups, through frmMain's menus.</summary>
     public class UserGroupDialogTests
     {
         [Fact]

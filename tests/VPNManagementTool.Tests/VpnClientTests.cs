@@ -14,7 +14,7 @@ using Xunit;
 namespace VPNManagementTool.Tests
 {
     /// <summary>
-    /// Issue 3: the library's VPN client jobs (init, connect, watchdog check, disconnect) through the
+    /// The library's VPN client jobs (init, connect, watchdog check, disconnect) through the
     /// vpncmd and route stand-ins and the server stand-in, as the program joins them.
     /// </summary>
     public class VpnClientTests : IDisposable

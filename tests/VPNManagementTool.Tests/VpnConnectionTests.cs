@@ -10,8 +10,8 @@ using Xunit;
 
 namespace VPNManagementTool.Tests
 {
-    /// <summary>J20/J21 routes per terminal, J22/J23 connect and disconnect, J16/J24 resume, J25 local LAN,
-    /// J35 the connection watchdog, J36 the status poller.</summary>
+    /// <summary>Routes per terminal, connect and disconnect, resume, local LAN,
+    /// the connection watchdog, the status poller.</summary>
     public class VpnConnectionTests : IDisposable
     {
         private static readonly string SysTemp = Path.Combine(App.ProgramDir, "SysTemp");
