@@ -869,7 +869,7 @@ namespace VPNManagementToolLib {
       // E0000000 is the only code treated as success.
       if (vpnTermState != null &&
           vpnTermState.Response != null &&
-          vpnTermState.Response.ResponseCode == "E0000000") {
+          vpnTermState.Response.ResponseCode == clsResponse.RESPONSE_CODE_OK) {
 
         // Dictionary形式に要素数分設定
         if (vpnTermState.VpnTermInfoList != null) {

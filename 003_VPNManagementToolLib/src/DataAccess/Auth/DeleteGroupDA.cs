@@ -64,7 +64,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			response = InternalRequest(DomainName, deleteGroupInfo);
 			// Only the session-timeout code triggers a single re-login and resend. Other error
 			// codes are returned to the caller unchanged, and a null Response throws here.
-			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
+			if (response.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG) // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
 				var savedSessionId = _authServerAccessInfo.SessionId;
@@ -79,7 +79,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 					// ログイン試行
 					UserLoginResponse loginResponse = LoginDA.Request(_authServerAccessInfo.LoginUserId, _authServerAccessInfo.LoginUserPassword, _authServerAccessInfo.LoginDomainName, out _authServerAccessInfo.SessionId, out _authServerAccessInfo.LoginUserId, out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
 					// 成功ならば再送を行う
-					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != "E0000000"))
+					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
 					{
 						// 失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})", (loginResponse.Response == null) ? "null" : loginResponse.Response.ResponseCode));

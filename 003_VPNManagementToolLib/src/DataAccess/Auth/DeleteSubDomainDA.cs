@@ -67,7 +67,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			response = InternalRequest(DomainName, deleteSubDomain, forceDelete);
 			// Only a session timeout leads to one re-login and one resend. A second timeout is
 			// returned as is, and a null Response throws.
-			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
+			if (response.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG) // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
 				var savedSessionId = _authServerAccessInfo.SessionId;
@@ -84,7 +84,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 						_authServerAccessInfo.LoginDomainName, out _authServerAccessInfo.SessionId,
 						out _authServerAccessInfo.LoginUserId, out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
 					// 成功ならば再送を行う
-					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != "E0000000"))
+					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
 					{
 						// 失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})", (loginResponse.Response == null) ? "null" : loginResponse.Response.ResponseCode));

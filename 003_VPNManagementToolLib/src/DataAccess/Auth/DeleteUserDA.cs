@@ -67,7 +67,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			response = InternalRequest(DomainName, deleteUser, forceDelete);
 			// The timeout code triggers a single re-login and resend; any other code, or a second
 			// timeout, goes back to the caller.
-			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
+			if (response.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG) // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
 				var savedSessionId = _authServerAccessInfo.SessionId;
@@ -84,7 +84,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 						_authServerAccessInfo.LoginDomainName, out _authServerAccessInfo.SessionId,
 						out _authServerAccessInfo.LoginUserId, out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
 					// 成功ならば再送を行う
-					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != "E0000000"))
+					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
 					{
 						// 失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})", (loginResponse.Response == null) ? "null" : loginResponse.Response.ResponseCode));

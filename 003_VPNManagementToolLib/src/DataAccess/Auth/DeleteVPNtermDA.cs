@@ -70,7 +70,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			response = InternalRequest(DomainName, deleteVpntermInfo, forceDelete);
 			// A session timeout triggers one re-login and then the same delete with the same list.
 			// Other codes, or a repeated timeout, are returned.
-			if (response.Response.ResponseCode == "E0003000") // セッションのタイムアウトCode
+			if (response.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG) // セッションのタイムアウトCode
 			{
 				// タイムアウトならログインから試す(自動再ログイン)
 				var savedSessionId = _authServerAccessInfo.SessionId;
@@ -87,7 +87,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 						_authServerAccessInfo.LoginDomainName, out _authServerAccessInfo.SessionId,
 						out _authServerAccessInfo.LoginUserId, out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
 					// 成功ならば再送を行う
-					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != "E0000000"))
+					if ((loginResponse.Response == null) || (loginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
 					{
 						// 失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})", (loginResponse.Response == null) ? "null" : loginResponse.Response.ResponseCode));

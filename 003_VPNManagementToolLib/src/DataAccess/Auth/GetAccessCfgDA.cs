@@ -93,7 +93,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             objResponseFromAPI = InternalRequest(DomainName, UseInfo);
             // Assumes the deserialized response and its Response element are present; a null there
             // surfaces as NullReferenceException.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -116,7 +116,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                     // Anything other than E0000000, including a missing Response element, is a
                     // failed re-login.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -79,7 +79,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             objResponseFromAPI = InternalRequest(DomainName);
             // A null response or null Response element throws NullReferenceException here, since
             // only the code is compared.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -103,7 +103,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                     // Only E0000000 counts as a successful login; a missing Response element is
                     // treated as a failure too.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -86,7 +86,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             //Request
             objResponseFromAPI = InternalRequest(DomainName, QueryType, SubDomainInfo);
             // The response and its Response element are assumed non-null here.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -108,7 +108,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                                                  );
                     // Only E0000000 is accepted as a successful login.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -94,7 +94,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             //Request
             objResponseFromAPI = InternalRequest(DomainName, logInfo, lstTermInfo, lstUserInfo);
             // Throws NullReferenceException if the response or its Response element is null.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -116,7 +116,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                                                  );
                     // Anything but E0000000, or no Response element, counts as a failed re-login.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -98,7 +98,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 
             // "E0003000" means the session has timed out. There is only one re-login and one
             // retry, so a second timeout response is returned to the caller as it is.
-            if (GetSubDomainResponse.Response.ResponseCode == "E0003000")
+            if (GetSubDomainResponse.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {//Session time out
                 var savedSessionId = _authServerAccessInfo.SessionId;
                 var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -118,7 +118,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                        out _authServerAccessInfo.LoginUserPassword,
                                                        out _authServerAccessInfo.LoginDomainName);
 
-                    if ((UserLoginResponse.Response == null) || (UserLoginResponse.Response.ResponseCode != "E0000000"))
+                    if ((UserLoginResponse.Response == null) || (UserLoginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                     {
                        
                         // This exception is caught by the handler below and wrapped a second time,

@@ -83,7 +83,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             //Request
             objResponseFromAPI = InternalRequest(DomainName, targetParamInfoList);
             // A null response or Response element throws NullReferenceException here.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -106,7 +106,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                     // A login is successful only with code E0000000 and a present Response
                     // element.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -93,7 +93,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             //Request
             objResponseFromAPI = InternalRequest(DomainName, QueryType, UserInfoList);
             // Throws if the response or its Response element is null.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -114,7 +114,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                                                  );
                     // Only E0000000 counts as success; a missing Response element is a failure.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

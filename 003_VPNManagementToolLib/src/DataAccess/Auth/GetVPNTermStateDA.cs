@@ -92,7 +92,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 
             // "E0003000" means the session has timed out. There is only one re-login and one
             // retry, and a second timeout response is returned as it is.
-            if(GetVPNTermStateResponse.Response.ResponseCode == "E0003000")
+            if(GetVPNTermStateResponse.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {//Session time out
                 var savedSessionId = _authServerAccessInfo.SessionId;
                 var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -111,7 +111,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                        out _authServerAccessInfo.LoginUserPassword,
                                                        out _authServerAccessInfo.LoginDomainName);
                     
-                    if ((UserLoginResponse.Response == null) || (UserLoginResponse.Response.ResponseCode != "E0000000"))
+                    if ((UserLoginResponse.Response == null) || (UserLoginResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                     {
                         
                         // This exception is caught by the handler below and wrapped again.

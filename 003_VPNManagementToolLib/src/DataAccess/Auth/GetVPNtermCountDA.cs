@@ -70,7 +70,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			result = InternalRequest(DomainName);
 
 			// セッションタイムアウトの場合は自動でログインをやり直す
-			if (result.Response.ResponseCode == "E0003000")
+			if (result.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
 			{
 				try
 				{
@@ -83,7 +83,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 						_authServerAccessInfo.LoginUserPassword, _authServerAccessInfo.LoginDomainName,
 						out newSessionId, out newUserId,
 						out newUserPassword, out newDomainName);
-					if (loginResult.Response == null || loginResult.Response.ResponseCode != "E0000000")
+					if (loginResult.Response == null || loginResult.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
 					{
 						// ログイン失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",

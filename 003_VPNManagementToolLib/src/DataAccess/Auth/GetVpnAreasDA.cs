@@ -74,7 +74,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
             //Request
             objResponseFromAPI = InternalRequest(DomainName);
             // A null response or Response element throws NullReferenceException here.
-            if (objResponseFromAPI.Response.ResponseCode == "E0003000")
+            if (objResponseFromAPI.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
             {
                 //AutoReLogin
                 var savedSessionId = _authServerAccessInfo.SessionId;
@@ -97,7 +97,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                     // A missing Response element or any code other than E0000000 fails the
                     // re-login.
                     if (objResponseFromAPI_Login.Response == null
-                        || objResponseFromAPI_Login.Response.ResponseCode != "E0000000")
+                        || objResponseFromAPI_Login.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
                     {
                         throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",
                                                                                   objResponseFromAPI_Login.Response == null

@@ -66,7 +66,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				result = (UserLoginResponse)XmlDeserialize(xmlRspString, typeof(UserLoginResponse));
 
 				// ログインが正常終了の場合、発行されたセッションIDを出力パラメータに設定
-				if (result.Response != null && result.Response.ResponseCode == "E0000000")
+				if (result.Response != null && result.Response.ResponseCode == clsResponse.RESPONSE_CODE_OK)
 				{
 					// Credentials are copied out only on success, so callers that write them back
 					// into shared state keep them only for a working login.

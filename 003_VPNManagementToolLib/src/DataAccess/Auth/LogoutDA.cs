@@ -53,7 +53,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 				result = (UserLogoutResponse)XmlDeserialize(xmlRspString, typeof(UserLogoutResponse));
 
 				// ログアウトが正常終了の場合、セッションIDをクリア
-				if (result.Response != null && result.Response.ResponseCode == "E0000000")
+				if (result.Response != null && result.Response.ResponseCode == clsResponse.RESPONSE_CODE_OK)
 				{
 					// Only the caller's ref variable is cleared; the shared access info keeps its
 					// session id.

@@ -79,7 +79,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			result = InternalRequest(DomainName, newUser);
 
 			// セッションタイムアウトの場合は自動でログインをやり直す
-			if (result.Response.ResponseCode == "E0003000")
+			if (result.Response.ResponseCode == clsResponse.RESPONSE_CODE_SESSION_ID_NG)
 			{
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -95,7 +95,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 						_authServerAccessInfo.LoginUserPassword, _authServerAccessInfo.LoginDomainName,
 						out _authServerAccessInfo.SessionId, out _authServerAccessInfo.LoginUserId,
 						out _authServerAccessInfo.LoginUserPassword, out _authServerAccessInfo.LoginDomainName);
-					if (loginResult.Response == null || loginResult.Response.ResponseCode != "E0000000")
+					if (loginResult.Response == null || loginResult.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK)
 					{
 						// ログイン失敗
 						throw new clsSessionTimeoutReLoginException(string.Format("Failed to automatic re-login.({0})",

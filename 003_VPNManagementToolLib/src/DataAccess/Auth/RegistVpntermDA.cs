@@ -62,7 +62,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			result = InternalRequest( DomainName , newTermInfoList , RegistType , RegistCount , SubDomainID );
 			// A null Response in the result throws a NullReferenceException here, outside the
 			// retry handling.
-			if( result.Response.ResponseCode == "E0003000" ) {
+			if( result.Response.ResponseCode == DataModel.Auth.clsResponse.RESPONSE_CODE_SESSION_ID_NG ) {
 				// セッション切れのため自動ログインを試行
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -73,7 +73,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 					// The out arguments write the new session ID and credentials back into the
 					// shared access info, so the retry and later calls use the new session.
 					DataModel.Auth.UserLoginResponse loginResponse = loginDA.Request( _authServerAccessInfo.LoginUserId , _authServerAccessInfo.LoginUserPassword , _authServerAccessInfo.LoginDomainName , out _authServerAccessInfo.SessionId , out _authServerAccessInfo.LoginUserId , out _authServerAccessInfo.LoginUserPassword , out _authServerAccessInfo.LoginDomainName );
-					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != "E0000000" ) {
+					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != DataModel.Auth.clsResponse.RESPONSE_CODE_OK ) {
 						throw new DataModel.Auth.clsSessionTimeoutReLoginException( string.Format( "Failed to automatic re-login.({0})" , ((loginResponse.Response == null)?"null" : loginResponse.Response.ResponseCode) ) );
 						}
 					}

@@ -47,7 +47,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			DataModel.Auth.SetAccessCfgResponse result = null;
 
 			result = InternalRequest( DomainName , UserInfo , VpnTermAccessCfg , AccessSubDomainInfoList );
-			if( result.Response.ResponseCode == "E0003000" ) {
+			if( result.Response.ResponseCode == DataModel.Auth.clsResponse.RESPONSE_CODE_SESSION_ID_NG ) {
 				// セッション切れのため自動ログインを試行
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -58,7 +58,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 					// The out arguments replace the stored session and credentials that the resend
 					// reads.
 					DataModel.Auth.UserLoginResponse loginResponse = loginDA.Request( _authServerAccessInfo.LoginUserId , _authServerAccessInfo.LoginUserPassword , _authServerAccessInfo.LoginDomainName , out _authServerAccessInfo.SessionId , out _authServerAccessInfo.LoginUserId , out _authServerAccessInfo.LoginUserPassword , out _authServerAccessInfo.LoginDomainName );
-					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != "E0000000" ) {
+					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != DataModel.Auth.clsResponse.RESPONSE_CODE_OK ) {
 						throw new DataModel.Auth.clsSessionTimeoutReLoginException( string.Format( "Failed to automatic re-login.({0})" , ((loginResponse.Response == null)?"null" : loginResponse.Response.ResponseCode) ) );
 						}
 					}

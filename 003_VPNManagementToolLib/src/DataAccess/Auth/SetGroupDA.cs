@@ -39,7 +39,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			// E0003000 triggers one re-login and one resend; any other code, or the resent result,
 			// is returned unchanged.
 			result = InternalRequest( DomainName , modifySubDomain );
-			if( result.Response.ResponseCode == "E0003000" ) {
+			if( result.Response.ResponseCode == DataModel.Auth.clsResponse.RESPONSE_CODE_SESSION_ID_NG ) {
 				// セッション切れのため自動ログインを試行
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -50,7 +50,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 					// Stores the new session ID and credentials in the shared access info before
 					// the resend.
 					DataModel.Auth.UserLoginResponse loginResponse = loginDA.Request( _authServerAccessInfo.LoginUserId , _authServerAccessInfo.LoginUserPassword , _authServerAccessInfo.LoginDomainName , out _authServerAccessInfo.SessionId , out _authServerAccessInfo.LoginUserId , out _authServerAccessInfo.LoginUserPassword , out _authServerAccessInfo.LoginDomainName );
-					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != "E0000000" ) {
+					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != DataModel.Auth.clsResponse.RESPONSE_CODE_OK ) {
 						throw new DataModel.Auth.clsSessionTimeoutReLoginException( string.Format( "Failed to automatic re-login.({0})" , ((loginResponse.Response == null)?"null" : loginResponse.Response.ResponseCode) ) );
 						}
 					}

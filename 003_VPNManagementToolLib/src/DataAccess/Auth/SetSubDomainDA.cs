@@ -40,7 +40,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			// Returns the first result unless it is E0003000, in which case it logs in again and
 			// sends one more time.
 			result = InternalRequest( DomainName , modifySubDomain );
-			if( result.Response.ResponseCode == "E0003000" ) {
+			if( result.Response.ResponseCode == DataModel.Auth.clsResponse.RESPONSE_CODE_SESSION_ID_NG ) {
 				// セッション切れのため自動ログインを試行
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -51,7 +51,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 					// The session ID is refreshed through the out arguments so the resend is not
 					// rejected with the old one.
 					DataModel.Auth.UserLoginResponse loginResponse = loginDA.Request( _authServerAccessInfo.LoginUserId , _authServerAccessInfo.LoginUserPassword , _authServerAccessInfo.LoginDomainName , out _authServerAccessInfo.SessionId , out _authServerAccessInfo.LoginUserId , out _authServerAccessInfo.LoginUserPassword , out _authServerAccessInfo.LoginDomainName );
-					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != "E0000000" ) {
+					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != DataModel.Auth.clsResponse.RESPONSE_CODE_OK ) {
 						throw new DataModel.Auth.clsSessionTimeoutReLoginException( string.Format( "Failed to automatic re-login.({0})" , ((loginResponse.Response == null)?"null" : loginResponse.Response.ResponseCode) ) );
 						}
 					}

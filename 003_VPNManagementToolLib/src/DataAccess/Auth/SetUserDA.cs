@@ -40,7 +40,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 			// One automatic re-login and resend on E0003000; a failed login throws
 			// clsSessionTimeoutReLoginException.
 			result = InternalRequest( DomainName , modifyUser );
-			if( result.Response.ResponseCode == "E0003000" ) {
+			if( result.Response.ResponseCode == DataModel.Auth.clsResponse.RESPONSE_CODE_SESSION_ID_NG ) {
 				// セッション切れのため自動ログインを試行
 				var savedSessionId = _authServerAccessInfo.SessionId;
 				var savedLoginUserId = _authServerAccessInfo.LoginUserId;
@@ -51,7 +51,7 @@ namespace VPNManagementToolLib.DataAccess.Auth {
 					// The out arguments replace the shared session and credentials before the
 					// resend.
 					DataModel.Auth.UserLoginResponse loginResponse = loginDA.Request( _authServerAccessInfo.LoginUserId , _authServerAccessInfo.LoginUserPassword , _authServerAccessInfo.LoginDomainName , out _authServerAccessInfo.SessionId , out _authServerAccessInfo.LoginUserId , out _authServerAccessInfo.LoginUserPassword , out _authServerAccessInfo.LoginDomainName );
-					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != "E0000000" ) {
+					if( loginResponse.Response == null || loginResponse.Response.ResponseCode != DataModel.Auth.clsResponse.RESPONSE_CODE_OK ) {
 						throw new DataModel.Auth.clsSessionTimeoutReLoginException( string.Format( "Failed to automatic re-login.({0})" , ((loginResponse.Response == null)?"null" : loginResponse.Response.ResponseCode) ) );
 						}
 					}

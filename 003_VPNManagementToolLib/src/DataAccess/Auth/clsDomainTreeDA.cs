@@ -55,7 +55,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 
                 // Only "E0000000" counts as success. A code in the warning list is logged and the
                 // step is skipped. A null response, or any other code, throws.
-                if ((GetDomainResponse.Response == null) || (GetDomainResponse.Response.ResponseCode != "E0000000"))
+                if ((GetDomainResponse.Response == null) || (GetDomainResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                 {
                     IsDoGetDomain = false;
                     if ((GetDomainResponse.Response != null) && (clsResponse.WARN_RESPONSE_CODE_LIST.Contains(GetDomainResponse.Response.ResponseCode)))
@@ -88,7 +88,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 
                 // A warning here drops sub-domains and terminals from the result, but users are
                 // still fetched below.
-                if ((GetSubDomainResponse.Response == null) || (GetSubDomainResponse.Response.ResponseCode != "E0000000"))
+                if ((GetSubDomainResponse.Response == null) || (GetSubDomainResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                 {
                     IsDoGetSubDomain = false;
                     if ((GetSubDomainResponse.Response != null) && (clsResponse.WARN_RESPONSE_CODE_LIST.Contains(GetSubDomainResponse.Response.ResponseCode)))
@@ -110,7 +110,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                                                                 , null
                                                                 , null);
 
-                    if ((GetVPNTermResponse.Response == null) || (GetVPNTermResponse.Response.ResponseCode != "E0000000"))
+                    if ((GetVPNTermResponse.Response == null) || (GetVPNTermResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                     {
                         IsDoGetVPNTerm = false;
                         if ((GetVPNTermResponse.Response != null) && (clsResponse.WARN_RESPONSE_CODE_LIST.Contains(GetVPNTermResponse.Response.ResponseCode)))
@@ -120,7 +120,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
                             // "E0085060" is the one warning after which the terminal list is still
                             // used. Any other warning code leaves every sub-domain out of the
                             // result.
-                            if (GetVPNTermResponse.Response.ResponseCode == "E0085060")
+                            if (GetVPNTermResponse.Response.ResponseCode == clsResponse.RESPONSE_CODE_NO_VPNTERM)
                             {
                                 IsDoGetVPNTerm = true;
                             }
@@ -176,7 +176,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 
                 // A user warning leaves the user list empty, while the tree built so far is still
                 // returned.
-                if ((GetUserResponse.Response == null) || (GetUserResponse.Response.ResponseCode != "E0000000"))
+                if ((GetUserResponse.Response == null) || (GetUserResponse.Response.ResponseCode != clsResponse.RESPONSE_CODE_OK))
                 {
                     IsDoGetUser = false;
                     if ((GetUserResponse.Response != null) && (clsResponse.WARN_RESPONSE_CODE_LIST.Contains(GetUserResponse.Response.ResponseCode)))
