@@ -309,7 +309,7 @@ namespace VPNManagementTool.Tests
             {
                 frmMain main = app.Login("manager", "manager1");
                 Select(main, Node(main, "Ursula User"));
-                ui.Answer = text => DialogResult.Yes;
+                ui.Answer = text => text == Resources.Message_UserAccessCfg ? DialogResult.Yes : DialogResult.OK;
                 ui.On<frmUserAccessCfg>(f =>
                 {
                     Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
