@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build VPNManagementTool.slnx -v q -nologo
-APP=002_VPNManagementTool/bin/Debug/net48
+APP=VPNManagementTool/bin/Debug/net48
 mkdir -p "$APP/vpncmd"
 cp stubs/VpnCmdStub/bin/Debug/net48/vpncmd*.exe* "$APP/vpncmd/"
 mono stubs/AuthServerStub/bin/Debug/net48/AuthServerStub.exe 8080 stubs/AuthServerStub/seed.xml &
