@@ -227,11 +227,11 @@ namespace VPNManagementTool
                 {
                     string subDomainId = subDomInfo.SubDomainId;
 
-                    // A sub-domain id that the grid does not know ends the whole pass, so later
-                    // sub-domains in the response are not applied.
+                    // A sub-domain id that the grid does not know is skipped; later sub-domains in
+                    // the response are still applied.
                     if (!this.subDomItemDic.ContainsKey(subDomainId))
                     {
-                        return;
+                        continue;
                     }
 
                     // サブドメインの情報
@@ -311,6 +311,11 @@ namespace VPNManagementTool
             {
                 return ((bool?)obj == true);
             }
+            else if (obj is string)
+            {
+                // The column's TrueValue, which a ticked check box cell commits under .NET.
+                return ((string)obj == "1");
+            }
 
             return false;
         }
@@ -377,8 +382,8 @@ namespace VPNManagementTool
                         index = vpnInfo.ItemIndex;
 
                         // A group that is on covers its terminals, so they are locked and cleared.
-                        // Unlocking leaves their OnOff untouched, so an earlier individual choice
-                        // comes back.
+                        // Unlocking takes their OnOff from their check box again, so an earlier
+                        // individual choice comes back.
                         if (trueFalse)
                         {
                             this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = true;
@@ -387,6 +392,7 @@ namespace VPNManagementTool
                         else
                         {
                             this.dGdUserAccessCfg.Rows[index].Cells[0].ReadOnly = false;
+                            gridDataItemList[index].OnOff = getCheckBoxValue(dGdUserAccessCfg.Rows[index].Cells[0].Value);
                         }
 
                         changeViewCheckBoxCell(index);
@@ -692,6 +698,9 @@ namespace VPNManagementTool
             catch (Exception ex)
             {
                 VPNManagementToolLib.Util.HandleLog4Net.WriteError("[ERROR]UserAccessCfg_Load", ex);
+                // A grid that did not load fully is not offered for saving.
+                MessageBox.Show(Properties.ErrorResource.Message_Error_Application, Properties.Resources.SystemName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Close();
             }
         }
 

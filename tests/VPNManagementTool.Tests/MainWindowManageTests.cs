@@ -57,6 +57,42 @@ namespace VPNManagementTool.Tests
             }
         }
 
+        [Fact]
+        public void TerminalTickedBeforeItsGroupWasTickedAndClearedIsSaved()
+        {
+            using (App app = App.Start())
+            using (Ui ui = new Ui())
+            {
+                frmMain main = app.Login("manager", "manager1");
+                Select(main, Node(main, "Ursula User"));
+                ui.Answer = text => text == Resources.Message_UserAccessCfg ? DialogResult.Yes : DialogResult.OK;
+                ui.On<frmUserAccessCfg>(f =>
+                {
+                    Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
+                    DataGridView grid = Ui.Get<DataGridView>(f, "dGdUserAccessCfg");
+                    Func<string, int> row = id => grid.Rows.Cast<DataGridViewRow>().Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == id).Index;
+                    Ui.ClickCell(grid, 0, row("A0000001"));
+                    Ui.ClickCell(grid, 0, row("2024010100001"));
+                    Ui.ClickCell(grid, 1, row("2024010100001"));
+                    Ui.ClickCell(grid, 0, row("2024010100001"));
+                    Ui.Get<Button>(f, "btnOK").Focus();
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Click(main, "miUserAccessSetting");
+
+                clsAccessSubDomainInfo access = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" })
+                    .SubDomainInfoList.Single(s => s.SubDomainId == "1");
+                Assert.Empty(access.GroupInfoList);
+                Assert.Equal(new[] { "A0000001" }, access.VpnTermInfoList.Select(t => t.ActiveId).ToArray());
+
+                // With the server gone the dialog cannot load; it says so and closes.
+                app.Server.Stop();
+                Ui.Click(main, "miUserAccessSetting");
+                Assert.Equal(new[] { Resources.Message_UserAccessCfg, ErrorResource.Message_Error_Application }, ui.Messages.ToArray());
+                Assert.Empty(ui.Unexpected);
+            }
+        }
+
         /// <summary>Opens the log window from the menu, runs act in it, then closes it.</summary>
         private static void Logs(frmMain main, Ui ui, Action<frmLogInformation> act)
         {
