@@ -23,7 +23,7 @@ namespace AuthServerStub
             On<SetVPNtermRequest, SetVPNtermResponse>("vpnterm/set", true, SetVpnTerm);
             On<DeleteVPNtermRequest, DeleteVPNtermResponse>("vpnterm/delete", true, DeleteVpnTerm);
             On<GetVPNTermStateRequest, GetVPNTermStateResponse>("vpnterm/get_state", true, GetVpnTermState);
-            On<GetVPNtermConnectParamsRequest, GetVPNtermConnectParamsResponse>("vpnterm/get_connect_params", false, GetConnectParams);
+            On<GetVPNtermConnectParamsRequest, GetVPNtermConnectParamsResponse>("vpnterm/get_connect_params", true, GetConnectParams);
             On<GetGroupRequest, GetGroupResponse>("group/get", true, GetGroup);
             On<RegistGroupRequest, RegistGroupResponse>("group/regist", true, RegistGroup);
             On<SetGroupRequest, SetGroupResponse>("group/set", true, SetGroup);
@@ -428,8 +428,8 @@ namespace AuthServerStub
             return new GetVPNTermStateResponse { VpnTermInfoList = states };
         }
 
-        /// <summary>Asked by a terminal itself (no session): its ActiveId or NodeId and NodePasswd.</summary>
-        private GetVPNtermConnectParamsResponse GetConnectParams(GetVPNtermConnectParamsRequest q, Session none)
+        /// <summary>Asked within a session for one terminal, named by its ActiveId or NodeId, with its NodePasswd.</summary>
+        private GetVPNtermConnectParamsResponse GetConnectParams(GetVPNtermConnectParamsRequest q, Session s)
         {
             DomainState d = store.FindDomain(q.DomainInfo == null ? null : q.DomainInfo.DomainName);
             clsVpnTermInfo n = q.VpnTermInfo ?? new clsVpnTermInfo();

@@ -66,6 +66,11 @@ namespace VPNManagementTool.Tests
             Assert.Equal(new[] { "A0000001", "A0000002" }, headOffice.VpnTermInfoList.Select(t => t.ActiveId));
             Assert.Equal("192.168.21.0", headOffice.VpnTermInfoList[1].LanAddress2);
             Assert.Equal(new[] { "manager", "admin", "user" }, tree.UserInfoList.Select(u => u.UserId));
+
+            // A terminal's connection parameters are asked for within the session.
+            GetVPNtermConnectParamsResponse connect = library.GetVpnTermConnectParams("example", new clsVpnTermInfo { ActiveId = "A0000001", NodePasswd = "nodepass-a" });
+            Assert.Equal("E0000000", connect.Response.ResponseCode);
+            Assert.Equal("Terminal-A", connect.ConnectParams.VpnTermInfo.TermName);
         }
 
         [Fact]

@@ -37,6 +37,7 @@ namespace VPNManagementToolLib.DataAccess.Auth
 			{
 				// リクエスト情報作成
 				GetVPNtermConnectParamsRequest request = new GetVPNtermConnectParamsRequest();
+				request.SessionInfo.SessionId = _authServerAccessInfo.SessionId;
 				request.DomainInfo.DomainName = DomainName;
 				request.VpnTermInfo = targetTermInfo;
 

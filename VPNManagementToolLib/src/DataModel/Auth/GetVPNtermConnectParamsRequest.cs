@@ -8,9 +8,7 @@ namespace VPNManagementToolLib.DataModel.Auth
     [XmlRootAttribute("RemoteAccess")]
     public class GetVPNtermConnectParamsRequest
     {
-        /// <summary>
-        /// Unlike most requests here, this one carries no SessionInfo element.
-        /// </summary>
+        public clsSessionInfo SessionInfo { get; set; }
         public clsDomainInfo DomainInfo { get; set; }
         public clsVpnTermInfo VpnTermInfo { get; set; }
 
@@ -18,6 +16,7 @@ namespace VPNManagementToolLib.DataModel.Auth
         public string version = "1.0";
 
         public GetVPNtermConnectParamsRequest() {
+            SessionInfo = new clsSessionInfo();
             DomainInfo = new clsDomainInfo();
             VpnTermInfo = new clsVpnTermInfo();
         }
