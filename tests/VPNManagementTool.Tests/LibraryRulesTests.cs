@@ -65,6 +65,9 @@ namespace VPNManagementTool.Tests
 
             // Another key reads as "no saved connection".
             Assert.Null(Common.XmlDeserializeWithAesDecrypt(path, typeof(clsVpnConnectInfo), Common.pv, Common.pk));
+
+            // A save that cannot be written (a folder stands at the path) fails to its caller.
+            Assert.ThrowsAny<Exception>(() => Common.XmlSerializeWithAesEncrypt(dir, info, typeof(clsVpnConnectInfo), Common.ai, Common.ak));
         }
 
         [Fact]

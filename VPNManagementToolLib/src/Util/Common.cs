@@ -359,8 +359,8 @@ namespace VPNManagementToolLib.Util
         /// <param name="objType">オブジェクトタイプ</param>
         public static void XmlSerialize(string filePath, object obj, Type objType)
         {
-            // The file is overwritten, and exceptions reach the caller. This differs from the
-            // encrypted variant, which only logs failures.
+            // The file is overwritten, and exceptions reach the caller, as in the encrypted
+            // variant.
             XmlSerializer xs = new XmlSerializer(objType);
 
             // BOMなしUTF-8で作成
@@ -416,6 +416,7 @@ namespace VPNManagementToolLib.Util
             catch (Exception ex)
             {
                 HandleLog4Net.WriteError("[ERROR]Common XmlSerializeWithAesEncrypt", ex);
+                throw;
             }
             finally
             {
