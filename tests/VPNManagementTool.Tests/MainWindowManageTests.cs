@@ -57,6 +57,26 @@ namespace VPNManagementTool.Tests
             }
         }
 
+        /// <summary>Opens Ursula User's access settings, turns the restriction on, clicks the given cells
+        /// (column, row's group number or active id) and saves, answering Yes to the save question.</summary>
+        private static void SaveUrsulasAccess(frmMain main, Ui ui, params (int column, string id)[] clicks)
+        {
+            Select(main, Node(main, "Ursula User"));
+            ui.Answer = text => text == Resources.Message_UserAccessCfg ? DialogResult.Yes : DialogResult.OK;
+            ui.On<frmUserAccessCfg>(f =>
+            {
+                Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
+                DataGridView grid = Ui.Get<DataGridView>(f, "dGdUserAccessCfg");
+                foreach ((int column, string id) in clicks)
+                {
+                    Ui.ClickCell(grid, column, grid.Rows.Cast<DataGridViewRow>().Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == id).Index);
+                }
+                Ui.Get<Button>(f, "btnOK").Focus();
+                Ui.Click(f, "btnOK");
+            });
+            Ui.Click(main, "miUserAccessSetting");
+        }
+
         [Fact]
         public void TerminalTickedBeforeItsGroupWasTickedAndClearedIsSaved()
         {
@@ -64,21 +84,7 @@ namespace VPNManagementTool.Tests
             using (Ui ui = new Ui())
             {
                 frmMain main = app.Login("manager", "manager1");
-                Select(main, Node(main, "Ursula User"));
-                ui.Answer = text => text == Resources.Message_UserAccessCfg ? DialogResult.Yes : DialogResult.OK;
-                ui.On<frmUserAccessCfg>(f =>
-                {
-                    Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
-                    DataGridView grid = Ui.Get<DataGridView>(f, "dGdUserAccessCfg");
-                    Func<string, int> row = id => grid.Rows.Cast<DataGridViewRow>().Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == id).Index;
-                    Ui.ClickCell(grid, 0, row("A0000001"));
-                    Ui.ClickCell(grid, 0, row("2024010100001"));
-                    Ui.ClickCell(grid, 1, row("2024010100001"));
-                    Ui.ClickCell(grid, 0, row("2024010100001"));
-                    Ui.Get<Button>(f, "btnOK").Focus();
-                    Ui.Click(f, "btnOK");
-                });
-                Ui.Click(main, "miUserAccessSetting");
+                SaveUrsulasAccess(main, ui, (0, "A0000001"), (0, "2024010100001"), (1, "2024010100001"), (0, "2024010100001"));
 
                 clsAccessSubDomainInfo access = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" })
                     .SubDomainInfoList.Single(s => s.SubDomainId == "1");
@@ -344,19 +350,7 @@ namespace VPNManagementTool.Tests
             using (Ui ui = new Ui())
             {
                 frmMain main = app.Login("manager", "manager1");
-                Select(main, Node(main, "Ursula User"));
-                ui.Answer = text => text == Resources.Message_UserAccessCfg ? DialogResult.Yes : DialogResult.OK;
-                ui.On<frmUserAccessCfg>(f =>
-                {
-                    Ui.Get<CheckBox>(f, "chbAccessCfg").Checked = true;
-                    DataGridView grid = Ui.Get<DataGridView>(f, "dGdUserAccessCfg");
-                    DataGridViewRow sales = grid.Rows.Cast<DataGridViewRow>()
-                        .Single(r => ((ClsGroupCommon.GridDataItem)r.Tag).IdNoData == "2024010100001");
-                    Ui.ClickCell(grid, 0, sales.Index);
-                    Ui.Get<Button>(f, "btnOK").Focus();
-                    Ui.Click(f, "btnOK");
-                });
-                Ui.Click(main, "miUserAccessSetting");
+                SaveUrsulasAccess(main, ui, (0, "2024010100001"));
 
                 Assert.Equal(new[] { Resources.Message_UserAccessCfg }, ui.Messages.ToArray());
                 GetAccessCfgResponse cfg = LibraryContext.Library.GetAccessCfg("example", new clsUserInfo { UserId = "user" });
